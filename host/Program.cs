@@ -1,0 +1,222 @@
+// The start program: does Unity's part for the game. It registers the scenes, runs the frame clock and
+// reads typed lines as a player's fingers (see README.md for the commands).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class Host
+{
+    public const float Frame = 1f / 30f;
+
+    public static bool IsQuit;
+
+    /// <summary>
+    /// Starts the game as the phone would: PlayerPrefs from the file (null keeps them in memory), then TitleScene.
+    /// </summary>
+    public static void Boot(string tPrefsPath, string tScene = "TitleScene")
+    {
+        IsQuit = false;
+        Engine.Reset();
+        PlayerPrefs.FilePath = tPrefsPath;
+        Scenes.Register();
+        SceneManager.LoadScene(tScene);
+        Engine.Tick(Frame);
+    }
+
+    public static void Wait(float tSeconds)
+    {
+        for (float tTime = 0; tTime < tSeconds - 0.0001f && !IsQuit; tTime += Frame)
+        {
+            Engine.Tick(Frame);
+            QuitChk();
+        }
+    }
+
+    /// <summary>
+    /// Every alive scene object's components of type T, in tree order.
+    /// </summary>
+    public static List<T> FindAll<T>() where T : Component
+    {
+        return Engine.Roots.SelectMany(tRoot => tRoot.GetComponentsInChildren<T>(true)).ToList();
+    }
+
+    /// <summary>
+    /// The scene's T: the first one active in the hierarchy, else the first one.
+    /// </summary>
+    public static T Find<T>() where T : Component
+    {
+        List<T> tList = FindAll<T>();
+        return tList.FirstOrDefault(tItem => tItem.gameObject.activeInHierarchy) ?? tList.FirstOrDefault();
+    }
+
+    public static Collider2D FindCollider(string tTag)
+    {
+        return FindAll<Collider2D>().FirstOrDefault(tItem => tItem.gameObject.tag == tTag && tItem.enabled && tItem.gameObject.activeInHierarchy);
+    }
+
+    /// <summary>
+    /// Runs one typed line and returns what it prints.
+    /// </summary>
+    public static string Run(string tLine)
+    {
+        string[] tWords = tLine.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+        if (tWords.Length == 0) return "";
+        try
+        {
+            switch (tWords[0])
+            {
+                case "press": return Press(tWords[1], tWords.Skip(2).ToArray());
+                case "touch": return Touch(tWords[1], tWords.Length > 2 ? float.Parse(tWords[2], CultureInfo.InvariantCulture) : 0);
+                case "hold": return Touch(tWords[1], float.Parse(tWords[2], CultureInfo.InvariantCulture));
+                case "wait": Wait(float.Parse(tWords[1], CultureInfo.InvariantCulture)); return "";
+                case "back": Input.SetKeyDown(KeyCode.Escape); Engine.Tick(Frame); QuitChk(); return "";
+                case "show": return Show(tWords.Length > 1 ? tWords[1] : null);
+                case "quit": Application.Quit(); QuitChk(); return "";
+                default: return "unknown command: " + tWords[0];
+            }
+        }
+        catch (Exception tEx) when (tEx is IndexOutOfRangeException || tEx is FormatException || tEx is ArgumentException)
+        {
+            return "usage: " + tLine + " (" + tEx.Message + ")";
+        }
+    }
+
+    /// <summary>
+    /// Calls a button's handler on the scene's object: "CFairyPanel.OnClickbtn_LevelUp 0", or "CEventCat[2].OnClickbtn_Event"
+    /// for the third object of that type. Then one frame runs.
+    /// </summary>
+    static string Press(string tTarget, string[] tArgs)
+    {
+        int tDot = tTarget.LastIndexOf('.');
+        string tTypeName = tTarget.Substring(0, tDot);
+        string tMethodName = tTarget.Substring(tDot + 1);
+        int tIndex = -1;
+        if (tTypeName.EndsWith("]"))
+        {
+            int tOpen = tTypeName.IndexOf('[');
+            tIndex = int.Parse(tTypeName.Substring(tOpen + 1, tTypeName.Length - tOpen - 2));
+            tTypeName = tTypeName.Substring(0, tOpen);
+        }
+        Type tType = typeof(CMainScene).Assembly.GetType(tTypeName);
+        if (tType == null) return "no such class: " + tTypeName;
+        List<Component> tList = FindAll<Component>().Where(tItem => tType.IsInstanceOfType(tItem)).ToList();
+        Component tObj = tIndex >= 0 ? tList.ElementAtOrDefault(tIndex) : tList.FirstOrDefault(tItem => tItem.gameObject.activeInHierarchy) ?? tList.FirstOrDefault();
+        if (tObj == null) return "no " + tTarget.Substring(0, tDot) + " in the scene";
+        MethodInfo tMethod = tType.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+            .FirstOrDefault(tItem => tItem.Name == tMethodName && tItem.GetParameters().Length == tArgs.Length);
+        if (tMethod == null) return "no " + tMethodName + " with " + tArgs.Length + " arguments on " + tTypeName;
+        object[] tValues = tMethod.GetParameters().Select((tParam, i) => Convert.ChangeType(tArgs[i], tParam.ParameterType, CultureInfo.InvariantCulture)).ToArray();
+        try
+        {
+            object tResult = tMethod.Invoke(tObj, tValues);
+            if (tResult is System.Collections.IEnumerator tRoutine) ((MonoBehaviour)tObj).StartCoroutine(tRoutine);
+        }
+        catch (TargetInvocationException tEx)
+        {
+            Debug.LogError(tEx.InnerException);
+        }
+        Engine.Tick(Frame);
+        QuitChk();
+        return "";
+    }
+
+    /// <summary>
+    /// A finger on the tagged collider: held for tHold seconds (Stationary), then lifted (Ended).
+    /// </summary>
+    static string Touch(string tTag, float tHold)
+    {
+        Collider2D tCollider = FindCollider(tTag);
+        if (tCollider == null) return "nothing tagged " + tTag + " can be touched now";
+        Vector2 tPos = tCollider.transform.position;
+        Input.mousePosition = tPos;
+        for (float tTime = 0; tTime < tHold; tTime += Frame)
+        {
+            Input.SetTouches(new UnityEngine.Touch { phase = TouchPhase.Stationary, position = tPos });
+            Engine.Tick(Frame);
+        }
+        Input.SetTouches(new UnityEngine.Touch { phase = TouchPhase.Ended, position = tPos });
+        Engine.Tick(Frame);
+        Input.SetTouches();
+        Engine.Tick(Frame);
+        QuitChk();
+        return "";
+    }
+
+    /// <summary>
+    /// The screen: the open panels and the texts of the active objects, under the object named tFilter if given.
+    /// </summary>
+    public static string Show(string tFilter)
+    {
+        StringBuilder tOut = new StringBuilder("[" + SceneManager.ActiveSceneName + "]\n");
+        IEnumerable<GameObject> tRoots = Engine.Roots;
+        if (tFilter != null)
+        {
+            tRoots = Engine.Roots.SelectMany(tRoot => tRoot.GetComponentsInChildren<Transform>(true))
+                .Where(tItem => tItem.gameObject.name == tFilter || tItem.GetComponents<Component>().Any(tComp => tComp.GetType().Name == tFilter)).Select(tItem => tItem.gameObject);
+        }
+        foreach (GameObject tRoot in tRoots.ToList())
+        {
+            ShowTree(tRoot.transform, "", tOut);
+        }
+        return tOut.ToString();
+    }
+
+    static void ShowTree(Transform tNode, string tPath, StringBuilder tOut)
+    {
+        if (!tNode.gameObject.activeInHierarchy) return;
+        tPath = tPath == "" ? tNode.gameObject.name : tPath + "/" + tNode.gameObject.name;
+        if (tNode.GetComponent<CMold>() != null && tNode.parent != null && tNode.GetComponent<CMold>().GetType().Name.EndsWith("Panel"))
+        {
+            tOut.Append("open: ").Append(tNode.GetComponent<CMold>().GetType().Name).Append('\n');
+        }
+        UnityEngine.UI.Text tText = tNode.GetComponent<UnityEngine.UI.Text>();
+        if (tText != null && tText.enabled && !string.IsNullOrEmpty(tText.text))
+        {
+            tOut.Append(tPath).Append(": ").Append(tText.text.Replace("\n", " / ")).Append('\n');
+        }
+        for (int i = 0; i < tNode.childCount; i++)
+        {
+            ShowTree(tNode.GetChild(i), tPath, tOut);
+        }
+    }
+
+    /// <summary>
+    /// Application.Quit: the components hear OnApplicationQuit, the prefs are written, the loop ends.
+    /// </summary>
+    static void QuitChk()
+    {
+        if (Application.quitRequested && !IsQuit)
+        {
+            IsQuit = true;
+            Engine.Broadcast("OnApplicationQuit");
+            PlayerPrefs.Save();
+        }
+    }
+
+    public static void Main(string[] args)
+    {
+        string tPrefs = "game.save";
+        for (int i = 0; i < args.Length - 1; i++)
+        {
+            if (args[i] == "--prefs") tPrefs = args[i + 1];
+        }
+        Boot(tPrefs);
+        Console.WriteLine("Started TitleScene (PlayerPrefs in " + tPrefs + "). Commands: press, touch, hold, wait, back, show, quit.");
+        string tLine;
+        while (!IsQuit && (tLine = Console.ReadLine()) != null)
+        {
+            string tOut = Run(tLine);
+            if (tOut != "") Console.Write(tOut.EndsWith("\n") ? tOut : tOut + "\n");
+        }
+        if (!IsQuit)
+        {
+            Application.Quit();
+            QuitChk();
+        }
+    }
+}
