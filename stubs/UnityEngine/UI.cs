@@ -1,0 +1,35 @@
+// Stand-in for Unity's UI components (UnityEngine.UI): Text, Image, Button, InputField; they keep what is set.
+namespace UnityEngine.UI
+{
+    public class Text : Behaviour
+    {
+        public string text = "";
+    }
+
+    public class Image : Behaviour
+    {
+        static readonly Material sDefaultMaterial = new Material { name = "Default UI Material" };
+
+        public Sprite sprite;
+        public float fillAmount = 1f;
+        Material mMaterial;
+
+        // With no material set, Unity answers its shared default one.
+        public Material material
+        {
+            get => mMaterial ?? sDefaultMaterial;
+            set => mMaterial = value;
+        }
+    }
+
+    public class Button : Behaviour
+    {
+        public bool interactable = true;
+    }
+
+    public class InputField : Behaviour
+    {
+        public string text = "";
+        public bool isFocused; // set by the start program or a test when the player is typing in it
+    }
+}
