@@ -10,6 +10,16 @@ public class CEffectMgr
 {
     private static CEffectMgr mpInstance = null;
 
+    /// <summary>
+    /// Effect sounds played by name; cast to int, each value is the index of its own source in the
+    /// effect bundle.
+    /// </summary>
+    public enum Index
+    {
+        // A fairy's hand drops a jewel (CFairy_Hand.JewelryEvent).
+        jewelry_catch = 45,
+    }
+
     private CAudioBundle mpAudioBundle;
 
     private List<AudioSource> mAudioArray;
