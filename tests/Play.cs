@@ -27,7 +27,7 @@ public static class Play
     public static void Restart(string tScene = "MainScene")
     {
         ResetSingletons();
-        Random.InitState(1);
+        UnityEngine.Random.InitState(1);
         Host.Boot(null, tScene);
         Host.Wait(0.5f);
     }
