@@ -73,6 +73,7 @@ public static class Host
                 case "press": return Press(tWords[1], tWords.Skip(2).ToArray());
                 case "touch": return Touch(tWords[1], tWords.Length > 2 ? float.Parse(tWords[2], CultureInfo.InvariantCulture) : 0);
                 case "hold": return Touch(tWords[1], float.Parse(tWords[2], CultureInfo.InvariantCulture));
+                case "type": return Type(tWords[1], string.Join(" ", tWords.Skip(2)));
                 case "wait": Wait(float.Parse(tWords[1], CultureInfo.InvariantCulture)); return "";
                 case "back": Input.SetKeyDown(KeyCode.Escape); Engine.Tick(Frame); QuitChk(); return "";
                 case "show": return Show(tWords.Length > 1 ? tWords[1] : null);
@@ -122,6 +123,20 @@ public static class Host
         }
         Engine.Tick(Frame);
         QuitChk();
+        return "";
+    }
+
+    /// <summary>
+    /// Types into an input field: "CsettingPanel.mpInputField 5" puts "5" in that field of the scene's CsettingPanel.
+    /// </summary>
+    static string Type(string tTarget, string tText)
+    {
+        int tDot = tTarget.LastIndexOf('.');
+        Type tType = typeof(CMainScene).Assembly.GetType(tTarget.Substring(0, tDot));
+        FieldInfo tField = tType?.GetField(tTarget.Substring(tDot + 1), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+        Component tObj = tType == null ? null : FindAll<Component>().FirstOrDefault(tItem => tType.IsInstanceOfType(tItem) && tItem.gameObject.activeInHierarchy);
+        if (tField == null || tObj == null || !(tField.GetValue(tObj) is UnityEngine.UI.InputField tInput)) return "no input field " + tTarget + " on the screen";
+        tInput.text = tText;
         return "";
     }
 
@@ -179,6 +194,12 @@ public static class Host
         {
             tOut.Append(tPath).Append(": ").Append(tText.text.Replace("\n", " / ")).Append('\n');
         }
+        // A button with no label of its own (its art is missing) shows by its name.
+        UnityEngine.UI.Button tButton = tNode.GetComponent<UnityEngine.UI.Button>();
+        if (tButton != null && tButton.enabled && tNode.GetComponentsInChildren<UnityEngine.UI.Text>().All(tLabel => string.IsNullOrEmpty(tLabel.text)))
+        {
+            tOut.Append(tPath).Append(": [").Append(tNode.gameObject.name).Append(" button]\n");
+        }
         for (int i = 0; i < tNode.childCount; i++)
         {
             ShowTree(tNode.GetChild(i), tPath, tOut);
@@ -206,7 +227,7 @@ public static class Host
             if (args[i] == "--prefs") tPrefs = args[i + 1];
         }
         Boot(tPrefs);
-        Console.WriteLine("Started TitleScene (PlayerPrefs in " + tPrefs + "). Commands: press, touch, hold, wait, back, show, quit.");
+        Console.WriteLine("Started TitleScene (PlayerPrefs in " + tPrefs + "). Commands: press, touch, hold, type, wait, back, show, quit.");
         string tLine;
         while (!IsQuit && (tLine = Console.ReadLine()) != null)
         {

@@ -245,6 +245,8 @@ public static class Scenes
         GameObject tRoot = SceneBuilder.Node("TitleScene", null, true, typeof(CTitleScene));
         SceneBuilder.Add<CTitleMold>(tRoot.transform);
         Finish(tRoot);
+        // The start button (CTitleMold.OnClickbtn_Start), shown after 2.4 s.
+        tRoot.GetComponent<CTitleScene>().mpStart.AddComponent<UnityEngine.UI.Button>();
     }
 
     static void BuildTest()
