@@ -185,9 +185,11 @@ public static class Host
     {
         if (!tNode.gameObject.activeInHierarchy) return;
         tPath = tPath == "" ? tNode.gameObject.name : tPath + "/" + tNode.gameObject.name;
-        if (tNode.GetComponent<CMold>() != null && tNode.parent != null && tNode.GetComponent<CMold>().GetType().Name.EndsWith("Panel"))
+        // Panels, molds and popups that are open.
+        CMold tMold = tNode.GetComponent<CMold>();
+        if (tMold != null && tNode.parent != null && (tMold.GetType().Name.EndsWith("Panel") || tMold.GetType().Name.EndsWith("Mold") || tNode.parent.GetComponent<CPopUpMold>() != null))
         {
-            tOut.Append("open: ").Append(tNode.GetComponent<CMold>().GetType().Name).Append('\n');
+            tOut.Append("open: ").Append(tMold.GetType().Name).Append('\n');
         }
         UnityEngine.UI.Text tText = tNode.GetComponent<UnityEngine.UI.Text>();
         if (tText != null && tText.enabled && !string.IsNullOrEmpty(tText.text))
