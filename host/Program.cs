@@ -119,6 +119,8 @@ public static class Host
         }
         catch (TargetInvocationException tEx)
         {
+            // As the engine does with a script's exception: logged, and the game goes on.
+            Engine.Errors.Add(tEx.InnerException);
             Debug.LogError(tEx.InnerException);
         }
         Engine.Tick(Frame);
