@@ -39,7 +39,8 @@ public static class Scenes
         ["CMeditationPanel.mpMeditationSkill"] = Skills, ["CMeditationPanel.mpMeditationSkillBtn"] = Skills,
         ["CFairyPanel.mpFairyBarData"] = Fairies, ["COutingPanel.mpOutingData"] = Outings, ["CShopPanel.mpShopData"] = Shops,
         ["CYogaPanel.mpYogaBarData"] = Yogas, ["CYogaPanel.mpYogaSkillData"] = YogaSkills,
-        ["CAlbumPanel.mpAlbumArray"] = Outings, ["CQuestPanel.mpQuestDataPanel"] = Quests, ["CGardenPanel.mpGardenData"] = GardenRows,
+        ["CAlbumPanel.mpAlbumArray"] = Outings, ["CQuestPanel.mpQuestDataPanel"] = Quests,
+        ["CGardenPanel.mpGardenData"] = () => GardenRows() + 1,                                         // entry 0 a header; entry n is row n - 1, Get(n - 1)
         ["CMuSicMold.mMusicList"] = Tracks,
         ["CsettingPanel.mpPanel"] = () => 3, ["CsettingPanel.mpBtnOn"] = () => 3,                       // settings, meditation, helpers
         ["CsettingPanel.mpSettingText"] = () => 4, ["CsettingPanel.mpMeditationText"] = () => 2,       // Data[0..3]; inhale, exhale
@@ -110,7 +111,7 @@ public static class Scenes
         ["CPublicBarData.mpBtnImg"] = "mpBtn", ["CPublicBarData.mpAdd"] = "mpBtnImg", ["CPublicBarData.mpAccount"] = "mpBtnImg",
         ["CPublicBarData.mpCashIcon"] = "mpBtnImg", ["CMeditationSkill.mpHoldText"] = "mpHold",
         ["CGardenData.mpGetBtnText"] = "mpGetBtn", ["CGardenData.mpBtnHoldText"] = "mpBtnHold", ["CGardenData.mpHoldText"] = "mpHold",
-        ["CCostumeData.mpBuyBtnText"] = "mpBuyBtn", ["CCostumeData.mpEquipText"] = "mpEquipBtn", ["CCostumeData.mpHoldText"] = "mpHold",
+        ["CCostumeData.mpBuyBtnText"] = "mpBuyBtn", ["CCostumeData.mpEquipText"] = "mpEquip", ["CCostumeData.mpHoldText"] = "mpHold",
         ["CCostumeData.mpCompleteText"] = "mpComplete", ["CQuestDataPanel.mpGetText"] = "mpGetBtn",
         ["CSpeechbubble.mpText"] = "mpBubble", ["CMainBottomBtn.mpExit"] = "mpExitBtn",
         ["CMainTopUIMold.mpGardenLevel"] = "mpGardeninfo", ["CMainTopUIMold.mpExpBar"] = "mpGardeninfo",
@@ -123,6 +124,11 @@ public static class Scenes
         ["CsettingPanel.BreathTitle"] = "mpBreathPanel", ["CsettingPanel.mpInputField"] = "mpBreathPanel",
         ["CsettingPanel.mpBreath_input_Ex"] = "mpBreathPanel", ["CsettingPanel.mpBreatOkhBtn"] = "mpBreathPanel",
         ["CsettingPanel.mpBreathNextBtn"] = "mpBreathPanel", ["CsettingPanel.mpBreathAni"] = "mpBreathPanel",
+        // The settings tabs (OnClickbtn_TapMenu): sounds, bubbles, tutorial, store and test on tab 0; breathing on tab 1.
+        ["CsettingPanel.mpBgmText"] = "mpPanel[0]", ["CsettingPanel.mpEffectText"] = "mpPanel[0]", ["CsettingPanel.mpSpeechbubbleText"] = "mpPanel[0]",
+        ["CsettingPanel.mpTutoText"] = "mpPanel[0]", ["CsettingPanel.mpRestorePurchase"] = "mpPanel[0]", ["CsettingPanel.mpTestBtn"] = "mpPanel[0]",
+        ["CsettingPanel.Breath1"] = "mpPanel[1]", ["CsettingPanel.Breath2"] = "mpPanel[1]", ["CsettingPanel.mpMeditationText"] = "mpPanel[1]",
+        ["CsettingPanel.mpMaxBreath"] = "mpPanel[1]", ["CsettingPanel.mpBreathPanel"] = "mpPanel[1]",
         ["CWebToonPanel.mpTitle"] = "mpTitleObj", ["CWebToonPanel.mpCompleteText"] = "mpComplete", ["CWebToonPanel.mpViewContent"] = "mpCut",
         ["CWebToonPanel.mpCutArray"] = "mpViewContent", ["CWebToonPanel.mpCut_TextArray"] = "mpViewContent",
         ["CWebToonPanel.mpPopUptitle"] = "mpFairBuffPopup", ["CWebToonPanel.mpPopUpContent"] = "mpFairBuffPopup", ["CWebToonPanel.mpPopUpOk"] = "mpFairBuffPopup",

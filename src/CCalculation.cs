@@ -844,13 +844,13 @@ public class CCalculation : CMold
 
     #region Garden
     /// <summary>
-    /// Reports a level-up only while the current level is below the table length. Exp thresholds
+    /// Reports a level-up only while the current level is within the table length. Exp thresholds
     /// are read at mLevel - 1, so mLevel is 1-based.
     /// </summary>
     public bool GardenLeveUpChk()
     {
         bool tLevelUPChk = false;
-        if (CGamePlayerMgr.GetInst().mGarden.mLevel < CGamePlayerMgr.GetInst().mCGardenAns.garden.Length)
+        if (CGamePlayerMgr.GetInst().mGarden.mLevel <= CGamePlayerMgr.GetInst().mCGardenAns.garden.Length)
         {
             if (CGamePlayerMgr.GetInst().mGarden.mExp >= CGamePlayerMgr.GetInst().mCGardenAns.garden[CGamePlayerMgr.GetInst().mGarden.mLevel - 1].Exp)
             {

@@ -552,6 +552,8 @@ public class CCosTumePanel : CMold
                 }
                 SetCosData(2, mBuyIndex);
             }
+            CGamePlayerMgr.GetInst().mQuestSaveData[6].mCurrentValue++;
+            mpPopUpMold.mpMainScene.mpMainMold.mpQuestSystem.Q_Cos();
 
             // Test mode changes cash and ownership in memory only, and nothing is written to
             // PlayerPrefs.

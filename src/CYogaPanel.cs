@@ -110,6 +110,7 @@ public class CYogaPanel : CMold
             // For example, 3 taps of 10 gives 0.3, shown as "30.00 %".
             mpYogaBarData[tIndex].mpProgressBar.fillAmount = ((float)CGamePlayerMgr.GetInst().mYogaSaveData[tIndex].mCurrentTap / (float)CGamePlayerMgr.GetInst().mYogaDataAns.Yoga[tIndex].Tab);
             mpYogaBarData[tIndex].mpPer.text = (mpYogaBarData[tIndex].mpProgressBar.fillAmount * 100).ToString("#0.00") + " %";
+            mpYogaBarData[tIndex].mpAdd.text = CGamePlayerMgr.GetInst().mMainBottomUI_language.language[CGamePlayerMgr.GetInst().mLanguageType].Data[14];
         }
         else
         {

@@ -273,6 +273,7 @@ public class CsettingPanel : CMold
         // because it holds its own translated text.
         PlayerPrefs.SetInt("LanguageType", CGamePlayerMgr.GetInst().mLanguageType);
         SetLanguage();
+        Setting_MeditationPanel();
         mpPopUpMold.mpMainScene.mpMainBottomUIMold.mpMainBottomBtn.Refresh();
         mpPopUpMold.mpMainScene.mpMainBottomUIMold.mpMainBottomPanel.Refresh();
            
@@ -285,6 +286,7 @@ public class CsettingPanel : CMold
 
         PlayerPrefs.SetInt("LanguageType", CGamePlayerMgr.GetInst().mLanguageType);
         SetLanguage();
+        Setting_MeditationPanel();
         mpPopUpMold.mpMainScene.mpMainBottomUIMold.mpMainBottomBtn.Refresh();
         mpPopUpMold.mpMainScene.mpMainBottomUIMold.mpMainBottomPanel.Refresh();
     }
