@@ -63,13 +63,11 @@ public class CMainMold : CMold
                 {
                     mpBcakGroundArray[mBackGroundIndex].Ani_Close();
                     mpBcakGroundArray[tTemp].Ani_Opne();
-                    tSkill_Index = tTemp;
                 }
+                tSkill_Index = tTemp;
                 break;
         }
 
-        // If skill 2 picks the background already shown, the stored value is 2, not the one really
-        // shown.
         mBackGroundIndex = tSkill_Index;
     }
 
@@ -128,8 +126,8 @@ public class CMainMold : CMold
                 {
                     mpBcakGroundArray[mBackGroundIndex].Ani_Close();
                     mpBcakGroundArray[tTemp].Ani_Opne();
-                    tSkill_Index = tTemp;
                 }
+                tSkill_Index = tTemp;
                 break;
             default:
                 if (mBackGroundIndex != 0)

@@ -322,7 +322,7 @@ public class CMeditationPanel : CMold
 
         // This divides by Value0, which must be nonzero for the wait to be finite. Example: Value0
         // = 5 gives a 0.2 s wait between five touches.
-        tval = 1 / CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.LightningClicker].skillData[CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.LightningClicker].mLevel - 1].Value0;
+        tval = 1f / CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.LightningClicker].skillData[CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.LightningClicker].mLevel - 1].Value0;
 
         for (int i = 0; i < CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.LightningClicker].skillData[CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.LightningClicker].mLevel - 1].Value0; i++)
         {

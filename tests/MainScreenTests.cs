@@ -49,6 +49,7 @@ public class MainScreenTests
         CMainScene tScene = Host.Find<CMainScene>();
         Assert.True(tProlog.gameObject.activeSelf);
         Assert.True(tScene.mpBgmBundle.mArray[4].isPlaying);
+        Play.Do("wait 0.2");
         Assert.Equal("옛날 옛적에", tProlog.mpText.text);
         Play.Do("press CPrologMold.OnClickbtn_Next", "wait 0.2");
         Assert.Equal("작은", tProlog.mpText.text.Substring(0, 2));             // about three characters in 0.2 s
@@ -104,5 +105,264 @@ public class MainScreenTests
         for (int i = 0; i < tTuto.mTutoArray.Length; i++) Play.Do("press CTutoMold.OnClickbtn_Next");
         Assert.False(tTuto.gameObject.activeSelf);
         Assert.False(PlayerPrefs.HasKey("DataSave"));
+    }
+
+    // Job 4: a touch on the live zone adds mCount x mBuff, carries 1000s, counts the tap quest and the skill-1 charge;
+    // ignored before mIsLoad, over UI, and in rest mode.
+    [Fact]
+    public void TapHealsAndCarries()
+    {
+        Play.NewGame();
+        Play.Mgr.mHeal.mLevel = 3;                                          // skill 1's first level: taps charge it
+        Tiers[0].mCount = 995;
+        Play.Do("touch touch_0");
+        Assert.Equal(5, Tiers[0].mCount);
+        Assert.Equal(1, Tiers[1].mCount);
+        Assert.Equal(1, Play.Mgr.mQuestSaveData[8].mCurrentValue);
+        Assert.Equal(2, Play.Mgr.mSkillTapCount);
+        Play.Mgr.mHeal.mCount = 3;
+        Play.Mgr.mHeal.mBuff = 1.5f;
+        Play.Do("touch touch_0");
+        Assert.Equal(9, Tiers[0].mCount);                                   // (long)(3 x 1.5)
+
+        Host.Find<CMainScene>().mIsLoad = false;
+        Play.Do("touch touch_0");
+        Host.Find<CMainScene>().mIsLoad = true;
+        UnityEngine.EventSystems.EventSystem.current.pointerOverUI = true;
+        Play.Do("touch touch_0");
+        UnityEngine.EventSystems.EventSystem.current.pointerOverUI = false;
+        Play.Do("press CMainTopUIMold.OnClickbtn_YogaChange");
+        Assert.StartsWith("nothing tagged touch_0", Host.Run("touch touch_0"));
+        Assert.Equal(9, Tiers[0].mCount);
+        Assert.Equal(2, Play.Mgr.mQuestSaveData[8].mCurrentValue);
+    }
+
+    // Job 5: the heart bar fills over the inhale and empties over the exhale; touch_0 is live breathing in, touch_1 out.
+    [Fact]
+    public void BreathingFillsBarAndSwitchesZones()
+    {
+        Play.NewGame();
+        CCharacter tChar = Host.Find<CCharacter>();
+        Assert.NotNull(Host.FindCollider("touch_0"));
+        Assert.Null(Host.FindCollider("touch_1"));
+        Play.Do("wait 1");
+        float tFill = tChar.mpBackHeartBar.fillAmount;
+        Assert.InRange(tFill, 0.2f, 0.8f);
+        Play.Do("wait 2.5");                                                // Inhalation 4: the bar is full and the exhale runs
+        Assert.Null(Host.FindCollider("touch_0"));
+        Assert.NotNull(Host.FindCollider("touch_1"));
+        Assert.InRange(tChar.mpBackHeartBar.fillAmount, 0.01f, 0.99f);
+        Play.Do("wait 3");
+        Assert.NotNull(Host.FindCollider("touch_0"));
+        Assert.Null(Host.FindCollider("touch_1"));
+    }
+
+    // Job 6: the top shows the total as "12.34 B" and the garden bar; the info panel shows heal per second and gems.
+    [Fact]
+    public void TopAndInfoPanelShowTotals()
+    {
+        Play.NewGame();
+        Tiers[2].mCount = 12;
+        Tiers[1].mCount = 45;
+        Play.Mgr.mCurrentIndex = 2;
+        Play.Mgr.mGarden.mExp = 1;                                          // level 1 needs 2
+        Play.Mgr.mCash = 1234;
+        Play.Mgr.mFairySaveData[0].mIsOpen = true;
+        Play.Do("wait 1.1");
+        Assert.Equal("12.04 B", Host.Find<CTotalHeal>().mpTotalText.text);
+        Assert.Equal(0.5f, Host.Find<CMainTopUIMold>().mpExpBar.fillAmount);
+        CGameInfoPanel tInfo = Host.Find<CGameInfoPanel>();
+        Assert.Equal(Play.Mgr.mFairySaveData[0].mCount + " ", tInfo.mpSecondsHeal.text);
+        Assert.Equal("1,234", tInfo.mpCash.text);
+        Assert.Equal("10 ", tInfo.mpTapHeal.text);
+    }
+
+    // Job 7: the level-up pays the price, grows the heal per tap, saves "Heal" and updates the quest; holding repeats it;
+    // a short total buys nothing.
+    [Fact]
+    public void MeditationLevelUpPaysAndGrows()
+    {
+        Play.NewGame();
+        Play.Do("press CMeditationPanel.OnClickbtn_LevelUp");
+        Assert.Equal(1, Play.Mgr.mHeal.mLevel);                             // price 1.00 A, total 0
+
+        Tiers[1].mCount = 3;
+        Play.Mgr.mCurrentIndex = 1;
+        Play.Do("press CMeditationPanel.OnClickbtn_LevelUp");
+        Assert.Equal(2, Play.Mgr.mHeal.mLevel);
+        Assert.Equal(11, Play.Mgr.mHeal.mCount);                            // 10 x mFormula1
+        Assert.Equal(2, Tiers[1].mCount);
+        Assert.Equal(2, JsonUtility.FromJson<CUnit>(PlayerPrefs.GetString("Heal")).mLevel);
+        Assert.Equal(2, Play.Mgr.mQuestSaveData[(int)QuestType.Meditation].mCurrentValue);
+        Assert.Equal("Lv. 2", Host.Find<CMeditationPanel>().mpMeditationBar.mpLevel.text);
+        Assert.Equal("1.13 A", Host.Find<CMeditationPanel>().mpMeditationBar.mpAccount.text);  // 11 x 103
+
+        Play.Mgr.mHeal.mLevel = 15;
+        Play.Mgr.mHeal.mCount = 1000;
+        Tiers[3].mCount = 1;
+        Play.Mgr.mCurrentIndex = 3;
+        Play.Do("press CMeditationPanel.OnClicibtn_LevelUpOn", "wait 0.3", "press CMeditationPanel.OnClicibtn_LevelUpOff", "wait 1");
+        Assert.Equal(17, Play.Mgr.mHeal.mLevel);                            // two buys 0.2 s apart, then the hold ends
+        Assert.Equal(1177, Play.Mgr.mHeal.mCount);                          // 1000 x 1.1 below 16, then x 1.07
+    }
+
+    // Job 8: the five tabs open their panels; Exit folds the bar and, after its animation, unfolds it again.
+    [Fact]
+    public void BottomTabsOpenPanelsAndBarFolds()
+    {
+        Play.NewGame();
+        Type[] tPanels = { typeof(CMeditationPanel), typeof(CFairyPanel), typeof(CYogaPanel), typeof(COutingPanel), typeof(CShopPanel) };
+        for (int i = 0; i < tPanels.Length; i++)
+        {
+            Play.Do("press CMainBottomBtn.OnClickbtn_Buttom " + i);
+            string tShow = Host.Run("show");
+            Assert.All(tPanels, t => Assert.Equal(t == tPanels[i], tShow.Contains("open: " + t.Name + "\n")));
+        }
+        CMainBottomUIMold tBottom = Host.Find<CMainBottomUIMold>();
+        Play.Do("press CMainBottomBtn.OnClickbtn_Exit");
+        Assert.False(tBottom.mpMainBottomBtn.mpExitBtn.enabled);
+        Play.Do("wait 0.5");
+        Assert.Equal(1, tBottom.mState);
+        Assert.True(tBottom.mpMainBottomBtn.mpExitBtn.enabled);
+        Assert.Equal(Play.Mgr.mMainBottomUI_language.language[0].Data[6], tBottom.mpMainBottomBtn.mpExit.text);
+        Assert.DoesNotContain(tBottom.mpMainBottomBtn.mpBottomDataArray, t => t.mOn.gameObject.activeSelf);
+        Play.Do("press CMainBottomBtn.OnClickbtn_Exit", "wait 0.5");
+        Assert.Equal(0, tBottom.mState);
+        Assert.Equal(Play.Mgr.mMainBottomUI_language.language[0].Data[5], tBottom.mpMainBottomBtn.mpExit.text);
+        Assert.True(tBottom.mpMainBottomBtn.mpBottomDataArray[4].mOn.gameObject.activeSelf);
+    }
+
+    // Job 9: the top's change button puts the character to rest (rest character shown, tap zones closed) and back.
+    [Fact]
+    public void YogaChangeSwitchesAwakeAndRest()
+    {
+        Play.NewGame();
+        CMainPanel tPanel = Host.Find<CMainPanel>();
+        Play.Do("press CMainTopUIMold.OnClickbtn_YogaChange");
+        Assert.Equal(1, Play.Mgr.mYogaMode);
+        Assert.True(tPanel.mpRestCharacter.gameObject.activeInHierarchy);
+        Assert.False(tPanel.mpCharacter.gameObject.activeInHierarchy);
+        Assert.False(tPanel.mpTouchPanel.gameObject.activeInHierarchy);
+        Play.Do("press CMainTopUIMold.OnClickbtn_YogaChange", "touch touch_0");
+        Assert.Equal(0, Play.Mgr.mYogaMode);
+        Assert.False(tPanel.mpRestCharacter.gameObject.activeInHierarchy);
+        Assert.True(tPanel.mpCharacter.gameObject.activeInHierarchy);
+        Assert.Equal(10, Tiers[0].mCount);
+    }
+
+    // Job 10: skill 1 opens background 1, skill 2 one of 2-4; loading picks the longest-running skill's, or 0 when none runs.
+    [Fact]
+    public void BackgroundFollowsSkills()
+    {
+        Play.NewGame();
+        CMainMold tMold = Host.Find<CMainMold>();
+        Play.Do("press CMainMold.Open_ChangeBackGround 1", "wait 0.6");
+        Assert.Equal(new[] { 1 }, Shown(tMold));
+        Assert.True(tMold.mpMainPanel.mpCharacter.mpSmile.activeSelf);
+
+        // Skill 2 again and again, as after ad resets: whichever background it picks, one stays shown and the
+        // load with no skill running brings background 0 back alone.
+        for (int i = 0; i < 8; i++)
+        {
+            Play.Do("press CMainMold.Open_ChangeBackGround 2", "wait 0.6");
+            Assert.Single(Shown(tMold));
+            Assert.InRange(Shown(tMold)[0], 2, 4);
+        }
+        Play.Do("press CMainMold.Load_ChangeBackGround", "wait 0.6");
+        Assert.Equal(new[] { 0 }, Shown(tMold));
+
+        Play.Mgr.mSkillSaveData[0].mTime = 5;
+        Play.Mgr.mSkillSaveData[1].mTime = 9;
+        Play.Do("press CMainMold.Load_ChangeBackGround", "wait 0.6");
+        Assert.InRange(Shown(tMold).Single(), 2, 4);
+        Assert.True(tMold.mpMainPanel.mpCharacter.mIsSkill_1);             // the hearts follow skill 1 alone
+    }
+
+    static int[] Shown(CMainMold tMold)
+    {
+        return Enumerable.Range(0, tMold.mpBcakGroundArray.Length).Where(i => tMold.mpBcakGroundArray[i].gameObject.activeSelf).ToArray();
+    }
+
+    // Job 11: a start after CloseDate was set offers 2000 x the heal per tap (3000 x after 12 hours); Get adds it once.
+    [Fact]
+    public void ReturnRewardOfferedAndTakenOnce()
+    {
+        Play.NewGame();
+        Play.Do("quit");
+        Play.Restart();
+        CConnect_RewardPanel tReward = Host.Find<CConnect_RewardPanel>();
+        Assert.True(tReward.gameObject.activeInHierarchy);
+        Assert.Equal("20.00 A", tReward.mpCOntent2.text);
+        Play.Do("press CConnect_RewardPanel.OnClickbtn_Get");
+        Assert.False(tReward.gameObject.activeInHierarchy);
+        Assert.Equal(20, Tiers[1].mCount);
+        Assert.Equal(1, Play.Mgr.mCurrentIndex);
+
+        PlayerPrefs.SetString("TotalHealList", JsonHelper.ToJson(Tiers));
+        Play.Restart();
+        Assert.False(Host.Find<CConnect_RewardPanel>().gameObject.activeInHierarchy);
+        Assert.Equal(20, Tiers[1].mCount);
+
+        PlayerPrefs.SetString("CloseDate", DateTime.Now.AddHours(-13).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
+        Play.Restart();
+        Assert.Equal("30.00 A", Host.Find<CConnect_RewardPanel>().mpCOntent2.text);
+    }
+
+    // Job 12: the back key asks before quitting; its Exit quits, and the game saves on the way out.
+    [Fact]
+    public void BackKeyAsksThenQuits()
+    {
+        Play.NewGame();
+        Play.Do("back");
+        CExitPanel tExit = Host.Find<CExitPanel>();
+        Assert.True(tExit.gameObject.activeInHierarchy);
+        Assert.Equal(Play.Mgr.mPopup_Language.language[0].Data[33], tExit.mpContent.text);
+        Assert.False(Host.IsQuit);
+        Play.Do("press CExitPanel.OnClickbtn_Exit");
+        Assert.True(Host.IsQuit);
+        Assert.NotEqual("", PlayerPrefs.GetString("CloseDate"));
+    }
+
+    // Job 13: quitting and starting again restores gems, totals, levels, fairies, skills, garden, quests, costumes, settings.
+    [Fact]
+    public void ProgressKeptOverQuitAndRestart()
+    {
+        Play.NewGame();
+        Play.Mgr.mCash = 777;
+        Tiers[2].mCount = 5;
+        Play.Mgr.mCurrentIndex = 2;
+        Play.Do("press CMeditationPanel.OnClickbtn_LevelUp");
+        Play.Mgr.mFairySaveData[3].mIsOpen = true;
+        Play.Mgr.mFairySaveData[3].mLevel = 4;
+        Play.Mgr.mSkillSaveData[2].mLevel = 3;
+        Play.Mgr.mYogaSkillSaveData[1].mLevel = 2;
+        Play.Mgr.mGarden.mLevel = 4;
+        Play.Mgr.mGarden.mStep[2] = 1;
+        Play.Mgr.mQuestSaveData[8].mCurrentValue = 42;
+        Play.Mgr.mCharacter_CosSaveData.mHairData[1].mIsOpen = true;
+        Play.Mgr.mFairyCosSaveData.mCos_Cap[0].mIsOpen = true;
+        Play.Mgr.mBreath.Inhalation = 6;
+        PlayerPrefs.SetInt("Bgm", 0);
+        PlayerPrefs.SetInt("LanguageType", 1);
+        Play.Do("quit");
+
+        Play.Restart();
+        Assert.Equal(777, Play.Mgr.mCash);
+        Assert.Equal(2, Play.Mgr.mHeal.mLevel);
+        Assert.Equal(4, Tiers[2].mCount);
+        Assert.Equal(999, Tiers[1].mCount);
+        Assert.True(Play.Mgr.mFairySaveData[3].mIsOpen);
+        Assert.Equal(4, Play.Mgr.mFairySaveData[3].mLevel);
+        Assert.Equal(3, Play.Mgr.mSkillSaveData[2].mLevel);
+        Assert.Equal(2, Play.Mgr.mYogaSkillSaveData[1].mLevel);
+        Assert.Equal(4, Play.Mgr.mGarden.mLevel);
+        Assert.Equal(1, Play.Mgr.mGarden.mStep[2]);
+        Assert.Equal(42, Play.Mgr.mQuestSaveData[8].mCurrentValue);
+        Assert.True(Play.Mgr.mCharacter_CosSaveData.mHairData[1].mIsOpen);
+        Assert.True(Play.Mgr.mFairyCosSaveData.mCos_Cap[0].mIsOpen);
+        Assert.Equal(6, Play.Mgr.mBreath.Inhalation);
+        Assert.Equal(1, Play.Mgr.mLanguageType);
+        Assert.True(Host.Find<CMainScene>().mpBgmBundle.mArray[0].mute);
+        Assert.Equal("4.99 B", Host.Find<CTotalHeal>().mpTotalText.text);
     }
 }

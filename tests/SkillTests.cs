@@ -165,9 +165,12 @@ public class SkillTests
         Assert.Equal(2, Skill(0).mLevel);
         Assert.Equal(5, Play.Mgr.mCash);
 
-        Skill(0).mLevel = 5;
+        Skill(0).mLevel = 4;
         Play.Mgr.mHeal.mLevel = 40;
-        Play.Do("press CMeditationPanel.SetMeditationSkill");
+        Play.Mgr.mCash = 100;
+        Play.Do("press CMeditationPanel.OnClickbtn_SkillLevelUp 0", "press CSkillLevelUpPanel.OnClickbtn_LevelUp");
+        Assert.Equal(5, Skill(0).mLevel);
+        Assert.Equal(60, Play.Mgr.mCash);
         Assert.Contains("mpAccount: Max", Host.Run("show mpMeditationSkill0"));
         Assert.False(Med.mpMeditationSkill[0].mpBtn.interactable);
     }
@@ -210,15 +213,9 @@ public class SkillTests
     public void Fairies_DropJewels_WhichComeBackOnTheNextStart()
     {
         Play.NewGame();
-        Play.Mgr.mFairySaveData[0].mIsOpen = Play.Mgr.mFairySaveData[0].mIsActive = true;
-        Play.Do("press CFairyMold.Create");
-        CFairyObj tFairy = Host.Find<CFairyMold>().mFairyObjArray[0];
-        Assert.True(tFairy.gameObject.activeInHierarchy);
-        for (int i = 0; i < 20 && Play.Mgr.mJewelrySaveData.mJewelryCount == 0; i++)
-        {
-            tFairy.mJewelryTime = 500;
-            Play.Do("wait 1");
-        }
+        Play.Do("press CFairyPanel.OnClickbtn_GetFairy 0");
+        Assert.True(Host.Find<CFairyMold>().mFairyObjArray[0].gameObject.activeInHierarchy);
+        for (int i = 0; i < 60 && Play.Mgr.mJewelrySaveData.mJewelryCount == 0; i++) Play.Do("wait 10");   // one each 150 s or more
         Assert.Equal(1, Play.Mgr.mJewelrySaveData.mJewelryCount);
         Assert.Equal(1, Play.Mgr.mJewelrySaveData.mJewelryData.mJewelry[0]);
         Assert.Single(Host.FindAll<CPFJewelry>(), j => j.mDropType == 0);
@@ -283,5 +280,109 @@ public class SkillTests
         }
         Assert.All(tSeen, p => Assert.Contains(p, tPlaces));
         Assert.True(tSeen.Count > 1);
+    }
+
+    // Rules
+
+    [Fact]
+    public void SkillBuy_RebasesRunningTimeAndCooldown_RefusesPastTheLastLevel()
+    {
+        Play.NewGame();
+        Play.Mgr.mCash = 1000;
+        CCalculation tCalc = Host.Find<CCalculation>();
+        Skill(0).mCoolTime = 45;                  // 15 of level 1's 60 s served
+        tCalc.SkillBuy(0, Skill(0), 0);
+        Assert.Equal(35, Skill(0).mCoolTime);     // level 2's 50 s less the 15 served
+        Skill(1).mTime = 3;
+        tCalc.SkillBuy(0, Skill(1), 1);
+        Assert.Equal(12, Skill(1).mTime);         // a running skill gets level 2's full time
+
+        Skill(0).mLevel = 5;
+        tCalc.SkillBuy(0, Skill(0), 0);
+        Assert.Equal(5, Skill(0).mLevel);
+        Assert.Equal(970, Play.Mgr.mCash);
+    }
+
+    [Fact]
+    public void SkillCharge_RefusesAShortPurseAndAnActiveSkill()
+    {
+        Play.NewGame();
+        Play.Mgr.mCash = 49;
+        Play.Do("press CMeditationPanel.OnClickbtn_BuySkill_4");
+        Assert.False(Host.Find<CSkillLevelUpPanel>().mpNextBtn.interactable);
+        Host.Find<CCalculation>().Skill_Charge();
+        Assert.False(Skill(3).mIsActive);
+        Assert.Equal(49, Play.Mgr.mCash);
+
+        Skill(3).mIsActive = true;
+        Play.Mgr.mCash = 100;
+        Host.Find<CCalculation>().Skill_Charge();
+        Assert.Equal(100, Play.Mgr.mCash);
+    }
+
+    [Fact]
+    public void BuffChk_SumsEveryBuff()
+    {
+        Play.NewGame();
+        Play.Mgr.mMeditationBuff["a"] = 0.5f;
+        Play.Mgr.mMeditationBuff["b"] = 0.25f;
+        Play.Mgr.mMeditationBuff["c"] = 0f;
+        Play.Do("press CMeditationPanel.BuffChk");
+        Assert.Equal(1.75f, Play.Mgr.mHeal.mBuff);
+        long tHeal = Heal();
+        Play.Do("touch " + Zone());
+        Assert.Equal(tHeal + 17, Heal());
+    }
+
+    [Fact]
+    public void Background_FollowsTheSkillWithTheMostTime()
+    {
+        Play.NewGame();
+        foreach ((int tTap, int tLightning, int tLow, int tHigh) in new[] { (30, 60, 2, 4), (60, 30, 1, 1), (40, 40, 2, 4), (0, 0, 0, 0) })
+        {
+            Skill(0).mTime = tTap;
+            Skill(1).mTime = tLightning;
+            Play.Do("press CMainMold.Load_ChangeBackGround", "wait 1");
+            Assert.InRange(Background(), tLow, tHigh);
+        }
+    }
+
+    [Fact]
+    public void EventBox_WithAllSlotsFull_TapsACatAndRefillsItsSlot()
+    {
+        Play.NewGame();
+        Play.Mgr.mGarden.mEventCat = new[] { 0, 0, 0, 0 };
+        Play.Mgr.mHeal.mLevel = 20;
+        Play.Do("quit");
+        Play.Restart();
+        Assert.Equal(4, Host.FindAll<CEventCat>().Count);
+        Assert.True(Med.mpMeditationBar.mpGetBtn.gameObject.activeInHierarchy);
+
+        Play.Do("press CMeditationPanel.OnClickbtn_EventBox", "wait 3");
+        Assert.InRange(Play.Mgr.mJewelrySaveData.mEvent_JewelryCount, 15, 20);   // the tapped cat's jewels
+        Assert.Equal(4, Host.FindAll<CEventCat>().Count);
+        Assert.DoesNotContain(-1, Play.Mgr.mGarden.mEventCat);
+        Assert.False(Med.mIsCatEvent);
+    }
+
+    [Fact]
+    public void EventCat_PastTheLimit_CollectsTheHeldJewelsFirst()
+    {
+        Play.NewGame();
+        Play.Mgr.mJewelrySaveData.mEvent_JewelryData.mJewelry[10] = 40;
+        Play.Mgr.mGarden.mEventCat[0] = 2;
+        Play.Do("quit");
+        Play.Restart();
+        Play.Do("wait 3");
+        Assert.Equal(40, Play.Mgr.mJewelrySaveData.mEvent_JewelryCount);
+
+        long tHeal = Heal();
+        Play.Do("press CEventCat.OnClickbtn_Event", "wait 4");
+        Assert.Equal(tHeal + 400, Heal());   // 40 held jewels of kind 10, 10 heal each
+        int tCount = Play.Mgr.mJewelrySaveData.mEvent_JewelryCount;
+        Assert.InRange(tCount, 15, 20);
+        Assert.Equal(0, Play.Mgr.mJewelrySaveData.mEvent_JewelryData.mJewelry[10]);
+        Assert.Equal(tCount, Play.Mgr.mJewelrySaveData.mEvent_JewelryData.mJewelry[11]);
+        Assert.Equal(tCount, Host.FindAll<CPFJewelry>().Count);
     }
 }

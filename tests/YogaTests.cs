@@ -7,12 +7,14 @@ public class YogaTests
     public void Scratch()
     {
         Play.NewGame();
-        Play.Mgr.mTotalHealList[1].mCount = 100; Play.Mgr.mCurrentIndex = 1;
-        Play.Do("press CMainBottomBtn.OnClickbtn_Buttom 2");
-        Play.Do("press CYogaPanel.OnClickbtn_StartYoga 0");
-        for (int i = 0; i < 45; i++) Play.Do("touch touch_yoga");
-        System.Console.WriteLine(Host.Run("show CPlayYogaPanel"));
-        Assert.Equal(45, Play.Mgr.mYogaSaveData[0].mCurrentTap);
-        Assert.Equal(90, Play.Mgr.mTotalHealList[1].mCount);
+        Play.Do("press CMainBottomBtn.OnClickbtn_Buttom 2", "press CYogaPanel.OnClickbtn_StartYoga 0", "press CYogaStart.OnClickbtn_ToKen");
+        System.Console.WriteLine("A " + Play.Mgr.mTotalHealList[0].mCount + " " + Play.Mgr.mTotalHealList[1].mCount);
+        for (int i = 0; i < 100; i++) Play.Do("touch touch_yoga");
+        System.Console.WriteLine("B " + Play.Mgr.mTotalHealList[0].mCount + " " + Play.Mgr.mTotalHealList[1].mCount);
+        Play.Do("wait 8");
+        System.Console.WriteLine("C " + Play.Mgr.mTotalHealList[0].mCount + " " + Play.Mgr.mTotalHealList[1].mCount + " box " + Host.Find<CYogaClearPanel>().mIsBox);
+        Play.Do("press CPlayYogaPanel.OnClickbtn_ClearOK");
+        System.Console.WriteLine("D " + Play.Mgr.mTotalHealList[0].mCount + " " + Play.Mgr.mTotalHealList[1].mCount);
+        System.Console.WriteLine(Host.Run("show TotalHeal"));
     }
 }
