@@ -332,15 +332,15 @@ public class MainScreenTests
         Tiers[2].mCount = 5;
         Play.Mgr.mCurrentIndex = 2;
         Play.Do("press CMeditationPanel.OnClickbtn_LevelUp");
-        Play.Mgr.mFairySaveData[3].mIsOpen = true;
-        Play.Mgr.mFairySaveData[3].mLevel = 4;
+        Play.Mgr.mFairySaveData[0].mIsOpen = true;
+        Play.Mgr.mFairySaveData[0].mLevel = 4;
         Play.Mgr.mSkillSaveData[2].mLevel = 3;
         Play.Mgr.mYogaSkillSaveData[1].mLevel = 2;
         Play.Mgr.mGarden.mLevel = 4;
         Play.Mgr.mGarden.mStep[2] = 1;
         Play.Mgr.mQuestSaveData[8].mCurrentValue = 42;
         Play.Mgr.mCharacter_CosSaveData.mHairData[1].mIsOpen = true;
-        Play.Mgr.mFairyCosSaveData.mCos_Cap[0].mIsOpen = true;
+        Play.Mgr.mFairyCosSaveData.mCos_Cap[0].mCurrentCount = 2;
         Play.Mgr.mBreath.Inhalation = 6;
         PlayerPrefs.SetInt("Bgm", 0);
         PlayerPrefs.SetInt("LanguageType", 1);
@@ -351,18 +351,127 @@ public class MainScreenTests
         Assert.Equal(2, Play.Mgr.mHeal.mLevel);
         Assert.Equal(4, Tiers[2].mCount);
         Assert.Equal(999, Tiers[1].mCount);
-        Assert.True(Play.Mgr.mFairySaveData[3].mIsOpen);
-        Assert.Equal(4, Play.Mgr.mFairySaveData[3].mLevel);
+        Assert.True(Play.Mgr.mFairySaveData[0].mIsOpen);
+        Assert.Equal(4, Play.Mgr.mFairySaveData[0].mLevel);
         Assert.Equal(3, Play.Mgr.mSkillSaveData[2].mLevel);
         Assert.Equal(2, Play.Mgr.mYogaSkillSaveData[1].mLevel);
         Assert.Equal(4, Play.Mgr.mGarden.mLevel);
         Assert.Equal(1, Play.Mgr.mGarden.mStep[2]);
         Assert.Equal(42, Play.Mgr.mQuestSaveData[8].mCurrentValue);
         Assert.True(Play.Mgr.mCharacter_CosSaveData.mHairData[1].mIsOpen);
-        Assert.True(Play.Mgr.mFairyCosSaveData.mCos_Cap[0].mIsOpen);
+        Assert.Equal(2, Play.Mgr.mFairyCosSaveData.mCos_Cap[0].mCurrentCount);
         Assert.Equal(6, Play.Mgr.mBreath.Inhalation);
         Assert.Equal(1, Play.Mgr.mLanguageType);
         Assert.True(Host.Find<CMainScene>().mpBgmBundle.mArray[0].mute);
         Assert.Equal("4.99 B", Host.Find<CTotalHeal>().mpTotalText.text);
+    }
+
+    static double Total()
+    {
+        return Tiers.Select((t, i) => t.mCount * Math.Pow(1000, i)).Sum();
+    }
+
+    // Rules: Calculation_High carries through several tiers and extends the list past Z (AA ... AZ, BA); TimeChange drops hours.
+    [Fact]
+    public void CarryRunsThroughTiersAndExtendsLabels()
+    {
+        Play.NewGame();
+        CCalculation tCalc = Host.Find<CCalculation>();
+        Tiers[0].mCount = 2500;
+        Tiers[1].mCount = 999;
+        tCalc.Calculation_High(0);
+        Assert.Equal(new long[] { 500, 1, 1 }, Tiers.Take(3).Select(t => t.mCount));
+        Assert.Equal(2, Play.Mgr.mCurrentIndex);
+
+        Tiers[26].mCount = 1500;
+        tCalc.Calculation_High(26);
+        Assert.Equal(33, Tiers.Length);
+        Assert.Equal(new[] { "Z", "AA", "AB" }, Tiers.Skip(26).Take(3).Select(t => t.mType));
+        Assert.Equal(new long[] { 500, 1 }, Tiers.Skip(26).Take(2).Select(t => t.mCount));
+        Assert.Equal(27, Play.Mgr.mCurrentIndex);
+        Assert.False(Host.Find<CMainTopUIMold>().mIsReSize);
+        for (int i = 0; i < 4; i++) tCalc.Auto_sCale();
+        Assert.Equal(new[] { "AY", "AZ", "BA", "BB" }, Tiers.Skip(51).Take(4).Select(t => t.mType));
+
+        Assert.Equal("02 : 05", tCalc.TimeChange(3725));
+    }
+
+    // Rules: BuyChk and Buy borrow from higher tiers, refuse a zero price and a short total, keep every tier at 0 or above.
+    [Fact]
+    public void BuyBorrowsFromHigherTiersAndNeverGoesNegative()
+    {
+        Play.NewGame();
+        CCalculation tCalc = Host.Find<CCalculation>();
+        CUnit tHeal = Play.Mgr.mHeal;
+        tHeal.mPrice = new long[] { 500, 0 };
+        tHeal.mUpIndex = 0;
+        Tiers[0].mCount = 100;
+        Tiers[2].mCount = 1;
+        Play.Mgr.mCurrentIndex = 2;
+        Assert.True(tCalc.BuyChk(tHeal));
+        Play.Do("press CMeditationPanel.OnClickbtn_LevelUp");
+        Assert.Equal(2, tHeal.mLevel);
+        Assert.Equal(new long[] { 600, 999, 0 }, Tiers.Take(3).Select(t => t.mCount));
+
+        tHeal.mPrice = new long[] { 0, 0 };
+        tHeal.mUpIndex = 0;
+        Assert.False(tCalc.BuyChk(tHeal));
+        Play.Do("press CMeditationPanel.OnClickbtn_LevelUp");
+        Assert.Equal(2, tHeal.mLevel);
+
+        // Both paying tiers short: the borrow runs down from tier 2.
+        tHeal.mPrice = new long[] { 100, 5 };
+        tHeal.mUpIndex = 1;
+        Tiers[0].mCount = 0;
+        Tiers[1].mCount = 3;
+        Tiers[2].mCount = 1;
+        Play.Mgr.mCurrentIndex = 2;
+        Assert.True(tCalc.BuyChk(tHeal));
+        tCalc.Buy(tHeal, 0);
+        Assert.Equal(1003000 - 5100, Total());
+        Assert.All(Tiers, t => Assert.True(t.mCount >= 0));
+
+        // Short with nothing above: refused, nothing taken.
+        tHeal.mPrice = new long[] { 0, 5 };
+        tHeal.mUpIndex = 1;
+        Array.ForEach(Tiers, t => t.mCount = 0);
+        Tiers[1].mCount = 4;
+        Play.Mgr.mCurrentIndex = 1;
+        Assert.False(tCalc.BuyChk(tHeal));
+        tCalc.Buy(tHeal, 0);
+        Assert.Equal(4000, Total());
+    }
+
+    // Rule: from level 1000 the price multiplier stays 3097 (100 + 3 x 999) and the heal grows by mFormula2.
+    [Fact]
+    public void PriceRulePastLevel1000()
+    {
+        Play.NewGame();
+        CUnit tHeal = Play.Mgr.mHeal;
+        tHeal.mLevel = 1000;
+        tHeal.mCount = 100;
+        tHeal.mPrice = new long[] { 1, 0 };
+        Tiers[0].mCount = 5;
+        Play.Do("press CMeditationPanel.OnClickbtn_LevelUp");
+        Assert.Equal(1001, tHeal.mLevel);
+        Assert.Equal(107, tHeal.mCount);
+        Assert.Equal(new long[] { 379, 331 }, tHeal.mPrice);                // 107 x 3097 = 331,379
+        Assert.Equal(1, tHeal.mUpIndex);
+    }
+
+    // Rule: the top text with one tier, and with several where the top ones have emptied (it steps down to the highest held).
+    [Fact]
+    public void TopTextWithOneAndSeveralTiers()
+    {
+        Play.NewGame();
+        Tiers[0].mCount = 123;
+        Play.Do("wait 0.1");
+        Assert.Equal("123 ", Host.Find<CTotalHeal>().mpTotalText.text);
+        Tiers[2].mCount = 7;
+        Tiers[1].mCount = 5;
+        Play.Mgr.mCurrentIndex = 5;
+        Play.Do("wait 0.2");
+        Assert.Equal(2, Play.Mgr.mCurrentIndex);
+        Assert.Equal("7.00 B", Host.Find<CTotalHeal>().mpTotalText.text);
     }
 }

@@ -161,7 +161,9 @@ public class SkillTests
 
         Play.Mgr.mCash = 5;
         Play.Mgr.mHeal.mLevel = 10;
-        Play.Do("press CMeditationPanel.OnClickbtn_SkillLevelUp 0", "press CSkillLevelUpPanel.OnClickbtn_LevelUp");
+        Play.Do("press CMeditationPanel.OnClickbtn_SkillLevelUp 0");
+        Assert.False(Host.Find<CSkillLevelUpPanel>().mpNextBtn.interactable);
+        Play.Do("press CSkillLevelUpPanel.OnClickbtn_LevelUp");
         Assert.Equal(2, Skill(0).mLevel);
         Assert.Equal(5, Play.Mgr.mCash);
 
@@ -292,7 +294,7 @@ public class SkillTests
         CCalculation tCalc = Host.Find<CCalculation>();
         Skill(0).mCoolTime = 45;                  // 15 of level 1's 60 s served
         tCalc.SkillBuy(0, Skill(0), 0);
-        Assert.Equal(35, Skill(0).mCoolTime);     // level 2's 50 s less the 15 served
+        Assert.Equal(40, Skill(0).mCoolTime);     // level 2's 55 s less the 15 served
         Skill(1).mTime = 3;
         tCalc.SkillBuy(0, Skill(1), 1);
         Assert.Equal(12, Skill(1).mTime);         // a running skill gets level 2's full time
@@ -300,7 +302,7 @@ public class SkillTests
         Skill(0).mLevel = 5;
         tCalc.SkillBuy(0, Skill(0), 0);
         Assert.Equal(5, Skill(0).mLevel);
-        Assert.Equal(970, Play.Mgr.mCash);
+        Assert.Equal(980, Play.Mgr.mCash);
     }
 
     [Fact]
