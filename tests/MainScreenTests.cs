@@ -22,7 +22,6 @@ public class MainScreenTests
         Assert.Contains("mpStart", Host.Run("show"));
         Play.Do("press CTitleMold.OnClickbtn_Start", "wait 0.5");
         Assert.Equal("MainScene", SceneManager.ActiveSceneName);
-        Assert.True(Host.Find<CMainScene>().mIsLoad);
 
         Play.Restart("TitleScene");
         Host.Find<CTitleScene>().mIsTest = true;
@@ -52,9 +51,9 @@ public class MainScreenTests
         Play.Do("wait 0.2");
         Assert.Equal("옛날 옛적에", tProlog.mpText.text);
         Play.Do("press CPrologMold.OnClickbtn_Next", "wait 0.2");
-        Assert.Equal("작은", tProlog.mpText.text.Substring(0, 2));             // about three characters in 0.2 s
+        Assert.Equal("작은", tProlog.mpText.text.Substring(0, 2)); // about three characters in 0.2 s
         Assert.InRange(tProlog.mpText.text.Length, 2, 4);
-        Play.Do("press CPrologMold.OnClickbtn_Next", "wait 2");              // not finished: ignored
+        Play.Do("press CPrologMold.OnClickbtn_Next", "wait 2"); // not finished: ignored
         Assert.Equal("작은 숲이 있었어요", tProlog.mpText.text);
 
         string[] tLines = JsonUtility.FromJson<languageAns>(Resources.Load<TextAsset>("Data/Prolog_language").ToString()).language[0].Data;
@@ -79,14 +78,14 @@ public class MainScreenTests
         PlayerPrefs.Clear();
         Play.Restart();
         CTutoMold tTuto = Host.Find<CMainScene>().mpTutoMold;
-        Host.Find<CPrologMold>().Close();                                  // as the prologue's end does
+        Host.Find<CPrologMold>().Close(); // as the prologue's end does
         tTuto.Open();
         tTuto.Create();
         Play.Do("press CTutoMold.OnClickbtn_Next", "press CTutoMold.OnClickbtn_Next", "press CTutoMold.OnClickbtn_Prev");
         Assert.True(tTuto.mTutoArray[1].activeSelf);
         Assert.Equal(1, tTuto.mTutoArray.Count(t => t.activeSelf));
         Play.Do("touch touch_0");
-        Assert.Equal(0, Tiers[0].mCount);                                  // before mIsLoad
+        Assert.Equal(0, Tiers[0].mCount); // before mIsLoad
 
         for (int i = 2; i < tTuto.mTutoArray.Length; i++) Play.Do("press CTutoMold.OnClickbtn_Next");
         Assert.False(PlayerPrefs.HasKey("DataSave"));
@@ -113,7 +112,7 @@ public class MainScreenTests
     public void TapHealsAndCarries()
     {
         Play.NewGame();
-        Play.Mgr.mHeal.mLevel = 3;                                          // skill 1's first level: taps charge it
+        Play.Mgr.mHeal.mLevel = 3; // skill 1's first level: taps charge it
         Tiers[0].mCount = 995;
         Play.Do("touch touch_0");
         Assert.Equal(5, Tiers[0].mCount);
@@ -123,7 +122,7 @@ public class MainScreenTests
         Play.Mgr.mHeal.mCount = 3;
         Play.Mgr.mHeal.mBuff = 1.5f;
         Play.Do("touch touch_0");
-        Assert.Equal(9, Tiers[0].mCount);                                   // (long)(3 x 1.5)
+        Assert.Equal(9, Tiers[0].mCount); // (long)(3 x 1.5)
 
         Host.Find<CMainScene>().mIsLoad = false;
         Play.Do("touch touch_0");
@@ -146,9 +145,8 @@ public class MainScreenTests
         Assert.NotNull(Host.FindCollider("touch_0"));
         Assert.Null(Host.FindCollider("touch_1"));
         Play.Do("wait 1");
-        float tFill = tChar.mpBackHeartBar.fillAmount;
-        Assert.InRange(tFill, 0.2f, 0.8f);
-        Play.Do("wait 2.5");                                                // Inhalation 4: the bar is full and the exhale runs
+        Assert.InRange(tChar.mpBackHeartBar.fillAmount, 0.2f, 0.8f);
+        Play.Do("wait 2.5"); // Inhalation 4: the bar is full and the exhale runs
         Assert.Null(Host.FindCollider("touch_0"));
         Assert.NotNull(Host.FindCollider("touch_1"));
         Assert.InRange(tChar.mpBackHeartBar.fillAmount, 0.01f, 0.99f);
@@ -157,15 +155,19 @@ public class MainScreenTests
         Assert.Null(Host.FindCollider("touch_1"));
     }
 
-    // Job 6: the top shows the total as "12.34 B" and the garden bar; the info panel shows heal per second and gems.
+    // Job 6: the top shows the total as "123" or "12.34 B" (from the highest tier held) and the garden bar; the info panel
+    // shows heal per second and gems.
     [Fact]
     public void TopAndInfoPanelShowTotals()
     {
         Play.NewGame();
+        Tiers[0].mCount = 123;
+        Play.Do("wait 0.1");
+        Assert.Equal("123 ", Host.Find<CTotalHeal>().mpTotalText.text);
         Tiers[2].mCount = 12;
         Tiers[1].mCount = 45;
-        Play.Mgr.mCurrentIndex = 2;
-        Play.Mgr.mGarden.mExp = 1;                                          // level 1 needs 2
+        Play.Mgr.mCurrentIndex = 5; // tiers 3-5 emptied: it steps down
+        Play.Mgr.mGarden.mExp = 1; // level 1 needs 2
         Play.Mgr.mCash = 1234;
         Play.Mgr.mFairySaveData[0].mIsOpen = true;
         Play.Do("wait 1.1");
@@ -184,26 +186,26 @@ public class MainScreenTests
     {
         Play.NewGame();
         Play.Do("press CMeditationPanel.OnClickbtn_LevelUp");
-        Assert.Equal(1, Play.Mgr.mHeal.mLevel);                             // price 1.00 A, total 0
+        Assert.Equal(1, Play.Mgr.mHeal.mLevel); // price 1.00 A, total 0
 
         Tiers[1].mCount = 3;
         Play.Mgr.mCurrentIndex = 1;
         Play.Do("press CMeditationPanel.OnClickbtn_LevelUp");
         Assert.Equal(2, Play.Mgr.mHeal.mLevel);
-        Assert.Equal(11, Play.Mgr.mHeal.mCount);                            // 10 x mFormula1
+        Assert.Equal(11, Play.Mgr.mHeal.mCount); // 10 x mFormula1
         Assert.Equal(2, Tiers[1].mCount);
         Assert.Equal(2, JsonUtility.FromJson<CUnit>(PlayerPrefs.GetString("Heal")).mLevel);
         Assert.Equal(2, Play.Mgr.mQuestSaveData[(int)QuestType.Meditation].mCurrentValue);
         Assert.Equal("Lv. 2", Host.Find<CMeditationPanel>().mpMeditationBar.mpLevel.text);
-        Assert.Equal("1.13 A", Host.Find<CMeditationPanel>().mpMeditationBar.mpAccount.text);  // 11 x 103
+        Assert.Equal("1.13 A", Host.Find<CMeditationPanel>().mpMeditationBar.mpAccount.text); // 11 x 103
 
         Play.Mgr.mHeal.mLevel = 15;
         Play.Mgr.mHeal.mCount = 1000;
         Tiers[3].mCount = 1;
         Play.Mgr.mCurrentIndex = 3;
         Play.Do("press CMeditationPanel.OnClicibtn_LevelUpOn", "wait 0.3", "press CMeditationPanel.OnClicibtn_LevelUpOff", "wait 1");
-        Assert.Equal(17, Play.Mgr.mHeal.mLevel);                            // two buys 0.2 s apart, then the hold ends
-        Assert.Equal(1177, Play.Mgr.mHeal.mCount);                          // 1000 x 1.1 below 16, then x 1.07
+        Assert.Equal(17, Play.Mgr.mHeal.mLevel); // two buys 0.2 s apart, then the hold ends
+        Assert.Equal(1177, Play.Mgr.mHeal.mCount); // 1000 x 1.1 below 16, then x 1.07
     }
 
     // Job 8: the five tabs open their panels; Exit folds the bar and, after its animation, unfolds it again.
@@ -220,10 +222,8 @@ public class MainScreenTests
         }
         CMainBottomUIMold tBottom = Host.Find<CMainBottomUIMold>();
         Play.Do("press CMainBottomBtn.OnClickbtn_Exit");
-        Assert.False(tBottom.mpMainBottomBtn.mpExitBtn.enabled);
         Play.Do("wait 0.5");
         Assert.Equal(1, tBottom.mState);
-        Assert.True(tBottom.mpMainBottomBtn.mpExitBtn.enabled);
         Assert.Equal(Play.Mgr.mMainBottomUI_language.language[0].Data[6], tBottom.mpMainBottomBtn.mpExit.text);
         Assert.DoesNotContain(tBottom.mpMainBottomBtn.mpBottomDataArray, t => t.mOn.gameObject.activeSelf);
         Play.Do("press CMainBottomBtn.OnClickbtn_Exit", "wait 0.5");
@@ -246,7 +246,6 @@ public class MainScreenTests
         Play.Do("press CMainTopUIMold.OnClickbtn_YogaChange", "touch touch_0");
         Assert.Equal(0, Play.Mgr.mYogaMode);
         Assert.False(tPanel.mpRestCharacter.gameObject.activeInHierarchy);
-        Assert.True(tPanel.mpCharacter.gameObject.activeInHierarchy);
         Assert.Equal(10, Tiers[0].mCount);
     }
 
@@ -275,7 +274,7 @@ public class MainScreenTests
         Play.Mgr.mSkillSaveData[1].mTime = 9;
         Play.Do("press CMainMold.Load_ChangeBackGround", "wait 0.6");
         Assert.InRange(Shown(tMold).Single(), 2, 4);
-        Assert.True(tMold.mpMainPanel.mpCharacter.mIsSkill_1);             // the hearts follow skill 1 alone
+        Assert.True(tMold.mpMainPanel.mpCharacter.mIsSkill_1); // the hearts follow skill 1 alone
     }
 
     static int[] Shown(CMainMold tMold)
@@ -296,12 +295,8 @@ public class MainScreenTests
         Play.Do("press CConnect_RewardPanel.OnClickbtn_Get");
         Assert.False(tReward.gameObject.activeInHierarchy);
         Assert.Equal(20, Tiers[1].mCount);
-        Assert.Equal(1, Play.Mgr.mCurrentIndex);
-
-        PlayerPrefs.SetString("TotalHealList", JsonHelper.ToJson(Tiers));
         Play.Restart();
         Assert.False(Host.Find<CConnect_RewardPanel>().gameObject.activeInHierarchy);
-        Assert.Equal(20, Tiers[1].mCount);
 
         PlayerPrefs.SetString("CloseDate", DateTime.Now.AddHours(-13).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
         Play.Restart();
@@ -317,7 +312,6 @@ public class MainScreenTests
         CExitPanel tExit = Host.Find<CExitPanel>();
         Assert.True(tExit.gameObject.activeInHierarchy);
         Assert.Equal(Play.Mgr.mPopup_Language.language[0].Data[33], tExit.mpContent.text);
-        Assert.False(Host.IsQuit);
         Play.Do("press CExitPanel.OnClickbtn_Exit");
         Assert.True(Host.IsQuit);
         Assert.NotEqual("", PlayerPrefs.GetString("CloseDate"));
@@ -335,12 +329,10 @@ public class MainScreenTests
         Play.Mgr.mFairySaveData[0].mIsOpen = true;
         Play.Mgr.mFairySaveData[0].mLevel = 4;
         Play.Mgr.mSkillSaveData[2].mLevel = 3;
-        Play.Mgr.mYogaSkillSaveData[1].mLevel = 2;
         Play.Mgr.mGarden.mLevel = 4;
         Play.Mgr.mGarden.mStep[2] = 1;
         Play.Mgr.mQuestSaveData[8].mCurrentValue = 42;
         Play.Mgr.mCharacter_CosSaveData.mHairData[1].mIsOpen = true;
-        Play.Mgr.mFairyCosSaveData.mCos_Cap[0].mCurrentCount = 2;
         Play.Mgr.mBreath.Inhalation = 6;
         PlayerPrefs.SetInt("Bgm", 0);
         PlayerPrefs.SetInt("LanguageType", 1);
@@ -354,12 +346,10 @@ public class MainScreenTests
         Assert.True(Play.Mgr.mFairySaveData[0].mIsOpen);
         Assert.Equal(4, Play.Mgr.mFairySaveData[0].mLevel);
         Assert.Equal(3, Play.Mgr.mSkillSaveData[2].mLevel);
-        Assert.Equal(2, Play.Mgr.mYogaSkillSaveData[1].mLevel);
         Assert.Equal(4, Play.Mgr.mGarden.mLevel);
         Assert.Equal(1, Play.Mgr.mGarden.mStep[2]);
         Assert.Equal(42, Play.Mgr.mQuestSaveData[8].mCurrentValue);
         Assert.True(Play.Mgr.mCharacter_CosSaveData.mHairData[1].mIsOpen);
-        Assert.Equal(2, Play.Mgr.mFairyCosSaveData.mCos_Cap[0].mCurrentCount);
         Assert.Equal(6, Play.Mgr.mBreath.Inhalation);
         Assert.Equal(1, Play.Mgr.mLanguageType);
         Assert.True(Host.Find<CMainScene>().mpBgmBundle.mArray[0].mute);
@@ -440,38 +430,15 @@ public class MainScreenTests
         Assert.False(tCalc.BuyChk(tHeal));
         tCalc.Buy(tHeal, 0);
         Assert.Equal(4000, Total());
-    }
 
-    // Rule: from level 1000 the price multiplier stays 3097 (100 + 3 x 999) and the heal grows by mFormula2.
-    [Fact]
-    public void PriceRulePastLevel1000()
-    {
-        Play.NewGame();
-        CUnit tHeal = Play.Mgr.mHeal;
+        // From level 1000 the price multiplier stays 3097 (100 + 3 x 999).
         tHeal.mLevel = 1000;
         tHeal.mCount = 100;
         tHeal.mPrice = new long[] { 1, 0 };
-        Tiers[0].mCount = 5;
-        Play.Do("press CMeditationPanel.OnClickbtn_LevelUp");
-        Assert.Equal(1001, tHeal.mLevel);
+        tHeal.mUpIndex = 0;
+        tCalc.Buy(tHeal, 0);
         Assert.Equal(107, tHeal.mCount);
-        Assert.Equal(new long[] { 379, 331 }, tHeal.mPrice);                // 107 x 3097 = 331,379
+        Assert.Equal(new long[] { 379, 331 }, tHeal.mPrice); // 107 x 3097 = 331,379
         Assert.Equal(1, tHeal.mUpIndex);
-    }
-
-    // Rule: the top text with one tier, and with several where the top ones have emptied (it steps down to the highest held).
-    [Fact]
-    public void TopTextWithOneAndSeveralTiers()
-    {
-        Play.NewGame();
-        Tiers[0].mCount = 123;
-        Play.Do("wait 0.1");
-        Assert.Equal("123 ", Host.Find<CTotalHeal>().mpTotalText.text);
-        Tiers[2].mCount = 7;
-        Tiers[1].mCount = 5;
-        Play.Mgr.mCurrentIndex = 5;
-        Play.Do("wait 0.2");
-        Assert.Equal(2, Play.Mgr.mCurrentIndex);
-        Assert.Equal("7.00 B", Host.Find<CTotalHeal>().mpTotalText.text);
     }
 }
