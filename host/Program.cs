@@ -7,7 +7,10 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 public static class Host
 {
@@ -15,12 +18,16 @@ public static class Host
 
     public static bool IsQuit;
 
+    // The start option --test: the title scene's mIsTest, as set in the inspector.
+    public static bool IsTest;
+
     /// <summary>
     /// Starts the game as the phone would: PlayerPrefs from the file (null keeps them in memory), then TitleScene.
     /// </summary>
-    public static void Boot(string tPrefsPath, string tScene = "TitleScene")
+    public static void Boot(string tPrefsPath, string tScene = "TitleScene", bool tIsTest = false)
     {
         IsQuit = false;
+        IsTest = tIsTest;
         Engine.Reset();
         PlayerPrefs.FilePath = tPrefsPath;
         Scenes.Register();
@@ -88,44 +95,52 @@ public static class Host
     }
 
     /// <summary>
-    /// Calls a button's handler on the scene's object: "CFairyPanel.OnClickbtn_LevelUp 0", or "CEventCat[2].OnClickbtn_Event"
-    /// for the third object of that type. Then one frame runs.
+    /// Clicks the button hooked to a handler, as a finger does: "CFairyPanel.OnClickbtn_LevelUp 0", or
+    /// "CEventCat[2].OnClickbtn_Event" for the third object of that class. A button that is hidden, or not enabled or
+    /// not interactable, can't be pressed. Then one frame runs.
     /// </summary>
     static string Press(string tTarget, string[] tArgs)
     {
-        int tDot = tTarget.LastIndexOf('.');
-        string tTypeName = tTarget.Substring(0, tDot);
-        string tMethodName = tTarget.Substring(tDot + 1);
-        int tIndex = -1;
-        if (tTypeName.EndsWith("]"))
-        {
-            int tOpen = tTypeName.IndexOf('[');
-            tIndex = int.Parse(tTypeName.Substring(tOpen + 1, tTypeName.Length - tOpen - 2));
-            tTypeName = tTypeName.Substring(0, tOpen);
-        }
-        Type tType = typeof(CMainScene).Assembly.GetType(tTypeName);
-        if (tType == null) return "no such class: " + tTypeName;
-        List<Component> tList = FindAll<Component>().Where(tItem => tType.IsInstanceOfType(tItem)).ToList();
-        Component tObj = tIndex >= 0 ? tList.ElementAtOrDefault(tIndex) : tList.FirstOrDefault(tItem => tItem.gameObject.activeInHierarchy) ?? tList.FirstOrDefault();
-        if (tObj == null) return "no " + tTarget.Substring(0, tDot) + " in the scene";
-        MethodInfo tMethod = tType.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-            .FirstOrDefault(tItem => tItem.Name == tMethodName && tItem.GetParameters().Length == tArgs.Length);
-        if (tMethod == null) return "no " + tMethodName + " with " + tArgs.Length + " arguments on " + tTypeName;
-        object[] tValues = tMethod.GetParameters().Select((tParam, i) => Convert.ChangeType(tArgs[i], tParam.ParameterType, CultureInfo.InvariantCulture)).ToArray();
-        try
-        {
-            object tResult = tMethod.Invoke(tObj, tValues);
-            if (tResult is System.Collections.IEnumerator tRoutine) ((MonoBehaviour)tObj).StartCoroutine(tRoutine);
-        }
-        catch (TargetInvocationException tEx)
-        {
-            // As the engine does with a script's exception: logged, and the game goes on.
-            Engine.Errors.Add(tEx.InnerException);
-            Debug.LogError(tEx.InnerException);
-        }
+        string tLine = string.Join(" ", new[] { tTarget }.Concat(tArgs));
+        List<(Button mButton, UnityEvent mEvent, int mCall)> tFound = Calls().Where(c => Line(c, tTarget.Contains('[')) == tLine).ToList();
+        if (tFound.Count == 0) return "no button for " + tLine;
+        (Button mButton, UnityEvent mEvent, int mCall) tLive = tFound.FirstOrDefault(c => Pressable(c.mButton));
+        if (tLive.mButton == null) return tLine + ": the button can't be pressed now";
+        tLive.mEvent.Invoke();
         Engine.Tick(Frame);
         QuitChk();
         return "";
+    }
+
+    /// <summary>
+    /// Every handler hooked to a button of the scene: the button, the event (its click, or a finger down or up) and
+    /// the call's place in it.
+    /// </summary>
+    static IEnumerable<(Button, UnityEvent, int)> Calls(Button tOnly = null)
+    {
+        foreach (Button tButton in tOnly != null ? new List<Button> { tOnly } : FindAll<Button>())
+        {
+            EventTrigger tTrigger = tButton.GetComponent<EventTrigger>();
+            foreach (UnityEvent tEvent in new UnityEvent[] { tButton.onClick }.Concat(tTrigger?.triggers.Select(e => e.callback) ?? new UnityEvent[0]))
+            {
+                for (int i = 0; i < tEvent.GetPersistentEventCount(); i++) yield return (tButton, tEvent, i);
+            }
+        }
+    }
+
+    // The press line of a call: "CLASS.METHOD ARG", or "CLASS[N].METHOD ARG" with the object's place among its class's.
+    static string Line((Button, UnityEvent mEvent, int mCall) tCall, bool tIndexed)
+    {
+        Component tTarget = (Component)tCall.mEvent.GetPersistentTarget(tCall.mCall);
+        string tClass = tTarget.GetType().Name;
+        if (tIndexed) tClass += "[" + FindAll<Component>().Where(t => t.GetType() == tTarget.GetType()).ToList().IndexOf(tTarget) + "]";
+        return string.Join(" ", new[] { tClass + "." + tCall.mEvent.GetPersistentMethodName(tCall.mCall) }
+            .Concat(tCall.mEvent.GetPersistentArguments(tCall.mCall).Select(a => Convert.ToString(a, CultureInfo.InvariantCulture))));
+    }
+
+    static bool Pressable(Button tButton)
+    {
+        return tButton.gameObject.activeInHierarchy && tButton.enabled && tButton.interactable;
     }
 
     /// <summary>
@@ -149,6 +164,8 @@ public static class Host
     {
         Collider2D tCollider = FindCollider(tTag);
         if (tCollider == null) return "nothing tagged " + tTag + " can be touched now";
+        // An open popup covers the screen: the finger lands on it.
+        EventSystem.current.pointerOverUI = FindAll<CPopUpMold>().Any(p => p.gameObject.activeInHierarchy);
         Vector2 tPos = tCollider.transform.position;
         Input.mousePosition = tPos;
         for (float tTime = 0; tTime < tHold; tTime += Frame)
@@ -198,11 +215,15 @@ public static class Host
         {
             tOut.Append(tPath).Append(": ").Append(tText.text.Replace("\n", " / ")).Append('\n');
         }
-        // A button with no label of its own (its art is missing) shows by its name.
-        UnityEngine.UI.Button tButton = tNode.GetComponent<UnityEngine.UI.Button>();
-        if (tButton != null && tButton.enabled && tNode.GetComponentsInChildren<UnityEngine.UI.Text>().All(tLabel => string.IsNullOrEmpty(tLabel.text)))
+        // A button shows the press line of each handler hooked to it, and whether it can be pressed now.
+        Button tButton = tNode.GetComponent<Button>();
+        if (tButton != null)
         {
-            tOut.Append(tPath).Append(": [").Append(tNode.gameObject.name).Append(" button]\n");
+            foreach (var tCall in Calls(tButton))
+            {
+                int tSame = FindAll<Component>().Count(t => t.GetType() == tCall.Item2.GetPersistentTarget(tCall.Item3).GetType());
+                tOut.Append(tPath).Append(": press ").Append(Line(tCall, tSame > 1)).Append(Pressable(tButton) ? "" : " (can't be pressed now)").Append('\n');
+            }
         }
         for (int i = 0; i < tNode.childCount; i++)
         {
@@ -230,7 +251,7 @@ public static class Host
         {
             if (args[i] == "--prefs") tPrefs = args[i + 1];
         }
-        Boot(tPrefs);
+        Boot(tPrefs, "TitleScene", args.Contains("--test"));
         Console.WriteLine("Started TitleScene (PlayerPrefs in " + tPrefs + "). Commands: press, touch, hold, type, wait, back, show, quit.");
         string tLine;
         while (!IsQuit && (tLine = Console.ReadLine()) != null)

@@ -5,6 +5,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 public static class SceneBuilder
 {
@@ -59,7 +62,7 @@ public static class SceneBuilder
 
     /// <summary>
     /// The inspector's part: every serialized field of the game's components still null is filled as the scene
-    /// file would (see Scenes.cs). In a scene, a field naming a game component held once gets that one; inside a
+    /// file would (see Scenes.cs), then the handlers are hooked to their buttons (Scenes.Buttons). In a scene, a field naming a game component held once gets that one; inside a
     /// prefab such links stay null, as the code sets them after Instantiate.
     /// </summary>
     public static void Wire(IEnumerable<GameObject> tRoots, bool tIsScene)
@@ -73,6 +76,7 @@ public static class SceneBuilder
         readonly List<Component> mScene = new List<Component>();
         readonly HashSet<GameObject> mPrefabs = new HashSet<GameObject>();
         readonly Queue<Component> mQueue = new Queue<Component>();
+        readonly List<Component> mGame = new List<Component>();
 
         public void Run(List<GameObject> tRoots)
         {
@@ -82,13 +86,90 @@ public static class SceneBuilder
             }
             int tNotes = Notes.Count;
             while (mQueue.Count > 0) WireOne(mQueue.Dequeue());
+            foreach (Component tComp in mGame) Hook(tComp);
             foreach (string tNote in Notes.Skip(tNotes)) Debug.LogWarning("Scene: " + tNote);
         }
 
         void Register(Component tComp)
         {
             if (mIsScene && !InPrefab(tComp)) mScene.Add(tComp);
-            if (tComp.GetType().Assembly == Game) mQueue.Enqueue(tComp);
+            if (tComp.GetType().Assembly == Game)
+            {
+                mQueue.Enqueue(tComp);
+                mGame.Add(tComp);
+            }
+        }
+
+        // The handlers of tComp's class in Scenes.Buttons, each added to its button's click (or finger down / up).
+        static void Hook(Component tComp)
+        {
+            foreach (KeyValuePair<string, string> tEntry in Scenes.Buttons)
+            {
+                string[] tKey = tEntry.Key.Split(' ');
+                if (tKey[0].Substring(0, tKey[0].IndexOf('.')) != tComp.GetType().Name) continue;
+                string tPath = tEntry.Value;
+                EventTriggerType? tFinger = null;
+                if (tPath.Contains(' '))
+                {
+                    tFinger = Enum.Parse<EventTriggerType>(tPath.Substring(0, tPath.IndexOf(' ')));
+                    tPath = tPath.Substring(tPath.IndexOf(' ') + 1);
+                }
+                object[] tArgs = tKey.Skip(1).Select(a => (object)int.Parse(a)).ToArray();
+                string tName = tKey[0].Substring(tKey[0].IndexOf('.') + 1);
+                int tCount = tArgs.Length > 0 || tPath.Contains("[i") ? 1 : 0;
+                MethodInfo tMethod = tComp.GetType().GetMethods().Single(m => m.Name == tName && m.GetParameters().Length == tCount);
+                string[] tSteps = tPath.TrimEnd('/').Split('.', StringSplitOptions.RemoveEmptyEntries);
+                foreach ((object mAt, object[] mArgs) in Walk(tComp, tSteps, 0, tArgs))
+                {
+                    GameObject tGo = mAt as GameObject ?? (mAt as Component)?.gameObject;
+                    if (tGo == null)
+                    {
+                        Notes.Add(tEntry.Key + ": no object at " + tPath);
+                        continue;
+                    }
+                    Button tButton = tPath.EndsWith("/") || tPath == "" ? Node(tName + string.Concat(mArgs), tGo.transform, true, typeof(Button)).GetComponent<Button>()
+                        : mAt as Button ?? tGo.GetComponent<Button>() ?? tGo.AddComponent<Button>();
+                    UnityEvent tEvent = tButton.onClick;
+                    if (tFinger != null)
+                    {
+                        EventTrigger tTrigger = tGo.GetComponent<EventTrigger>() ?? tGo.AddComponent<EventTrigger>();
+                        EventTrigger.Entry tOn = new EventTrigger.Entry { eventID = tFinger.Value };
+                        tTrigger.triggers.Add(tOn);
+                        tEvent = tOn.callback;
+                    }
+                    tEvent.AddPersistentListener(tComp, tMethod, mArgs);
+                }
+            }
+        }
+
+        // The objects a path of fields leads to from tAt, each with the arguments its button calls with.
+        static IEnumerable<(object, object[])> Walk(object tAt, string[] tSteps, int tStep, object[] tArgs)
+        {
+            if (tStep == tSteps.Length || tAt == null)
+            {
+                yield return (tAt, tArgs);
+                yield break;
+            }
+            string tName = tSteps[tStep].Split('[')[0];
+            string tIndex = tSteps[tStep].Contains('[') ? tSteps[tStep].Split('[')[1].TrimEnd(']') : null;
+            FieldInfo tField = tAt.GetType().GetField(tName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            Type tType = Game.GetType(tName);
+            object tValue = tField != null ? tField.GetValue(tAt)
+                : ((Component)tAt).GetComponentsInChildren<Component>(true).Where(c => tType.IsInstanceOfType(c)).ToArray();
+            if (tIndex == null || int.TryParse(tIndex, out int tFixed))
+            {
+                if (tIndex != null) tValue = ((Array)tValue).GetValue(int.Parse(tIndex));
+                foreach (var tFound in Walk(tValue, tSteps, tStep + 1, tArgs)) yield return tFound;
+                yield break;
+            }
+            // "i", "i+d" or "i-d": element k is called with k - d; "*": every element, with the arguments as they are.
+            int tShift = tIndex.Length > 1 ? int.Parse(tIndex.Substring(1)) : 0;
+            Array tArray = (Array)tValue;
+            for (int k = Math.Max(0, tShift); k < tArray.Length; k++)
+            {
+                object[] tWith = tIndex == "*" ? tArgs : new object[] { k - tShift };
+                foreach (var tFound in Walk(tArray.GetValue(k), tSteps, tStep + 1, tWith)) yield return tFound;
+            }
         }
 
         bool InPrefab(Component tComp)

@@ -150,6 +150,79 @@ public static class Scenes
         typeof(CTree), typeof(CTree_), typeof(CMainBottomData), typeof(CAudioBundle), typeof(CYogaObj), typeof(CEventCat),
     };
 
+    // The buttons the game's handlers are hooked to, as the scene file holds them: "Class.Method" (or "Class.Method ARG"
+    // for one argument) -> a path of fields from the handler's object. "a.b" the Button at that field (added to its
+    // object when it is no Button); "a.b/", or "", a plain Button of its own under that object. "[i]" one Button per
+    // element, called with its index ("[i+1]": element i + 1 calls with i); "[*]" every element, called alike; a class
+    // name in place of a field, its components under the object. "PointerDown "/"PointerUp " first: the finger going
+    // down on the button or lifting (an EventTrigger), not its click.
+    public static readonly Dictionary<string, string> Buttons = new Dictionary<string, string>
+    {
+        ["CTitleMold.OnClickbtn_Start"] = "mpTitleScene.mpStart", ["CTestScene.OnClickbtn_Test"] = "", ["CTestScene.OnClickbtn_Start"] = "",
+        ["CMainTopUIMold.OnClickbtn_Setting"] = "mpSetting", ["CMainTopUIMold.OnClickbtn_Music"] = "mpMusic",
+        ["CMainTopUIMold.OnClickbtn_YogaChange"] = "mpChange", ["CMainTopUIMold.OnClickbtn_Garden"] = "mpGardenInfoBtn",
+        ["CMainTopUIMold.OnClickbtn_Quest"] = "mpQuest",
+        ["CMainBottomBtn.OnClickbtn_Buttom"] = "CMainBottomData[i]", ["CMainBottomBtn.OnClickbtn_Exit"] = "mpExitBtn",
+        // The cheats sit on TestMold, shown by the settings' test button in test mode.
+        ["CMainBottomBtn.OnClickbtn_Test"] = "mpMainBottomUIMold.mpMainScene.mpTestMold/", ["CMainBottomBtn.OnClickbtn_Test_1"] = "mpMainBottomUIMold.mpMainScene.mpTestMold/",
+        ["CMainBottomBtn.OnClickbtn_Test_2"] = "mpMainBottomUIMold.mpMainScene.mpTestMold/", ["CMainBottomBtn.OnClickbtn_Test_3"] = "mpMainBottomUIMold.mpMainScene.mpTestMold/",
+        ["CMainBottomBtn.OnClickbtn_Test_4"] = "mpMainBottomUIMold.mpMainScene.mpTestMold/",
+        ["CPFCat.OnClickbtn_Cat"] = "", ["CPFJewelry.OnClibtkn_Jewelry"] = "", ["CEventCat.OnClickbtn_Event"] = "mBtn",
+        ["CMeditationPanel.OnClickbtn_LevelUp"] = "mpMeditationBar.mpBtn", ["CMeditationPanel.OnClicibtn_LevelUpOn"] = "PointerDown mpMeditationBar.mpBtn",
+        ["CMeditationPanel.OnClicibtn_LevelUpOff"] = "PointerUp mpMeditationBar.mpBtn", ["CMeditationPanel.OnClickbtn_EventBox"] = "mpMeditationBar.mpGetBtn",
+        ["CMeditationPanel.OnClickbtn_CosOpen"] = "mpCosBtn", ["CMeditationPanel.OnClickbtn_SkillLevelUp"] = "mpMeditationSkill[i].mpBtn",
+        ["CMeditationPanel.OnClickbtn_Skill_1"] = "mpMeditationSkillBtn[0].mpBtn", ["CMeditationPanel.OnClickbtn_Skill_2"] = "mpMeditationSkillBtn[1].mpBtn",
+        ["CMeditationPanel.OnClickbtn_Skill_3"] = "mpMeditationSkillBtn[2].mpBtn", ["CMeditationPanel.OnClickbtn_Skill_4"] = "mpMeditationSkillBtn[3].mpBtn",
+        // An ad ends a skill's cooldown (on its cooldown cover); skill 4 is unlocked by an ad or gems (on its locked cover).
+        ["CMeditationPanel.OnClickbtn_AD 0"] = "mpMeditationSkillBtn[0].mpCoolImg", ["CMeditationPanel.OnClickbtn_AD 1"] = "mpMeditationSkillBtn[1].mpCoolImg",
+        ["CMeditationPanel.OnClickbtn_AD 2"] = "mpMeditationSkillBtn[2].mpCoolImg", ["CMeditationPanel.OnClickbtn_AD 3"] = "mpMeditationSkillBtn[3].mpHold/",
+        ["CMeditationPanel.OnClickbtn_BuySkill_4"] = "mpMeditationSkillBtn[3].mpHold/",
+        ["CFairyPanel.OnClickbtn_GetFairy"] = "mpFairyBarData[i].mpGetBtn", ["CFairyPanel.OnClickbtn_LevelUp"] = "mpFairyBarData[i].mpBtn",
+        ["CFairyPanel.OnClicibtn_LevelUpOn"] = "PointerDown mpFairyBarData[i].mpBtn", ["CFairyPanel.OnClicibtn_LevelUpOff"] = "PointerUp mpFairyBarData[*].mpBtn",
+        ["CFairyPanel.OnClickbtn_FairySetting"] = "", ["CFairyPanel.OnClickbtn_FairyShop"] = "",
+        ["CFairySetting.OnClickbtn_OnOff"] = "mpFairyBtn[i]",
+        ["CFairyShop.TapChange 0"] = "", ["CFairyShop.TapChange 1"] = "", ["CFairyShop.TapChange 2"] = "",
+        ["CFairyShop.OnClickBtn_Prev"] = "", ["CFairyShop.OnClickBtn_Next"] = "",
+        ["CFairyShop.OnClickbtn_Buy_Cap"] = "mpCapDataArray[i].mpBuyBtn", ["CFairyShop.OnClickbtn_Buy_Wing"] = "mpWingDataArray[i].mpBuyBtn",
+        ["CFairyShop.OnClickbtn_Buy_Stick"] = "mpStickDataArray[i].mpBuyBtn", ["CFairyShop.OnClickbtn_Equip_Cap"] = "mpCapDataArray[i].mpEquipBtn",
+        ["CFairyShop.OnClickbtn_Equip_Wing"] = "mpWingDataArray[i].mpEquipBtn", ["CFairyShop.OnClickbtn_Equip_Stick"] = "mpStickDataArray[i].mpEquipBtn",
+        ["CFairyShop.OnClickbtn_CosBuy"] = "mpBuyPopupBtn", ["CFairyShop.OnClickbtn_BuyClose"] = "mpBuyPanel/",
+        ["CYogaPanel.Onclickbtn_Yoga"] = "", ["CYogaPanel.OnClickbtn_YogaSkill"] = "",
+        ["CYogaPanel.OnClickbtn_StartYoga"] = "mpYogaBarData[i].mpBtn", ["CYogaPanel.OnClickbtn_SkillLevelUp"] = "mpYogaSkillData[i].mpBtn",
+        ["CYogaPanel.OnClickbtn_YogaSkillGet"] = "mpYogaSkillData[i].mpGetBtn",
+        ["CYogaPanel.OnClickbtn_YogaSkill6"] = "mpYogaSkillData[5].mpSkillBtn", ["CYogaPanel.OnClickbtn_YogaSkill7"] = "mpYogaSkillData[6].mpSkillBtn",
+        ["CYogaStart.OnClickbtn_Ad"] = "", ["CYogaStart.OnClickbtn_ToKen"] = "",
+        ["CPlayYogaPanel.OnClickbtn_ClearOK"] = "mpYogaClearPanel.mpOkBtnText",
+        ["CBoxPanel.OnClickbtn_Box"] = "mpBoxBtn[i]", ["CBoxPanel.OnClickbtn_Exit"] = "mpExitBtn",
+        ["COutingPanel.OnClickbtn_Get"] = "mpOutingData[i].mpBtn", ["COutingPanel.OnClickbtn_Album"] = "",
+        ["CAlbumPanel.OnClickbtn_WebToonView"] = "mpAlbumArray[i].mpAlbumBtn",
+        ["CWebToonPanel.OnClickbtn_Complete"] = "mpComplete", ["CWebToonPanel.OnClickbtn_PopUpOK"] = "mpPopUpOk",
+        ["CShopPanel.OnClickbtn_AD"] = "mpAdData.mpBtn", ["CShopPanel.OnClickbtn_Buy"] = "mpShopData[i].mpBtn",
+        ["CPopUpMold.Close"] = "", ["CMuSicMold.Close"] = "", ["CMuSicMold.OnClickbtn_MuSicStart"] = "mMusicList[i]",
+        ["CsettingPanel.OnClickbtn_TapMenu 0"] = "", ["CsettingPanel.OnClickbtn_TapMenu 1"] = "", ["CsettingPanel.OnClickbtn_TapMenu 2"] = "",
+        ["CsettingPanel.Onclickbtn_Korean"] = "mpPanel[0]/", ["CsettingPanel.Onclickbtn_English"] = "mpPanel[0]/",
+        ["CsettingPanel.OnClickbtn_Bgm"] = "mpBgmText", ["CsettingPanel.OnClickbtn_Effect"] = "mpEffectText",
+        ["CsettingPanel.OnClickbtn_Speechbubble"] = "mpSpeechbubbleText", ["CsettingPanel.OnClickbtn_Tuto"] = "mpTutoText",
+        ["CsettingPanel.RestorePurchase"] = "mpRestorePurchase", ["CsettingPanel.OnClickbtn_TestOn"] = "mpTestBtn",
+        ["CsettingPanel.OnClickbtn_TimeChange 0"] = "Breath1", ["CsettingPanel.OnClickbtn_TimeChange 1"] = "Breath2",
+        ["CsettingPanel.Onclickbtn_input"] = "mpInputField", ["CsettingPanel.Onclickbtn_input2"] = "mpBreathPanel/",
+        ["CsettingPanel.OnClickbtn_InputNext"] = "mpBreathNextBtn", ["CsettingPanel.OnClickbtn_InputOK"] = "mpBreatOkhBtn",
+        ["CsettingPanel.OnClickbtn_BreathPanelClose"] = "mpBreathPanel/",
+        ["CGardenPanel.OnClickbtn_Get"] = "mpGardenData[i+1].mpGetBtn", ["CQuestPanel.OnClickbtn_GetReward"] = "mpQuestDataPanel[i].mpGetBtn",
+        ["CCosTumePanel.OnClickbtn_Tap 0"] = "", ["CCosTumePanel.OnClickbtn_Tap 1"] = "", ["CCosTumePanel.OnClickbtn_Tap 2"] = "",
+        ["CCosTumePanel.OnClickbtn_HairBuyPopUp"] = "mCharHairPanel.mCash_CostumeData[i-1].mpBuyBtn",
+        ["CCosTumePanel.OnClickbtn_CosBuyPopUp"] = "mCharCosPanel.mCash_CostumeData[i-1].mpBuyBtn",
+        ["CCosTumePanel.OnClickbtn_MatBuyPopUp"] = "mCharMatPanel.mCash_CostumeData[i-1].mpBuyBtn",
+        // Entry 0 of each kind is the free default (the costume's one per character), n >= 1 is cash slot n - 1.
+        ["CCosTumePanel.OnClickbtn_HairEquip 0"] = "mCharHairPanel.mCostumeData[*].mpEquipBtn", ["CCosTumePanel.OnClickbtn_HairEquip"] = "mCharHairPanel.mCash_CostumeData[i-1].mpEquipBtn",
+        ["CCosTumePanel.OnClickbtn_CosEquip 0"] = "mCharCosPanel.mCostumeData[*].mpEquipBtn", ["CCosTumePanel.OnClickbtn_CosEquip"] = "mCharCosPanel.mCash_CostumeData[i-1].mpEquipBtn",
+        ["CCosTumePanel.OnClickbtn_MatEquip 0"] = "mCharMatPanel.mCostumeData[*].mpEquipBtn", ["CCosTumePanel.OnClickbtn_MatEquip"] = "mCharMatPanel.mCash_CostumeData[i-1].mpEquipBtn",
+        ["CCosTumePanel.onClickbtn_CosBuy"] = "mpBuyPopupBtn", ["CCosTumePanel.BuyPopUpClose"] = "mpBuyPanel/",
+        ["CSkillLevelUpPanel.OnClickbtn_LevelUp"] = "mpNextBtn",
+        ["CConnect_RewardPanel.OnClickbtn_Get"] = "", ["CExitPanel.OnClickbtn_Exit"] = "", ["CGetFairyPanel.OnClickbtn_Close"] = "",
+        ["CTutoMold.OnClickbtn_Next"] = "", ["CTutoMold.OnClickbtn_Prev"] = "mpPrevBtn", ["CPrologMold.OnClickbtn_Next"] = "",
+    };
+
     // Animation events: the clip a trigger starts calls the method on the scripts of the animator's object after
     // the delay. "Play" is the clip an object plays by itself when it starts (SceneBuilder.ClipOnStart).
     public static readonly (string mClass, string mTrigger, float mDelay, string mMethod)[] Events =
@@ -250,9 +323,8 @@ public static class Scenes
         sMainRoot = null;
         GameObject tRoot = SceneBuilder.Node("TitleScene", null, true, typeof(CTitleScene));
         SceneBuilder.Add<CTitleMold>(tRoot.transform);
+        tRoot.GetComponent<CTitleScene>().mIsTest = Host.IsTest;
         Finish(tRoot);
-        // The start button (CTitleMold.OnClickbtn_Start), shown after 2.4 s.
-        tRoot.GetComponent<CTitleScene>().mpStart.AddComponent<UnityEngine.UI.Button>();
     }
 
     static void BuildTest()

@@ -14,3 +14,25 @@ namespace UnityEngine.EventSystems
         public bool IsPointerOverGameObject(int pointerId) => pointerOverUI;
     }
 }
+
+namespace UnityEngine.EventSystems
+{
+    public enum EventTriggerType
+    {
+        PointerDown = 2,
+        PointerUp = 3
+    }
+
+    // Stand-in for Unity's EventTrigger: the handlers the scene hooks to a finger going down on the object and lifting.
+    public class EventTrigger : MonoBehaviour
+    {
+        [System.Serializable]
+        public class Entry
+        {
+            public EventTriggerType eventID;
+            public Events.UnityEvent callback = new Events.UnityEvent();
+        }
+
+        public System.Collections.Generic.List<Entry> triggers = new System.Collections.Generic.List<Entry>();
+    }
+}

@@ -1,4 +1,7 @@
 // Stand-in for Unity's UI components (UnityEngine.UI): Text, Image, Button, InputField; they keep what is set.
+using System;
+using UnityEngine.Events;
+
 namespace UnityEngine.UI
 {
     public class Text : Behaviour
@@ -24,7 +27,15 @@ namespace UnityEngine.UI
 
     public class Button : Behaviour
     {
+        [Serializable]
+        public class ButtonClickedEvent : UnityEvent
+        {
+        }
+
         public bool interactable = true;
+
+        // The handlers the scene hooks to the button; a click runs them.
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
     }
 
     public class InputField : Behaviour
