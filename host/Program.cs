@@ -140,7 +140,7 @@ public static class Host
 
     static bool Pressable(Button tButton)
     {
-        return tButton.gameObject.activeInHierarchy && tButton.enabled && tButton.interactable;
+        return tButton.gameObject.activeInHierarchy && tButton.enabled && tButton.interactable && !Cover.Over(tButton);
     }
 
     /// <summary>

@@ -196,6 +196,7 @@ public static class SceneBuilder
             if (Scenes.Skip.Contains(tKey)) return;
             object tValue = tField.FieldType.IsArray ? MakeArray(tComp, tField, tKey) : Make(tField.FieldType, tComp, tField.Name, tKey, -1);
             if (tValue != null) tField.SetValue(tComp, tValue);
+            if (Scenes.Covers.Contains(tKey)) ((Component)tValue).gameObject.AddComponent<Cover>();
         }
 
         // Where a new child for the field goes: under the object of the field Scenes.Under names (the same element
@@ -322,5 +323,27 @@ public class ClipOnStart : MonoBehaviour
     void Start()
     {
         GetComponent<Animator>().SetTrigger(Trigger);
+    }
+}
+
+/// <summary>
+/// A locked cover (Scenes.Covers): an image drawn over the buttons of its row that come before it, which takes the
+/// finger while it is shown.
+/// </summary>
+public class Cover : MonoBehaviour
+{
+    public static bool Over(Button tButton)
+    {
+        for (Transform t = tButton.transform; t.parent != null; t = t.parent)
+        {
+            bool tAfter = false;
+            for (int i = 0; i < t.parent.childCount; i++)
+            {
+                Transform tSibling = t.parent.GetChild(i);
+                if (tAfter && tSibling.gameObject.activeSelf && tSibling.GetComponent<Cover>() != null) return true;
+                tAfter |= tSibling == t;
+            }
+        }
+        return false;
     }
 }

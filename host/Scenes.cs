@@ -91,7 +91,7 @@ public static class Scenes
     public static readonly HashSet<string> Off = new HashSet<string>
     {
         "CTitleScene.mpStart",
-        "CMainMold.mpBcakGroundArray+", "CTree.mpCTree_", "CTree_.mGoldHeartArray",
+        "CPublicBarData.mpHold", "CMeditationSkill.mpHold", "CMainMold.mpBcakGroundArray+", "CTree.mpCTree_", "CTree_.mGoldHeartArray",
         "CCharacter.mpSmile", "CCharacter.ChangeParticle+", "CCharacterData.mpHairCos", "CCharacterData.mpCos+",
         "CSkill_3Fx.mpSkill3_Fx", "CSpeechbubble.mpBubble",
         "CMainTopUIMold.mpNew", "CMainTopUIMold.mpGardenNew", "CMainTopUIMold.mpChange_",
@@ -101,6 +101,9 @@ public static class Scenes
         "CCosTumePanel.mpBuyPanel", "CCosTumePanel.mpTap+", "CCosTumePanel.mpTapOn+",
         "CWebToonPanel.mpFairBuffPopup", "CTutoMold.mTutoArray", "CPrologMold.mpContent", "CPrologMold.mpChar1",
     };
+
+    // Locked covers: drawn over the row's buttons before them (a Cover), they take the finger while shown. They start hidden.
+    public static readonly HashSet<string> Covers = new HashSet<string> { "CPublicBarData.mpHold", "CMeditationSkill.mpHold" };
 
     // Labels and parts that sit inside another field's object (a button's text, a lock's text, a tab's list), so
     // they hide with it; "Class.field" -> the field holding the parent (element by element when both are arrays, or
@@ -120,7 +123,7 @@ public static class Scenes
         ["CCharacter.mpBackHeartImg"] = "mpBackHeart", ["CCharacter.mpBackHeartBar"] = "mpBackHeart", ["CCharacter.mpSmile"] = "mpBackHeart",
         ["CSkill_3Fx.mpText"] = "mpSkill3_Fx", ["CSkill_3Fx.mpParticleSystem"] = "mpSkill3_Fx",
         ["CYogaPanel.mpYogaBarData"] = "mpYoga", ["CYogaPanel.mpTokenTime"] = "mpYoga", ["CYogaPanel.mpTokenCount"] = "mpYoga",
-        ["CYogaPanel.mpYogaSkillData"] = "mpYogaSkill",
+        ["CYogaPanel.mpYogaSkillData"] = "mpYogaSkill", ["mpYogaSkillData5.mpGetBtn"] = "mpHold", ["mpYogaSkillData6.mpGetBtn"] = "mpHold",
         ["CsettingPanel.BreathTitle"] = "mpBreathPanel", ["CsettingPanel.mpInputField"] = "mpBreathPanel",
         ["CsettingPanel.mpBreath_input_Ex"] = "mpBreathPanel", ["CsettingPanel.mpBreatOkhBtn"] = "mpBreathPanel",
         ["CsettingPanel.mpBreathNextBtn"] = "mpBreathPanel", ["CsettingPanel.mpBreathAni"] = "mpBreathPanel",
@@ -173,8 +176,9 @@ public static class Scenes
         ["CMeditationPanel.OnClickbtn_CosOpen"] = "mpCosBtn", ["CMeditationPanel.OnClickbtn_SkillLevelUp"] = "mpMeditationSkill[i].mpBtn",
         ["CMeditationPanel.OnClickbtn_Skill_1"] = "mpMeditationSkillBtn[0].mpBtn", ["CMeditationPanel.OnClickbtn_Skill_2"] = "mpMeditationSkillBtn[1].mpBtn",
         ["CMeditationPanel.OnClickbtn_Skill_3"] = "mpMeditationSkillBtn[2].mpBtn", ["CMeditationPanel.OnClickbtn_Skill_4"] = "mpMeditationSkillBtn[3].mpBtn",
-        // An ad ends a skill's cooldown (on its cooldown cover); skill 4 is unlocked by an ad or gems (on its locked cover).
-        ["CMeditationPanel.OnClickbtn_AD 0"] = "mpMeditationSkillBtn[0].mpCoolImg", ["CMeditationPanel.OnClickbtn_AD 1"] = "mpMeditationSkillBtn[1].mpCoolImg",
+        // An ad ends a skill's run and cooldown (on what SetAD hides: the timer of 0 and 1, the cooldown cover of 2); skill 4
+        // is unlocked by an ad or gems (on its locked cover).
+        ["CMeditationPanel.OnClickbtn_AD 0"] = "mpMeditationSkillBtn[0].mpTime", ["CMeditationPanel.OnClickbtn_AD 1"] = "mpMeditationSkillBtn[1].mpTime",
         ["CMeditationPanel.OnClickbtn_AD 2"] = "mpMeditationSkillBtn[2].mpCoolImg", ["CMeditationPanel.OnClickbtn_AD 3"] = "mpMeditationSkillBtn[3].mpHold/",
         ["CMeditationPanel.OnClickbtn_BuySkill_4"] = "mpMeditationSkillBtn[3].mpHold/",
         ["CFairyPanel.OnClickbtn_GetFairy"] = "mpFairyBarData[i].mpGetBtn", ["CFairyPanel.OnClickbtn_LevelUp"] = "mpFairyBarData[i].mpBtn",
@@ -189,7 +193,8 @@ public static class Scenes
         ["CFairyShop.OnClickbtn_CosBuy"] = "mpBuyPopupBtn", ["CFairyShop.OnClickbtn_BuyClose"] = "mpBuyPanel/",
         ["CYogaPanel.Onclickbtn_Yoga"] = "", ["CYogaPanel.OnClickbtn_YogaSkill"] = "",
         ["CYogaPanel.OnClickbtn_StartYoga"] = "mpYogaBarData[i].mpBtn", ["CYogaPanel.OnClickbtn_SkillLevelUp"] = "mpYogaSkillData[i].mpBtn",
-        ["CYogaPanel.OnClickbtn_YogaSkillGet"] = "mpYogaSkillData[i].mpGetBtn",
+        // Yoga skills 5 and 6 are learned with gems (their get button on the locked cover); 0-4 are opened by the garden.
+        ["CYogaPanel.OnClickbtn_YogaSkillGet 5"] = "mpYogaSkillData[5].mpGetBtn", ["CYogaPanel.OnClickbtn_YogaSkillGet 6"] = "mpYogaSkillData[6].mpGetBtn",
         ["CYogaPanel.OnClickbtn_YogaSkill6"] = "mpYogaSkillData[5].mpSkillBtn", ["CYogaPanel.OnClickbtn_YogaSkill7"] = "mpYogaSkillData[6].mpSkillBtn",
         ["CYogaStart.OnClickbtn_Ad"] = "", ["CYogaStart.OnClickbtn_ToKen"] = "",
         ["CPlayYogaPanel.OnClickbtn_ClearOK"] = "mpYogaClearPanel.mpOkBtnText",

@@ -17,8 +17,9 @@ public class FairyTests
     public void UnlockFairyShowsItsNameAndStory()
     {
         Play.NewGame();
-        // Fairy 1 opens at level 5: at level 1 nothing happens.
-        Play.Do("press CMainBottomBtn.OnClickbtn_Buttom 1", "press CFairyPanel.OnClickbtn_GetFairy 1");
+        // Fairy 1 opens at level 5: at level 1 its get button is hidden.
+        Play.Do("press CMainBottomBtn.OnClickbtn_Buttom 1");
+        Play.Refused("press CFairyPanel.OnClickbtn_GetFairy 1");
         Assert.False(Play.Mgr.mFairySaveData[1].mIsOpen);
         Assert.False(Host.Find<CPopUpMold>().gameObject.activeSelf);
 
@@ -41,7 +42,7 @@ public class FairyTests
     {
         WithFairy0();
         Play.Mgr.mTotalHealList[1].mCount = 100;
-        Play.Do("press CFairyPanel.OnClickbtn_LevelUp 0");
+        Play.Do("wait 0.2", "press CFairyPanel.OnClickbtn_LevelUp 0");
         CUnit tFairy = Play.Mgr.mFairySaveData[0];
         Assert.Equal(2, tFairy.mLevel);
         Assert.Equal(21, tFairy.mCount);                               // 20 × 1.07
@@ -80,8 +81,8 @@ public class FairyTests
         Assert.Contains("mpActive: 활성 : 0", tShow);
         Assert.Contains("mpUnActive: 비활성 : 1", tShow);
 
-        // A locked fairy stays as it is.
-        Play.Do("press CFairySetting.OnClickbtn_OnOff 3");
+        // A locked fairy's button is off.
+        Play.Refused("press CFairySetting.OnClickbtn_OnOff 3");
         Assert.False(Play.Mgr.mFairySaveData[3].mIsActive || Play.Mgr.mFairySaveData[3].mIsOpen);
 
         Play.Do("press CFairySetting.OnClickbtn_OnOff 0");
@@ -94,9 +95,14 @@ public class FairyTests
     public void ActiveCountNeverGoesBelowZero()
     {
         Play.NewGame();
-        Play.Do("press CFairyPanel.OnClickbtn_FairySetting", "press CFairySetting.ActiveCnt 1", "press CFairySetting.SetText");
+        Play.Do("press CMainBottomBtn.OnClickbtn_Buttom 1", "press CFairyPanel.OnClickbtn_FairySetting");
+        CFairySetting tSetting = Host.Find<CFairySetting>();
+        tSetting.ActiveCnt(1);
+        tSetting.SetText();
         Assert.Contains("mpActive: 활성 : 0", Host.Run("show CFairySetting"));
-        Play.Do("press CFairySetting.ActiveCnt 0", "press CFairySetting.ActiveCnt 0", "press CFairySetting.SetText");
+        tSetting.ActiveCnt(0);
+        tSetting.ActiveCnt(0);
+        tSetting.SetText();
         string tShow = Host.Run("show CFairySetting");
         Assert.Contains("mpActive: 활성 : 2", tShow);
         Assert.Contains("mpUnActive: 비활성 : 0", tShow);
@@ -106,7 +112,7 @@ public class FairyTests
     public void FairyShopSellsACapForGems()
     {
         Play.NewGame();
-        Play.Do("press CFairyPanel.OnClickbtn_FairyShop", "press CFairyShop.TapChange 0", "press CFairyShop.OnClickbtn_Buy_Cap 1");
+        Play.Do("press CMainBottomBtn.OnClickbtn_Buttom 1", "press CFairyPanel.OnClickbtn_FairyShop", "press CFairyShop.TapChange 0", "press CFairyShop.OnClickbtn_Buy_Cap 1");
         Assert.Contains("mpBuyCash: 50", Host.Run("show CFairyShop"));
         Play.Do("press CFairyShop.OnClickbtn_CosBuy");
         Assert.Equal(50, Play.Mgr.mCash);
@@ -117,13 +123,20 @@ public class FairyTests
         Assert.Contains("mpCapDataArray1/mpCountText: 1 / 3", Host.Run("show CFairyShop"));
         Assert.False(Host.Find<CFairyShop>().mpBuyPanel.activeSelf);
 
-        // Short of gems, or at the limit: no sale, the panel just closes.
-        Play.Do("press CFairyShop.OnClickbtn_Buy_Cap 3", "press CFairyShop.OnClickbtn_CosBuy");
+        // Short of gems the confirm is greyed; gems or the count changed after the popup opened: no sale, it closes.
+        Play.Do("press CFairyShop.OnClickbtn_Buy_Cap 3");
+        Play.Refused("press CFairyShop.OnClickbtn_CosBuy");
+        Play.Do("press CFairyShop.OnClickbtn_BuyClose", "press CFairyShop.OnClickbtn_Buy_Cap 0");
         Play.Mgr.mFairyCosSaveData.mCos_Cap[0].mCurrentCount = 3;
-        Play.Do("press CFairyShop.OnClickbtn_Buy_Cap 0", "press CFairyShop.OnClickbtn_CosBuy");
-        Assert.Equal(50, Play.Mgr.mCash);
+        Play.Do("press CFairyShop.OnClickbtn_CosBuy");
+        Assert.False(Host.Find<CFairyShop>().mpBuyPanel.activeSelf);
+        Play.Mgr.mFairyCosSaveData.mCos_Cap[0].mCurrentCount = 0;
+        Play.Do("press CFairyShop.OnClickbtn_Buy_Cap 0");
+        Play.Mgr.mCash = 10;
+        Play.Do("press CFairyShop.OnClickbtn_CosBuy");
+        Assert.Equal(10, Play.Mgr.mCash);
         Assert.Equal(0, Play.Mgr.mFairyCosSaveData.mCos_Cap[3].mCurrentCount);
-        Assert.Equal(3, Play.Mgr.mFairyCosSaveData.mCos_Cap[0].mCurrentCount);
+        Assert.Equal(0, Play.Mgr.mFairyCosSaveData.mCos_Cap[0].mCurrentCount);
         Assert.False(Host.Find<CFairyShop>().mpBuyPanel.activeSelf);
     }
 
@@ -143,7 +156,7 @@ public class FairyTests
         Assert.True(Host.Find<CFairyShop>().mpTap[1].activeSelf);
 
         // Tapping the worn cap takes it off.
-        Play.Do("press CFairyShop.OnClickbtn_Equip_Cap 1");
+        Play.Do("press CFairyShop.TapChange 0", "press CFairyShop.OnClickbtn_Equip_Cap 1");
         Assert.Equal(0, Play.Mgr.mFairySaveData[0].mCap);
         Assert.Equal(0, Play.Mgr.mFairyCosSaveData.mCos_Cap[1].mActiveCount);
         Assert.False(MapFairy(0).mpCap.gameObject.activeSelf);
@@ -156,7 +169,7 @@ public class FairyTests
         Play.Mgr.mFairySaveData[0].mIsOpen = Play.Mgr.mFairySaveData[1].mIsOpen = true;
         Play.Mgr.mFairyCosSaveData.mCos_Cap[0].mCurrentCount = 1;
         Play.Mgr.mFairyCosSaveData.mCos_Cap[1].mCurrentCount = 1;
-        Play.Do("press CFairyPanel.OnClickbtn_FairyShop", "press CFairyShop.OnClickbtn_Equip_Cap 0",
+        Play.Do("press CMainBottomBtn.OnClickbtn_Buttom 1", "press CFairyPanel.OnClickbtn_FairyShop", "press CFairyShop.OnClickbtn_Equip_Cap 0",
             "press CFairyShop.OnClickBtn_Next", "press CFairyShop.OnClickbtn_Equip_Cap 0");
         // The one copy is worn by fairy 0, so fairy 1 can't wear it; nor a cap not owned.
         Assert.Equal(1, Play.Mgr.mFairySaveData[0].mCap);
@@ -183,7 +196,7 @@ public class FairyTests
         WithFairy0();
         Play.Mgr.mFairySaveData[0].mLevel = 2;
         Play.Mgr.mTotalHealList[1].mCount = 100;
-        Play.Do("press CFairyPanel.OnClickbtn_LevelUp 0", "press CMainBottomBtn.OnClickbtn_Buttom 3");
+        Play.Do("wait 0.2", "press CFairyPanel.OnClickbtn_LevelUp 0", "press CMainBottomBtn.OnClickbtn_Buttom 3");
         Assert.Contains("mpOutingData0/mpBtn/mpBtnImg/mpAdd: 외출하기", Host.Run("show COutingPanel"));
 
         Play.Do("press COutingPanel.OnClickbtn_Get 0");
@@ -199,7 +212,8 @@ public class FairyTests
     {
         WithFairy0();
         Play.Mgr.mFairySaveData[0].mLevel = 3;
-        Play.Do("press COutingPanel.OnClickbtn_Get 0");
+        Host.Find<COutingPanel>().SetOutingData(0);
+        Play.Do("press CMainBottomBtn.OnClickbtn_Buttom 3", "press COutingPanel.OnClickbtn_Get 0");
         CWebToonPanel tWeb = Host.Find<CWebToonPanel>();
         Assert.Equal("WebToon/1-1", tWeb.mpCutArray[0].sprite.name);
         Assert.Equal("WebToon/1-5-text", tWeb.mpCut_TextArray[4].sprite.name);
@@ -222,7 +236,7 @@ public class FairyTests
         Play.NewGame();
         Play.Mgr.mOutingSaveData[2].mIsOpen = true;
         Play.Mgr.mFairySaveData[2].mBuff = 2;
-        Play.Do("press COutingPanel.OnClickbtn_Album");
+        Play.Do("press CMainBottomBtn.OnClickbtn_Buttom 3", "press COutingPanel.OnClickbtn_Album");
         string tShow = Host.Run("show CAlbumPanel");
         Assert.Contains("mpGet: 획득 : 1", tShow);
         Assert.Contains("mpNotAcquired: 미획득 : 9", tShow);
@@ -249,13 +263,13 @@ public class FairyTests
         tFairy.mCount = 100;
         tFairy.mPrice = new long[] { 1, 0 };
         Play.Mgr.mTotalHealList[0].mCount = 10;
-        Play.Do("press CFairyPanel.OnClickbtn_LevelUp 0");
+        Play.Do("press CMainBottomBtn.OnClickbtn_Buttom 1", "wait 0.2", "press CFairyPanel.OnClickbtn_LevelUp 0");
         Assert.Equal(1000, tFairy.mLevel);
         Assert.Equal(107, tFairy.mCount);
         Assert.Equal(new long[] { 758, 662 }, tFairy.mPrice);          // 107 × (6 × 999 + 200) = 662758
 
         Play.Mgr.mTotalHealList[1].mCount = 1000;
-        Play.Do("press CFairyPanel.OnClickbtn_LevelUp 0");
+        Play.Do("wait 0.2", "press CFairyPanel.OnClickbtn_LevelUp 0");
         Assert.Equal(1001, tFairy.mLevel);
         Assert.Equal(114, tFairy.mCount);
         Assert.Equal(new long[] { 116, 706 }, tFairy.mPrice);          // 114 × 6194 = 706116, not × 6200
@@ -294,7 +308,7 @@ public class FairyTests
         tFairies[1].mIsOpen = true; tFairies[1].mLevel = 5;           // outing 1: fairy level 5, garden 2
         tFairies[2].mIsOpen = false; tFairies[2].mLevel = 5;          // outing 2: same, fairy locked
         tFairies[3].mIsOpen = true; tFairies[3].mLevel = 8;           // outing 3: garden 3
-        Play.Do("press COutingPanel.Create");
+        Host.Find<COutingPanel>().Create();
         CPublicBarData[] tRows = Host.Find<COutingPanel>().mpOutingData;
         Assert.True(tRows[1].mpBtn.gameObject.activeSelf);
         Assert.False(tRows[1].mpHold.gameObject.activeSelf);

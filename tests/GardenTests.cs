@@ -41,10 +41,12 @@ public class GardenTests
     public void GetEventByRowType()
     {
         Play.NewGame();
+        Play.Mgr.mGarden.mLevel = 12;                            // rows 0 to 10 can be taken
+        Play.Mgr.mGarden.mExp = 10000;
         CMainPanel tPanel = Host.Find<CMainPanel>();
 
         // Type 0 (row 2, step 2): the character grows to its next look, counted by quest slot 10.
-        Play.Do("press CGardenPanel.OnClickbtn_Get 2", "wait 1.5");
+        Play.Do("press CMainTopUIMold.OnClickbtn_Garden", "press CGardenPanel.OnClickbtn_Get 2", "wait 1.5");
         Assert.Equal(1, Play.Mgr.mGarden.mStep[0]);
         Assert.Equal(1, Play.Mgr.mQuestSaveData[10].mCurrentValue);
         Assert.False(Play.Mgr.mQuestSaveData[10].mIsGet);
@@ -52,14 +54,14 @@ public class GardenTests
         Assert.False(tPanel.mpCharacter.mpCharacterData[0].gameObject.activeSelf);
 
         // Type 6 (row 6): a tree only, no yoga skill behind it.
-        Play.Do("press CGardenPanel.OnClickbtn_Get 6");
+        Play.Do("press CMainTopUIMold.OnClickbtn_Garden", "press CGardenPanel.OnClickbtn_Get 6");
         Assert.True(tPanel.mpTree[5].mpCTree_[0].gameObject.activeSelf);
         Assert.False(Play.Mgr.mYogaSkillSaveData[5].mIsOpen);
 
         // Type 1 step 2 (row 9) after step 1: stage 1 replaces stage 0 and keeps its gold hearts.
-        Play.Do("press CGardenPanel.OnClickbtn_Get 0");
+        Play.Do("press CMainTopUIMold.OnClickbtn_Garden", "press CGardenPanel.OnClickbtn_Get 0");
         tPanel.mpTree[0].mpCTree_[0].mCount = 2;
-        Play.Do("press CGardenPanel.OnClickbtn_Get 9");
+        Play.Do("press CMainTopUIMold.OnClickbtn_Garden", "press CGardenPanel.OnClickbtn_Get 9");
         CTree tTree = tPanel.mpTree[0];
         Assert.Equal(2, Play.Mgr.mGarden.mStep[1]);
         Assert.Equal(1, tTree.mCurrentIndex);
@@ -68,9 +70,11 @@ public class GardenTests
         Assert.Equal(2, tTree.mpCTree_[1].mCount);
         Assert.True(tTree.mpCTree_[1].mGoldHeartArray[1].gameObject.activeSelf);
 
-        // A lower step never lowers the type's step.
-        Play.Do("press CGardenPanel.OnClickbtn_Get 0");
-        Assert.Equal(2, Play.Mgr.mGarden.mStep[1]);
+        // A taken row can't be taken again; a lower step (type 2: row 10 is step 2, row 1 step 1) never lowers the type's step.
+        Play.Do("press CMainTopUIMold.OnClickbtn_Garden");
+        Play.Refused("press CGardenPanel.OnClickbtn_Get 0");
+        Play.Do("press CGardenPanel.OnClickbtn_Get 10", "press CMainTopUIMold.OnClickbtn_Garden", "press CGardenPanel.OnClickbtn_Get 1");
+        Assert.Equal(2, Play.Mgr.mGarden.mStep[2]);
     }
 
     [Fact]
@@ -80,7 +84,8 @@ public class GardenTests
         CMainTopUIMold tTop = Host.Find<CMainTopUIMold>();
         Play.Mgr.mGarden.mExp = 4;
         Play.Mgr.mHeal.mLevel = 6;                               // pose 3 waits for garden level 2
-        Play.Do("press CYogaPanel.OnClickbtn_YogaSkill7");
+        Play.Mgr.mYogaSkillSaveData[6].mIsOpen = true;           // skill 7 learned, its +1 exp ready
+        Play.Do("press CMainBottomBtn.OnClickbtn_Buttom 2", "press CYogaPanel.OnClickbtn_YogaSkill", "wait 1.1", "press CYogaPanel.OnClickbtn_YogaSkill7");
         Assert.True(tTop.mpGardenNew.activeSelf);
         Assert.False(Play.Mgr.mYogaSaveData[3].mIsOpen);
 
@@ -171,14 +176,18 @@ public class GardenTests
         Play.Do("press CMeditationPanel.OnClickbtn_CosOpen");
         CCharCosPanel tCos = Host.Find<CCosTumePanel>().mCharCosPanel;
         // Below the garden level and drop-only: no buy button.
-        Assert.False(tCos.mCash_CostumeData[1].mpBuyBtn.gameObject.activeSelf);
+        Play.Refused("press CCosTumePanel.OnClickbtn_CosBuyPopUp 2", "press CCosTumePanel.OnClickbtn_CosBuyPopUp 11");
         Assert.Equal("Lv. 2", tCos.mCash_CostumeData[1].mpHoldText.text);
-        Assert.False(tCos.mCash_CostumeData[10].mpBuyBtn.gameObject.activeSelf);
         Assert.Equal("상자 전용", tCos.mCash_CostumeData[10].mpHoldText.text);
 
-        // Short of gems: the confirm is off, and pressed anyway it takes nothing.
+        // Short of gems: the confirm is greyed.
         Play.Do("press CCosTumePanel.OnClickbtn_HairBuyPopUp 1");
-        Assert.False(Host.Find<CCosTumePanel>().mpBuyPopupBtn.interactable);
+        Play.Refused("press CCosTumePanel.onClickbtn_CosBuy");
+        // Gems spent after the confirm was offered: the purchase checks again, takes nothing and closes.
+        Play.Do("press CCosTumePanel.BuyPopUpClose");
+        Play.Mgr.mCash = 100;
+        Play.Do("press CCosTumePanel.OnClickbtn_HairBuyPopUp 1");
+        Play.Mgr.mCash = 10;
         Play.Do("press CCosTumePanel.onClickbtn_CosBuy");
         Assert.Equal(10, Play.Mgr.mCash);
         Assert.False(Play.Mgr.mCharacter_CosSaveData.mHairData[1].mIsOpen);
@@ -215,7 +224,7 @@ public class GardenTests
         Assert.True(tChar.mpCos[0].activeSelf && !tChar.mpCos[1].activeSelf);
 
         // The yoga model wears the hair (growth step 1: the second hair set).
-        Play.Do("press CPopUpMold.Close", "press CYogaPanel.OnClickbtn_StartYoga 0", "press CYogaStart.OnClickbtn_ToKen", "wait 0.5");
+        Play.Do("press CPopUpMold.Close", "press CMainBottomBtn.OnClickbtn_Buttom 2", "press CYogaPanel.OnClickbtn_StartYoga 0", "press CYogaStart.OnClickbtn_ToKen", "wait 0.5");
         CYogaCharacter tYoga = Host.Find<CYogaCharacter>();
         Assert.Same(tYoga.mHair2[2], tYoga.mpYogaObj.mpHair.sprite);
     }
@@ -293,13 +302,16 @@ public class GardenTests
         Assert.Contains("mpQuestDataPanel4/mpPar: 3 / 5", Host.Run("show CQuestPanel"));
 
         // Past the last target: no step (value2 0) ends it; a step (slot 3, 100) raises it.
+        // (The claimed button stays greyed until the target is reached.)
+        Play.Refused("press CQuestPanel.OnClickbtn_GetReward 4");
         tGarden.mLevel = 7;
         tGarden.mValue = 26;
-        Play.Do("press CQuestPanel.OnClickbtn_GetReward 4");
-        Assert.True(tGarden.mIsComPlete);
         CQuestSaveData tMeditation = Play.Mgr.mQuestSaveData[3];
         tMeditation.mLevel = 4;
         tMeditation.mValue = 200;
+        tGarden.mIsGet = tMeditation.mIsGet = false;
+        Play.Do("press CPopUpMold.Close", "press CMainTopUIMold.OnClickbtn_Quest", "press CQuestPanel.OnClickbtn_GetReward 4");
+        Assert.True(tGarden.mIsComPlete);
         Play.Do("press CQuestPanel.OnClickbtn_GetReward 3");
         Assert.Equal(300, tMeditation.mValue);
         Assert.False(tMeditation.mIsComPlete);

@@ -10,7 +10,8 @@ public class MainScreenTests
 {
     static CHeal[] Tiers => Play.Mgr.mTotalHealList;
 
-    // Job 1: the start button shows after 2.4 s and loads MainScene, or TestScene when mIsTest; TestScene's buttons set test mode.
+    // Job 1: the start button shows after 2.4 s and loads MainScene, or TestScene when started with --test; TestScene's
+    // buttons set test mode.
     [Fact]
     public void TitleStartsMainSceneOrTestScene()
     {
@@ -18,13 +19,13 @@ public class MainScreenTests
         PlayerPrefs.SetString("DataSave", "true");
         Play.Restart("TitleScene");
         Assert.DoesNotContain("mpStart", Host.Run("show"));
+        Play.Refused("press CTitleMold.OnClickbtn_Start");
         Play.Do("wait 2");
         Assert.Contains("mpStart", Host.Run("show"));
         Play.Do("press CTitleMold.OnClickbtn_Start", "wait 0.5");
         Assert.Equal("MainScene", SceneManager.ActiveSceneName);
 
-        Play.Restart("TitleScene");
-        Host.Find<CTitleScene>().mIsTest = true;
+        Play.Restart("TitleScene", true);
         Play.Do("wait 2", "press CTitleMold.OnClickbtn_Start");
         Assert.Equal("TestScene", SceneManager.ActiveSceneName);
         Play.Do("press CTestScene.OnClickbtn_Test", "wait 0.5");
@@ -127,9 +128,7 @@ public class MainScreenTests
         Host.Find<CMainScene>().mIsLoad = false;
         Play.Do("touch touch_0");
         Host.Find<CMainScene>().mIsLoad = true;
-        UnityEngine.EventSystems.EventSystem.current.pointerOverUI = true;
-        Play.Do("touch touch_0");
-        UnityEngine.EventSystems.EventSystem.current.pointerOverUI = false;
+        Play.Do("press CMainTopUIMold.OnClickbtn_Setting", "touch touch_0", "press CPopUpMold.Close");   // the finger lands on the popup
         Play.Do("press CMainTopUIMold.OnClickbtn_YogaChange");
         Assert.StartsWith("nothing tagged touch_0", Host.Run("touch touch_0"));
         Assert.Equal(9, Tiers[0].mCount);
@@ -185,12 +184,12 @@ public class MainScreenTests
     public void MeditationLevelUpPaysAndGrows()
     {
         Play.NewGame();
-        Play.Do("press CMeditationPanel.OnClickbtn_LevelUp");
-        Assert.Equal(1, Play.Mgr.mHeal.mLevel); // price 1.00 A, total 0
+        Play.Refused("press CMeditationPanel.OnClickbtn_LevelUp"); // price 1.00 A, total 0: greyed
+        Assert.Equal(1, Play.Mgr.mHeal.mLevel);
 
         Tiers[1].mCount = 3;
         Play.Mgr.mCurrentIndex = 1;
-        Play.Do("press CMeditationPanel.OnClickbtn_LevelUp");
+        Play.Do("wait 0.2", "press CMeditationPanel.OnClickbtn_LevelUp");
         Assert.Equal(2, Play.Mgr.mHeal.mLevel);
         Assert.Equal(11, Play.Mgr.mHeal.mCount); // 10 x mFormula1
         Assert.Equal(2, Tiers[1].mCount);
@@ -203,7 +202,7 @@ public class MainScreenTests
         Play.Mgr.mHeal.mCount = 1000;
         Tiers[3].mCount = 1;
         Play.Mgr.mCurrentIndex = 3;
-        Play.Do("press CMeditationPanel.OnClicibtn_LevelUpOn", "wait 0.3", "press CMeditationPanel.OnClicibtn_LevelUpOff", "wait 1");
+        Play.Do("wait 0.2", "press CMeditationPanel.OnClicibtn_LevelUpOn", "wait 0.3", "press CMeditationPanel.OnClicibtn_LevelUpOff", "wait 1");
         Assert.Equal(17, Play.Mgr.mHeal.mLevel); // two buys 0.2 s apart, then the hold ends
         Assert.Equal(1177, Play.Mgr.mHeal.mCount); // 1000 x 1.1 below 16, then x 1.07
     }
@@ -255,7 +254,8 @@ public class MainScreenTests
     {
         Play.NewGame();
         CMainMold tMold = Host.Find<CMainMold>();
-        Play.Do("press CMainMold.Open_ChangeBackGround 1", "wait 0.6");
+        tMold.Open_ChangeBackGround(1);
+        Play.Do("wait 0.6");
         Assert.Equal(new[] { 1 }, Shown(tMold));
         Assert.True(tMold.mpMainPanel.mpCharacter.mpSmile.activeSelf);
 
@@ -263,16 +263,19 @@ public class MainScreenTests
         // load with no skill running brings background 0 back alone.
         for (int i = 0; i < 8; i++)
         {
-            Play.Do("press CMainMold.Open_ChangeBackGround 2", "wait 0.6");
+            tMold.Open_ChangeBackGround(2);
+            Play.Do("wait 0.6");
             Assert.Single(Shown(tMold));
             Assert.InRange(Shown(tMold)[0], 2, 4);
         }
-        Play.Do("press CMainMold.Load_ChangeBackGround", "wait 0.6");
+        tMold.Load_ChangeBackGround();
+        Play.Do("wait 0.6");
         Assert.Equal(new[] { 0 }, Shown(tMold));
 
         Play.Mgr.mSkillSaveData[0].mTime = 5;
         Play.Mgr.mSkillSaveData[1].mTime = 9;
-        Play.Do("press CMainMold.Load_ChangeBackGround", "wait 0.6");
+        tMold.Load_ChangeBackGround();
+        Play.Do("wait 0.6");
         Assert.InRange(Shown(tMold).Single(), 2, 4);
         Assert.True(tMold.mpMainPanel.mpCharacter.mIsSkill_1); // the hearts follow skill 1 alone
     }
@@ -294,6 +297,7 @@ public class MainScreenTests
         Assert.Equal("20.00 A", tReward.mpCOntent2.text);
         Play.Do("press CConnect_RewardPanel.OnClickbtn_Get");
         Assert.False(tReward.gameObject.activeInHierarchy);
+        Play.Refused("press CConnect_RewardPanel.OnClickbtn_Get");
         Assert.Equal(20, Tiers[1].mCount);
         Play.Restart();
         Assert.False(Host.Find<CConnect_RewardPanel>().gameObject.activeInHierarchy);
@@ -325,7 +329,7 @@ public class MainScreenTests
         Play.Mgr.mCash = 777;
         Tiers[2].mCount = 5;
         Play.Mgr.mCurrentIndex = 2;
-        Play.Do("press CMeditationPanel.OnClickbtn_LevelUp");
+        Play.Do("wait 0.2", "press CMeditationPanel.OnClickbtn_LevelUp");
         Play.Mgr.mFairySaveData[0].mIsOpen = true;
         Play.Mgr.mFairySaveData[0].mLevel = 4;
         Play.Mgr.mSkillSaveData[2].mLevel = 3;
@@ -354,6 +358,33 @@ public class MainScreenTests
         Assert.Equal(1, Play.Mgr.mLanguageType);
         Assert.True(Host.Find<CMainScene>().mpBgmBundle.mArray[0].mute);
         Assert.Equal("4.99 B", Host.Find<CTotalHeal>().mpTotalText.text);
+    }
+
+    // The start program presses as a finger does: a hidden, greyed or covered button can't be pressed, and nothing changes.
+    [Fact]
+    public void GreyedOrHiddenButtonsCantBePressed()
+    {
+        Play.NewGame();
+        Play.Refused("press CMeditationPanel.OnClickbtn_Skill_1");      // under its locked cover (Lv. 3)
+        CQuestSaveData tQuest = Play.Mgr.mQuestSaveData[2];
+        tQuest.mCurrentValue = 4;
+        tQuest.mValue = 10;
+        tQuest.mIsGet = true;
+        Play.Mgr.mCash = 5;
+        Play.Mgr.mAD_Cool = 200;
+        Play.Mgr.mGarden.mLevel = 2;
+        Play.Do("press CMainBottomBtn.OnClickbtn_Buttom 4", "wait 1.1");
+        Assert.Contains("mpAdData/mpBtn: press CShopPanel.OnClickbtn_AD (can't be pressed now)", Host.Run("show CShopPanel"));
+        Play.Refused("press CShopPanel.OnClickbtn_AD");
+        Play.Do("press CMainTopUIMold.OnClickbtn_Quest");
+        Play.Refused("press CQuestPanel.OnClickbtn_GetReward 2");
+        Play.Do("press CPopUpMold.Close", "press CMainTopUIMold.OnClickbtn_Garden");
+        Assert.DoesNotContain("press CGardenPanel.OnClickbtn_Get 5", Host.Run("show CGardenPanel"));
+        Play.Refused("press CGardenPanel.OnClickbtn_Get 5");
+        Assert.Equal(5, Play.Mgr.mCash);
+        Assert.Equal(4, tQuest.mCurrentValue);
+        Assert.False(Play.Mgr.mYogaSkillSaveData[4].mIsOpen);
+        Assert.InRange(Play.Mgr.mAD_Cool, 190, 199);
     }
 
     static double Total()
@@ -399,14 +430,14 @@ public class MainScreenTests
         Tiers[2].mCount = 1;
         Play.Mgr.mCurrentIndex = 2;
         Assert.True(tCalc.BuyChk(tHeal));
-        Play.Do("press CMeditationPanel.OnClickbtn_LevelUp");
+        Play.Do("wait 0.2", "press CMeditationPanel.OnClickbtn_LevelUp");
         Assert.Equal(2, tHeal.mLevel);
         Assert.Equal(new long[] { 600, 999, 0 }, Tiers.Take(3).Select(t => t.mCount));
 
         tHeal.mPrice = new long[] { 0, 0 };
         tHeal.mUpIndex = 0;
         Assert.False(tCalc.BuyChk(tHeal));
-        Play.Do("press CMeditationPanel.OnClickbtn_LevelUp");
+        tCalc.Buy(tHeal, 0);
         Assert.Equal(2, tHeal.mLevel);
 
         // Both paying tiers short: the borrow runs down from tier 2.

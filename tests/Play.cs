@@ -22,13 +22,14 @@ public static class Play
     }
 
     /// <summary>
-    /// Starts MainScene again on the PlayerPrefs as they are, as a second start of the phone would.
+    /// Starts MainScene again on the PlayerPrefs as they are, as a second start of the phone would (tIsTest: the
+    /// start option --test).
     /// </summary>
-    public static void Restart(string tScene = "MainScene")
+    public static void Restart(string tScene = "MainScene", bool tIsTest = false)
     {
         ResetSingletons();
         UnityEngine.Random.InitState(1);
-        Host.Boot(null, tScene);
+        Host.Boot(null, tScene, tIsTest);
         Host.Wait(0.5f);
     }
 
@@ -43,6 +44,17 @@ public static class Play
             Assert.True(tOut == "" || tLine.StartsWith("show"), tLine + ": " + tOut);
         }
         Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
+    }
+
+    /// <summary>
+    /// Presses that the screen refuses: each button is hidden, disabled or greyed, and nothing runs.
+    /// </summary>
+    public static void Refused(params string[] tLines)
+    {
+        foreach (string tLine in tLines)
+        {
+            Assert.EndsWith("can't be pressed now", Host.Run(tLine));
+        }
     }
 
     /// <summary>

@@ -72,8 +72,8 @@ public class SettingsTests
         Play.NewGame();
         int tBefore = UnityPurchasing.RestoreRequests;
         OpenSetting();
-        Assert.False(Setting.mpRestorePurchase.activeSelf);
-        Play.Do("press CsettingPanel.RestorePurchase");
+        Play.Refused("press CsettingPanel.RestorePurchase");
+        Setting.RestorePurchase();
         Assert.Equal(tBefore + 1, UnityPurchasing.RestoreRequests);
     }
 
@@ -223,7 +223,7 @@ public class SettingsTests
         Play.Do("press CTestScene.OnClickbtn_Test", "wait 0.5");
         Assert.True(Mgr.mIsTestMode);
         OpenSetting();
-        Assert.True(Setting.mpTestBtn.gameObject.activeSelf);
+        Play.Refused("press CMainBottomBtn.OnClickbtn_Test_3");           // the cheats sit on the hidden test panel
         Play.Do("press CsettingPanel.OnClickbtn_TestOn");
         Assert.True(Host.Find<CMainScene>().mpTestMold.activeSelf);
 
@@ -236,6 +236,8 @@ public class SettingsTests
 
         Play.Do("press CsettingPanel.OnClickbtn_TestOn");
         Assert.False(Host.Find<CMainScene>().mpTestMold.activeSelf);
+        Play.Refused("press CMainBottomBtn.OnClickbtn_Test_3");
+        Assert.Equal(1100, Mgr.mCash);
     }
 
     // Rule: inhale 2 to 10 and exhale 2 to 12 - inhale at garden level 1; from level 2 the previous level's
@@ -245,7 +247,7 @@ public class SettingsTests
     {
         Play.NewGame();
         OpenSetting();
-        Play.Do("press CsettingPanel.OnClickbtn_TimeChange 0");
+        Play.Do("press CsettingPanel.OnClickbtn_TapMenu 1", "press CsettingPanel.OnClickbtn_TimeChange 0");
         foreach (string tValue in new[] { "11", "1" })
         {
             Play.Do("type CsettingPanel.mpInputField " + tValue, "press CsettingPanel.OnClickbtn_InputNext");

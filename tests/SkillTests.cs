@@ -23,13 +23,22 @@ public class SkillTests
         return Zone();
     }
 
+    // A saved game at meditation level tLevel, started again: the skills' locked covers follow the level at the start.
+    static void AtLevel(int tLevel)
+    {
+        Play.NewGame();
+        Play.Mgr.mHeal.mLevel = tLevel;
+        Play.Do("quit");
+        Play.Restart();
+        Play.Do("press CPopUpMold.Close");        // the return reward's popup
+    }
+
     static int Background() => Host.Find<CMainMold>().mpBcakGroundArray.ToList().FindIndex(b => b.gameObject.activeSelf);
 
     [Fact]
     public void Skill1_TapsCharge_BuffRunsDown_ThenCools()
     {
-        Play.NewGame();
-        Play.Mgr.mHeal.mLevel = 3;
+        AtLevel(3);
         Play.Do("touch " + Zone(), "touch " + Zone());
         Assert.Equal(3, Play.Mgr.mSkillTapCount);
 
@@ -53,8 +62,7 @@ public class SkillTests
     [Fact]
     public void Skill2_TapsValue0TimesASecond_ThenCools()
     {
-        Play.NewGame();
-        Play.Mgr.mHeal.mLevel = 5;
+        AtLevel(5);
         Play.Do("press CMeditationPanel.OnClickbtn_Skill_2");
         long tHeal = Heal();
         for (int i = 0; i < 60 && Heal() == tHeal; i++) Host.Wait(Host.Frame);
@@ -74,8 +82,7 @@ public class SkillTests
     [Fact]
     public void Skill3_AddsHealOfValue0Taps_AfterItsAnimation()
     {
-        Play.NewGame();
-        Play.Mgr.mHeal.mLevel = 8;
+        AtLevel(8);
         long tHeal = Heal();
         Play.Do("press CMeditationPanel.OnClickbtn_Skill_3", "wait 1.5");
         Assert.Equal(tHeal + 500, Heal());
@@ -92,7 +99,7 @@ public class SkillTests
         Assert.Equal(tHeal + 10, Heal());   // no skill time: the lift is one tap
 
         Skill(3).mIsActive = true;
-        Play.Do("press CMeditationPanel.OnClickbtn_Skill_4");
+        Play.Do("wait 1.1", "press CMeditationPanel.OnClickbtn_Skill_4");
         Assert.Equal(15, Skill(3).mTime);
         tHeal = Heal();
         Play.Do("hold " + FreshZone() + " 1.5");
@@ -113,7 +120,7 @@ public class SkillTests
         Assert.False(Med.mpMeditationSkillBtn[3].mpHold.gameObject.activeSelf);
 
         Skill(3).mIsActive = false;
-        Play.Do("press CMeditationPanel.OnClickbtn_BuySkill_4");
+        Play.Do("wait 1.1", "press CMeditationPanel.OnClickbtn_BuySkill_4");
         Assert.Contains("open: CSkillLevelUpPanel", Host.Run("show"));
         Play.Do("press CSkillLevelUpPanel.OnClickbtn_LevelUp");
         Assert.True(Skill(3).mIsActive);
@@ -124,10 +131,9 @@ public class SkillTests
     [Fact]
     public void AdResetsSkillTimers_SkippedOrFailedGivesNothing()
     {
-        Play.NewGame();
-        Play.Mgr.mHeal.mLevel = 5;
+        AtLevel(5);
         Play.Do("press CMeditationPanel.OnClickbtn_Skill_1", "press CMeditationPanel.OnClickbtn_Skill_2");
-        Play.Do("press CMeditationPanel.OnClickbtn_AD 0", "wait 1");
+        Play.Do("wait 1.1", "press CMeditationPanel.OnClickbtn_AD 0", "wait 1");   // the ad button shows with the running timer
         Assert.Equal(0, Skill(0).mTime);
         Assert.Equal(0, Skill(0).mCoolTime);
         Assert.InRange(Background(), 2, 4);   // skill 2 still runs
@@ -150,7 +156,8 @@ public class SkillTests
     public void SkillLevelUp_ForGems_MaxAtTheLastLevel()
     {
         Play.NewGame();
-        Play.Mgr.mHeal.mLevel = 3;
+        Play.Mgr.mHeal.mLevel = 3;                // as a meditation level-up does: the skills' buttons follow the level
+        Med.SetMeditationSkill();
         Play.Do("press CMeditationPanel.OnClickbtn_SkillLevelUp 0");
         Assert.Contains("mpNextCash: 10", Host.Run("show SkillLevelUpPanel"));
         Play.Do("press CSkillLevelUpPanel.OnClickbtn_LevelUp");
@@ -161,20 +168,21 @@ public class SkillTests
 
         Play.Mgr.mCash = 5;
         Play.Mgr.mHeal.mLevel = 10;
+        Med.SetMeditationSkill();
         Play.Do("press CMeditationPanel.OnClickbtn_SkillLevelUp 0");
-        Assert.False(Host.Find<CSkillLevelUpPanel>().mpNextBtn.interactable);
-        Play.Do("press CSkillLevelUpPanel.OnClickbtn_LevelUp");
+        Play.Refused("press CSkillLevelUpPanel.OnClickbtn_LevelUp");
         Assert.Equal(2, Skill(0).mLevel);
         Assert.Equal(5, Play.Mgr.mCash);
 
         Skill(0).mLevel = 4;
         Play.Mgr.mHeal.mLevel = 40;
         Play.Mgr.mCash = 100;
-        Play.Do("press CMeditationPanel.OnClickbtn_SkillLevelUp 0", "press CSkillLevelUpPanel.OnClickbtn_LevelUp");
+        Med.SetMeditationSkill();
+        Play.Do("press CPopUpMold.Close", "press CMeditationPanel.OnClickbtn_SkillLevelUp 0", "press CSkillLevelUpPanel.OnClickbtn_LevelUp");
         Assert.Equal(5, Skill(0).mLevel);
         Assert.Equal(60, Play.Mgr.mCash);
         Assert.Contains("mpAccount: Max", Host.Run("show mpMeditationSkill0"));
-        Assert.False(Med.mpMeditationSkill[0].mpBtn.interactable);
+        Play.Refused("press CMeditationPanel.OnClickbtn_SkillLevelUp 0");     // past the last level there is no row to offer
     }
 
     [Fact]
@@ -183,7 +191,7 @@ public class SkillTests
         Play.NewGame();
         Play.Mgr.mHeal.mLevel = 19;
         Play.Mgr.mTotalHealList[1].mCount = 10;
-        Play.Do("press CMeditationPanel.OnClickbtn_LevelUp");
+        Play.Do("wait 0.2", "press CMeditationPanel.OnClickbtn_LevelUp");
         Assert.Equal(20, Play.Mgr.mHeal.mLevel);
         Assert.True(Med.mpMeditationBar.mpGetBtn.gameObject.activeInHierarchy);
 
@@ -215,7 +223,7 @@ public class SkillTests
     public void Fairies_DropJewels_WhichComeBackOnTheNextStart()
     {
         Play.NewGame();
-        Play.Do("press CFairyPanel.OnClickbtn_GetFairy 0");
+        Play.Do("press CMainBottomBtn.OnClickbtn_Buttom 1", "press CFairyPanel.OnClickbtn_GetFairy 0");
         Assert.True(Host.Find<CFairyMold>().mFairyObjArray[0].gameObject.activeInHierarchy);
         for (int i = 0; i < 60 && Play.Mgr.mJewelrySaveData.mJewelryCount == 0; i++) Play.Do("wait 10");   // one each 150 s or more
         Assert.Equal(1, Play.Mgr.mJewelrySaveData.mJewelryCount);
@@ -262,11 +270,13 @@ public class SkillTests
         int tShown = 0;
         for (int i = 0; i < 20; i++)
         {
-            Play.Do("press CatPanel.CatMoveStop", "press CatPanel.Create");
+            Host.Find<CatPanel>().CatMoveStop();
+            Host.Find<CatPanel>().Create();
+            Play.Do("wait 0.1");
             tShown += Host.FindAll<CPFCat>().Count;
         }
         Assert.InRange(tShown, 5, 15);
-        for (int i = 0; i < 20 && Host.FindAll<CPFCat>().Count == 0; i++) Play.Do("press CatPanel.Create");
+        for (int i = 0; i < 20 && Host.FindAll<CPFCat>().Count == 0; i++) Host.Find<CatPanel>().Create();
 
         CatPanel tPanel = Host.Find<CatPanel>();
         CPFCat tCat = Host.Find<CPFCat>();
@@ -329,7 +339,7 @@ public class SkillTests
         Play.Mgr.mMeditationBuff["a"] = 0.5f;
         Play.Mgr.mMeditationBuff["b"] = 0.25f;
         Play.Mgr.mMeditationBuff["c"] = 0f;
-        Play.Do("press CMeditationPanel.BuffChk");
+        Med.BuffChk();
         Assert.Equal(1.75f, Play.Mgr.mHeal.mBuff);
         long tHeal = Heal();
         Play.Do("touch " + Zone());
@@ -344,7 +354,8 @@ public class SkillTests
         {
             Skill(0).mTime = tTap;
             Skill(1).mTime = tLightning;
-            Play.Do("press CMainMold.Load_ChangeBackGround", "wait 1");
+            Host.Find<CMainMold>().Load_ChangeBackGround();
+            Play.Do("wait 1");
             Assert.InRange(Background(), tLow, tHigh);
         }
     }

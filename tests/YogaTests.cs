@@ -28,7 +28,7 @@ public class YogaTests
         Play.Mgr.mCurrentIndex = 1;
         Assert.False(Play.Mgr.mYogaSaveData[1].mIsOpen);
 
-        Play.Do("press CMeditationPanel.OnClickbtn_LevelUp");
+        Play.Do("wait 0.2", "press CMeditationPanel.OnClickbtn_LevelUp");
         Assert.Equal(2, Play.Mgr.mHeal.mLevel);
         Assert.True(Play.Mgr.mYogaSaveData[1].mIsOpen);                  // meditation 2, garden 1
         Assert.False(Play.Mgr.mYogaSaveData[2].mIsOpen);                 // meditation 4
@@ -235,6 +235,9 @@ public class YogaTests
     public void ChangeYogaPhaseEvery200TapsAndClearMarks()
     {
         Play.NewGame();
+        Play.Mgr.mYogaSaveData[11].mIsOpen = true;                       // a saved game with pose 11 open
+        Play.Do("quit");
+        Play.Restart();
         StartWithToken(11);                                              // Tab 210, trigger yoga12, Idle 1
         CYogaObj tModel = Host.Find<CYogaObj>();
         Assert.Equal(new[] { "yoga12_Idle" }, tModel.mpAnimator.triggers);
@@ -263,13 +266,13 @@ public class YogaTests
     {
         Play.NewGame();
         Play.Mgr.mCash = 99;                                             // skill 5 costs 100
-        Play.Do("press CMainBottomBtn.OnClickbtn_Buttom 2", "press CYogaPanel.OnClickbtn_YogaSkill",
-            "press CYogaPanel.OnClickbtn_YogaSkillGet 5", "press CSkillLevelUpPanel.OnClickbtn_LevelUp");
+        Play.Do("press CMainBottomBtn.OnClickbtn_Buttom 2", "press CYogaPanel.OnClickbtn_YogaSkill", "press CYogaPanel.OnClickbtn_YogaSkillGet 5");
+        Play.Refused("press CSkillLevelUpPanel.OnClickbtn_LevelUp");
         Assert.False(Play.Mgr.mYogaSkillSaveData[5].mIsOpen);
         Assert.Equal(99, Play.Mgr.mCash);
 
         Play.Mgr.mCash = 130;
-        Play.Do("press CYogaPanel.OnClickbtn_YogaSkillGet 5");
+        Play.Do("press CPopUpMold.Close", "press CYogaPanel.OnClickbtn_YogaSkillGet 5");
         Assert.Contains("mpNextCash: 100", Host.Run("show CSkillLevelUpPanel"));
         Play.Do("press CSkillLevelUpPanel.OnClickbtn_LevelUp");
         Assert.True(Play.Mgr.mYogaSkillSaveData[5].mIsOpen);
@@ -287,6 +290,8 @@ public class YogaTests
         Play.NewGame();
         Play.Mgr.mYogaSkillSaveData[5].mIsOpen = true;
         Play.Mgr.mYogaSkillSaveData[5].mCoolTime = 500;                  // 100 s of 600 served
+        Play.Do("quit");
+        Play.Restart();                                                  // a saved game with skill 5 learned
         Play.Mgr.mCash = 120;
         Play.Do("press CMainBottomBtn.OnClickbtn_Buttom 2", "press CYogaPanel.OnClickbtn_YogaSkill",
             "press CYogaPanel.OnClickbtn_SkillLevelUp 5", "press CSkillLevelUpPanel.OnClickbtn_LevelUp");
