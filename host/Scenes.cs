@@ -137,6 +137,7 @@ public static class Scenes
         ["CWebToonPanel.mpPopUptitle"] = "mpFairBuffPopup", ["CWebToonPanel.mpPopUpContent"] = "mpFairBuffPopup", ["CWebToonPanel.mpPopUpOk"] = "mpFairBuffPopup",
         ["CFairyShop.mpBuyTitle"] = "mpBuyPanel", ["CFairyShop.mpBuyCash"] = "mpBuyPanel", ["CFairyShop.mpBuyDec"] = "mpBuyPanel", ["CFairyShop.mpBuyPopupBtn"] = "mpBuyPanel",
         ["CFairyShop.mpCapDataArray"] = "mpTap[0]", ["CFairyShop.mpWingDataArray"] = "mpTap[1]", ["CFairyShop.mpStickDataArray"] = "mpTap[2]",
+        ["CCosTumePanel.mCharHairPanel"] = "mpTap[0]", ["CCosTumePanel.mCharCosPanel"] = "mpTap[1]", ["CCosTumePanel.mCharMatPanel"] = "mpTap[2]",
         ["CCosTumePanel.mpBuyTitle"] = "mpBuyPanel", ["CCosTumePanel.mpBuyCash"] = "mpBuyPanel", ["CCosTumePanel.mpBuyDec"] = "mpBuyPanel", ["CCosTumePanel.mpBuyPopupBtn"] = "mpBuyPanel",
         ["CFairy_cos.mpCap"] = "mpCos", ["CFairy_cos.mpWing"] = "mpCos", ["CFairy_cos.mpStick"] = "mpCos",
         ["CPrologMold.mpNamePanel"] = "mpContent", ["CPrologMold.mpNameText"] = "mpNamePanel", ["CPrologMold.mpText2"] = "mpContent",

@@ -167,12 +167,12 @@ public class CFairySetting : CMold
                 if (CGamePlayerMgr.GetInst().mFairySaveData[a].mIsActive)
                 {
                     mpFairyOn[a].SetActive(true);
-                    ActiveCnt(0);
+                    mActiveCount++;
                 }
                 else
                 {
                     mpFairyOn[a].SetActive(false);
-                    ActiveCnt(1);
+                    mUnActive++;
                 }
             }
             else

@@ -17,5 +17,6 @@ public class CMainBottomData : CMold
 
     public override void Create()
     {
+        mpText.text = CGamePlayerMgr.GetInst().mMainBottomUI_language.language[CGamePlayerMgr.GetInst().mLanguageType].Data[mIndex];
     }
 }

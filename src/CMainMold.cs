@@ -134,8 +134,8 @@ public class CMainMold : CMold
                 {
                     mpBcakGroundArray[mBackGroundIndex].Ani_Close();
                     mpBcakGroundArray[0].Ani_Opne();
-                    tSkill_Index = 0;
                 }
+                tSkill_Index = 0;
                 break;
         }
 

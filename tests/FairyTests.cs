@@ -89,6 +89,15 @@ public class FairyTests
         Assert.True(Play.Mgr.mFairySaveData[0].mIsActive);
         Assert.True(MapFairy(0).gameObject.activeSelf);
         Assert.Contains("mpActive: 활성 : 1", Host.Run("show CFairySetting"));
+
+        // Opened again with fairies 0 and 1 on and 2 off: each is counted once.
+        Play.Mgr.mFairySaveData[1].mIsOpen = Play.Mgr.mFairySaveData[1].mIsActive = true;
+        Play.Mgr.mFairySaveData[2].mIsOpen = true;
+        Play.Mgr.mFairySaveData[2].mIsActive = false;
+        Play.Do("press CPopUpMold.Close", "press CFairyPanel.OnClickbtn_FairySetting");
+        tShow = Host.Run("show CFairySetting");
+        Assert.Contains("mpActive: 활성 : 2", tShow);
+        Assert.Contains("mpUnActive: 비활성 : 1", tShow);
     }
 
     [Fact]

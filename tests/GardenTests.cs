@@ -104,6 +104,10 @@ public class GardenTests
     public void GardenLeveUpChkAtTheLastLevelAndBelow()
     {
         Play.NewGame();
+        Play.Mgr.mGarden.mExp = 20;                              // past level 1's 2: the bar stays full
+        Play.Do("press CMainTopUIMold.OnClickbtn_Garden");
+        Assert.Contains("mpExpText: 20 / 2 ( 100.00 % )", Host.Run("show CGardenPanel"));
+        Play.Do("press CPopUpMold.Close");
         CCalculation tCalc = Host.Find<CCalculation>();
         Play.Mgr.mGarden.mLevel = 3;
         Play.Mgr.mGarden.mExp = 3;
@@ -154,7 +158,7 @@ public class GardenTests
     {
         Play.NewGame();
         Play.Mgr.mCash = 100;
-        Play.Do("press CMeditationPanel.OnClickbtn_CosOpen", "press CCosTumePanel.OnClickbtn_CosBuyPopUp 1");
+        Play.Do("press CMeditationPanel.OnClickbtn_CosOpen", "press CCosTumePanel.OnClickbtn_Tap 1", "press CCosTumePanel.OnClickbtn_CosBuyPopUp 1");
         Assert.Contains("mpBuyCash: 50", Host.Run("show mpBuyPanel"));
         Play.Do("press CCosTumePanel.onClickbtn_CosBuy");
 
@@ -173,7 +177,7 @@ public class GardenTests
     {
         Play.NewGame();
         Play.Mgr.mCash = 10;
-        Play.Do("press CMeditationPanel.OnClickbtn_CosOpen");
+        Play.Do("press CMeditationPanel.OnClickbtn_CosOpen", "press CCosTumePanel.OnClickbtn_Tap 1");
         CCharCosPanel tCos = Host.Find<CCosTumePanel>().mCharCosPanel;
         // Below the garden level and drop-only: no buy button.
         Play.Refused("press CCosTumePanel.OnClickbtn_CosBuyPopUp 2", "press CCosTumePanel.OnClickbtn_CosBuyPopUp 11");
@@ -181,7 +185,7 @@ public class GardenTests
         Assert.Equal("상자 전용", tCos.mCash_CostumeData[10].mpHoldText.text);
 
         // Short of gems: the confirm is greyed.
-        Play.Do("press CCosTumePanel.OnClickbtn_HairBuyPopUp 1");
+        Play.Do("press CCosTumePanel.OnClickbtn_Tap 0", "press CCosTumePanel.OnClickbtn_HairBuyPopUp 1");
         Play.Refused("press CCosTumePanel.onClickbtn_CosBuy");
         // Gems spent after the confirm was offered: the purchase checks again, takes nothing and closes.
         Play.Do("press CCosTumePanel.BuyPopUpClose");
@@ -203,11 +207,12 @@ public class GardenTests
         CMainPanel tPanel = Host.Find<CMainPanel>();
         CCharacterData tChar = tPanel.mpCharacter.mpCharacterData[1];
         CCharacterData tRest = tPanel.mpRestCharacter.mpCharacterData[1];
-        Play.Do("press CMeditationPanel.OnClickbtn_CosOpen", "press CCosTumePanel.OnClickbtn_CosEquip 1",
-            "press CCosTumePanel.OnClickbtn_Tap 0", "press CCosTumePanel.OnClickbtn_HairEquip 2",
-            "press CCosTumePanel.OnClickbtn_Tap 2", "press CCosTumePanel.OnClickbtn_MatEquip 1");
-        CCosTumePanel tCos = Host.Find<CCosTumePanel>();
+        Play.Do("press CMeditationPanel.OnClickbtn_CosOpen", "press CCosTumePanel.OnClickbtn_Tap 1", "press CCosTumePanel.OnClickbtn_CosEquip 1");
         Assert.Single(Host.Run("show mCharCosPanel").Split('\n'), tLine => tLine.Contains("착용중"));   // only the worn one
+        Play.Do("press CCosTumePanel.OnClickbtn_Tap 0", "press CCosTumePanel.OnClickbtn_HairEquip 2",
+            "press CCosTumePanel.OnClickbtn_Tap 2", "press CCosTumePanel.OnClickbtn_MatEquip 1");
+        Play.Refused("press CCosTumePanel.OnClickbtn_HairEquip 0");     // the hair list sits in its hidden tab
+        CCosTumePanel tCos = Host.Find<CCosTumePanel>();
         Assert.True(tCos.mpTap[2].activeSelf && !tCos.mpTap[0].activeSelf);
         Assert.True(tCos.mTopMatArray[1].activeSelf);
         Assert.Equal(1, Play.Mgr.mCharacter_CosSaveData.mCurrentMatIndex);
@@ -219,7 +224,7 @@ public class GardenTests
         }
 
         // Tapping the worn costume goes back to the default.
-        Play.Do("press CCosTumePanel.OnClickbtn_CosEquip 1");
+        Play.Do("press CCosTumePanel.OnClickbtn_Tap 1", "press CCosTumePanel.OnClickbtn_CosEquip 1");
         Assert.Equal(0, Play.Mgr.mCharacter_CosSaveData.mCurrentCosIndex);
         Assert.True(tChar.mpCos[0].activeSelf && !tChar.mpCos[1].activeSelf);
 

@@ -218,6 +218,7 @@ public class MainScreenTests
             Play.Do("press CMainBottomBtn.OnClickbtn_Buttom " + i);
             string tShow = Host.Run("show");
             Assert.All(tPanels, t => Assert.Equal(t == tPanels[i], tShow.Contains("open: " + t.Name + "\n")));
+            Assert.Contains("Tab" + i + "/mpText: " + Play.Mgr.mMainBottomUI_language.language[0].Data[i], tShow);
         }
         CMainBottomUIMold tBottom = Host.Find<CMainBottomUIMold>();
         Play.Do("press CMainBottomBtn.OnClickbtn_Exit");

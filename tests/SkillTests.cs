@@ -358,6 +358,15 @@ public class SkillTests
             Play.Do("wait 1");
             Assert.InRange(Background(), tLow, tHigh);
         }
+
+        // Skill 4 holding the most time keeps background 0, and 0 is what skill 1 then closes.
+        Skill(3).mTime = 15;
+        Host.Find<CMainMold>().Load_ChangeBackGround();
+        Skill(3).mTime = 0;
+        Host.Find<CMainMold>().Open_ChangeBackGround(1);
+        Play.Do("wait 0.6");
+        Assert.Single(Host.Find<CMainMold>().mpBcakGroundArray, b => b.gameObject.activeSelf);
+        Assert.Equal(1, Background());
     }
 
     [Fact]

@@ -280,8 +280,15 @@ public class YogaTests
         Assert.Equal(600, Play.Mgr.mYogaSkillSaveData[5].mCoolTime);
         Assert.Equal(30, PlayerPrefs.GetInt("Cash"));
         Assert.True(JsonHelper.FromJson<CSkillSaveData>(PlayerPrefs.GetString("YogaSkillSaveData"))[5].mIsOpen);
-        Assert.False(Panel.mpYogaSkillData[5].mpGetBtn.enabled);
         Assert.True(Panel.mpYogaSkillData[5].mpBtn.gameObject.activeSelf);
+
+        // Learned, its get button is gone with the locked cover, also after a restart; skills 0-4 come from the garden.
+        Play.Refused("press CYogaPanel.OnClickbtn_YogaSkillGet 5");
+        Play.Do("quit");
+        Play.Restart();
+        Play.Do("press CPopUpMold.Close", "press CMainBottomBtn.OnClickbtn_Buttom 2", "press CYogaPanel.OnClickbtn_YogaSkill");
+        Play.Refused("press CYogaPanel.OnClickbtn_YogaSkillGet 5");
+        Assert.StartsWith("no button", Host.Run("press CYogaPanel.OnClickbtn_YogaSkillGet 0"));
     }
 
     [Fact]

@@ -14,8 +14,15 @@ namespace UnityEngine.UI
         static readonly Material sDefaultMaterial = new Material { name = "Default UI Material" };
 
         public Sprite sprite;
-        public float fillAmount = 1f;
+        float mFillAmount = 1f;
         Material mMaterial;
+
+        // Unity keeps the fill within 0 to 1.
+        public float fillAmount
+        {
+            get => mFillAmount;
+            set => mFillAmount = Math.Clamp(value, 0f, 1f);
+        }
 
         // With no material set, Unity answers its shared default one.
         public Material material
