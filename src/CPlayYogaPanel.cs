@@ -9,7 +9,9 @@ using UnityEngine.UI;
 /// time is up or the taps reach Tab. Filled to 40 % or more the pose clears: it earns its Value in
 /// garden exp, counts quest Q_YogaClear and, Per times in 100, a reward box (CBoxPanel) after the
 /// clear popup. Below 40 % it ends without reward. YogaExit gives back the main screen that
-/// CMainMold.PlayYoga took away.
+/// CMainMold.PlayYoga took away. The yoga skills 0-4, once the garden has opened them, add their
+/// level's Value0 to the play: 0 taps to each touch, 1 seconds to the Time, 2 percent of Tab to the
+/// taps a play starts with, 3 points to the box chance Per, 4 garden exp to a clear.
 /// </summary>
 public class CPlayYogaPanel : CMold
 {
@@ -46,15 +48,15 @@ public class CPlayYogaPanel : CMold
         mIndex = tIndex;
         mIsPlay = true;
         mIsBox = 0;
-        mTime = CGamePlayerMgr.GetInst().mYogaDataAns.Yoga[mIndex].Time;
+        mTime = CGamePlayerMgr.GetInst().mYogaDataAns.Yoga[mIndex].Time + YogaSkill(1);
 
         mpYogaClearPanel.Close();
         mpBoxPanel.Close();
         mpTitle.text = CGamePlayerMgr.GetInst().mYogaDataAns.Yoga[mIndex].title[CGamePlayerMgr.GetInst().mLanguageType];
 
-        // Every play starts from no taps, and mTapIndex with it, so BarAni fires at this play's
-        // 200th, 400th, ... tap.
-        CGamePlayerMgr.GetInst().mYogaSaveData[mIndex].mCurrentTap = 0;
+        // Every play starts from no taps (but skill 2's share of Tab), and mTapIndex from 0, so
+        // BarAni fires at this play's 200th, 400th, ... tap.
+        CGamePlayerMgr.GetInst().mYogaSaveData[mIndex].mCurrentTap = CGamePlayerMgr.GetInst().mYogaDataAns.Yoga[mIndex].Tab * YogaSkill(2) / 100;
         mpYogaCharacter.mpPlayYogaPanel = this;
         mpYogaCharacter.mTapIndex = 0;
 
@@ -81,7 +83,7 @@ public class CPlayYogaPanel : CMold
             return;
         }
 
-        CGamePlayerMgr.GetInst().mYogaSaveData[mIndex].mCurrentTap++;
+        CGamePlayerMgr.GetInst().mYogaSaveData[mIndex].mCurrentTap += 1 + YogaSkill(0);
 
         // One burst, moved to each tap.
         if (mpTouchParticle == null)
@@ -211,7 +213,7 @@ public class CPlayYogaPanel : CMold
                 CGamePlayerMgr.GetInst().mYogaSaveData[mIndex].mClear = tClear;
             }
 
-            CGamePlayerMgr.GetInst().mGarden.mExp += CGamePlayerMgr.GetInst().mYogaDataAns.Yoga[mIndex].Value;
+            CGamePlayerMgr.GetInst().mGarden.mExp += CGamePlayerMgr.GetInst().mYogaDataAns.Yoga[mIndex].Value + YogaSkill(4);
             if (mpMainMold.mpMainScene.mpCalculation.GardenLeveUpChk())
             {
                 mpMainMold.mpMainScene.mpMainTopUIMold.mpGardenNew.SetActive(true);
@@ -219,7 +221,7 @@ public class CPlayYogaPanel : CMold
             mpMainMold.mpQuestSystem.Q_YogaClear();
 
             // Range's upper bound is excluded, so Per 30 wins on 0 to 29.
-            if (Random.Range(0, 100) < CGamePlayerMgr.GetInst().mYogaDataAns.Yoga[mIndex].Per)
+            if (Random.Range(0, 100) < CGamePlayerMgr.GetInst().mYogaDataAns.Yoga[mIndex].Per + YogaSkill(3))
             {
                 mIsBox = 1;
             }
@@ -243,6 +245,15 @@ public class CPlayYogaPanel : CMold
         yield return StartCoroutine(mpYogaCharacter.ClearEvent());
         mpYogaClearPanel.Open();
         mpYogaClearPanel.Create(mIndex, mIsBox);
+    }
+
+    /// <summary>
+    /// Yoga skill tIndex's Value0 at its level, or 0 while it is locked.
+    /// </summary>
+    int YogaSkill(int tIndex)
+    {
+        CSkillSaveData tSkill = CGamePlayerMgr.GetInst().mYogaSkillSaveData[tIndex];
+        return tSkill.mIsOpen ? CGamePlayerMgr.GetInst().mYogaSkillDataAns.yogaSkill[tIndex].skillData[tSkill.mLevel - 1].Value0 : 0;
     }
 
     void SetBar()

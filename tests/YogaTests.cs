@@ -154,6 +154,29 @@ public class YogaTests
         Assert.Contains("mpPer: 45.00 %", Host.Run("show mpYogaBarData0"));
     }
 
+    // Issue 14: the yoga skills the garden opens act in the play at their level's Value0.
+    [Fact]
+    public void LearnedYogaSkillsChangeThePlay()
+    {
+        Play.NewGame();
+        CSkillSaveData[] tSkills = Play.Mgr.mYogaSkillSaveData;
+        for (int i = 0; i < 5; i++) tSkills[i].mIsOpen = true;
+        tSkills[0].mLevel = 4;                                           // Quick hands: 4 more taps a touch
+        tSkills[1].mLevel = 2;                                           // Focus: 2 more seconds
+        tSkills[3].mLevel = 5;                                           // Luck: Per 95 + 5, a box each clear
+        Play.Mgr.mYogaDataAns.Yoga[0].Per = 95;
+        StartWithToken(0);
+        string tShow = Host.Run("show CPlayYogaPanel");
+        Assert.Contains("mpTime: 01 : 02", tShow);
+        Assert.Contains("mpPer: 1.00 %", tShow);                         // Deep breath: 1 % of Tab 100 to start with
+        Taps(10);
+        Assert.Equal(51, Play.Mgr.mYogaSaveData[0].mCurrentTap);
+        Taps(10);                                                        // past Tab: cleared
+        Play.Do("wait 8");
+        Assert.Equal(2, Play.Mgr.mGarden.mExp);                          // Value 1 + Growth 1
+        Assert.True(Host.Find<CYogaClearPanel>().mpBox.activeSelf);
+    }
+
     [Fact]
     public void PoseBelowFortyPercentEndsWithoutClear()
     {
