@@ -62,8 +62,9 @@ public static class SceneBuilder
 
     /// <summary>
     /// The inspector's part: every serialized field of the game's components still null is filled as the scene
-    /// file would (see Scenes.cs), then the handlers are hooked to their buttons (Scenes.Buttons). In a scene, a field naming a game component held once gets that one; inside a
-    /// prefab such links stay null, as the code sets them after Instantiate.
+    /// file would (see Scenes.cs), then the handlers are hooked to their buttons (Scenes.Buttons). In a scene, a
+    /// field naming a game component held once gets that one; inside a prefab such links stay null, as the code
+    /// sets them after Instantiate.
     /// </summary>
     public static void Wire(IEnumerable<GameObject> tRoots, bool tIsScene)
     {
@@ -156,9 +157,10 @@ public static class SceneBuilder
             Type tType = Game.GetType(tName);
             object tValue = tField != null ? tField.GetValue(tAt)
                 : ((Component)tAt).GetComponentsInChildren<Component>(true).Where(c => tType.IsInstanceOfType(c)).ToArray();
-            if (tIndex == null || int.TryParse(tIndex, out int tFixed))
+            int tFixed = 0;
+            if (tIndex == null || int.TryParse(tIndex, out tFixed))
             {
-                if (tIndex != null) tValue = ((Array)tValue).GetValue(int.Parse(tIndex));
+                if (tIndex != null) tValue = ((Array)tValue).GetValue(tFixed);
                 foreach (var tFound in Walk(tValue, tSteps, tStep + 1, tArgs)) yield return tFound;
                 yield break;
             }
