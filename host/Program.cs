@@ -96,15 +96,15 @@ public static class Host
 
     /// <summary>
     /// Clicks the button hooked to a handler, as a finger does: "CFairyPanel.OnClickbtn_LevelUp 0", or
-    /// "CEventCat[2].OnClickbtn_Event" for the third object of that class. A button that is hidden, or not enabled or
-    /// not interactable, can't be pressed. Then one frame runs.
+    /// "CEventCat[2].OnClickbtn_Event" for the third object of that class. A button that is hidden, not enabled, not
+    /// interactable or covered can't be pressed (see Pressable). Then one frame runs.
     /// </summary>
     static string Press(string tTarget, string[] tArgs)
     {
         string tLine = string.Join(" ", new[] { tTarget }.Concat(tArgs));
         List<(Button mButton, UnityEvent mEvent, int mCall)> tFound = Calls().Where(c => Line(c, tTarget.Contains('[')) == tLine).ToList();
         if (tFound.Count == 0) return "no button for " + tLine;
-        (Button mButton, UnityEvent mEvent, int mCall) tLive = tFound.FirstOrDefault(c => Pressable(c.mButton));
+        (Button mButton, UnityEvent mEvent, int mCall) tLive = tFound.FirstOrDefault(c => Pressable(c));
         if (tLive.mButton == null) return tLine + ": the button can't be pressed now";
         tLive.mEvent.Invoke();
         Engine.Tick(Frame);
@@ -138,8 +138,12 @@ public static class Host
             .Concat(tCall.mEvent.GetPersistentArguments(tCall.mCall).Select(a => Convert.ToString(a, CultureInfo.InvariantCulture))));
     }
 
-    static bool Pressable(Button tButton)
+    // A shown button that is enabled, not greyed and under no cover; a finger lifting (an EventTrigger's PointerUp)
+    // reaches the button it went down on whenever that is shown.
+    static bool Pressable((Button mButton, UnityEvent mEvent, int) tCall)
     {
+        Button tButton = tCall.mButton;
+        if (tButton.GetComponent<EventTrigger>()?.triggers.Any(e => e.eventID == EventTriggerType.PointerUp && e.callback == tCall.mEvent) == true) return tButton.gameObject.activeInHierarchy;
         return tButton.gameObject.activeInHierarchy && tButton.enabled && tButton.interactable && !Cover.Over(tButton);
     }
 
@@ -222,7 +226,7 @@ public static class Host
             foreach (var tCall in Calls(tButton))
             {
                 int tSame = FindAll<Component>().Count(t => t.GetType() == tCall.Item2.GetPersistentTarget(tCall.Item3).GetType());
-                tOut.Append(tPath).Append(": press ").Append(Line(tCall, tSame > 1)).Append(Pressable(tButton) ? "" : " (can't be pressed now)").Append('\n');
+                tOut.Append(tPath).Append(": press ").Append(Line(tCall, tSame > 1)).Append(Pressable(tCall) ? "" : " (can't be pressed now)").Append('\n');
             }
         }
         for (int i = 0; i < tNode.childCount; i++)

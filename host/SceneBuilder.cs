@@ -198,7 +198,7 @@ public static class SceneBuilder
             if (Scenes.Skip.Contains(tKey)) return;
             object tValue = tField.FieldType.IsArray ? MakeArray(tComp, tField, tKey) : Make(tField.FieldType, tComp, tField.Name, tKey, -1);
             if (tValue != null) tField.SetValue(tComp, tValue);
-            if (Scenes.Covers.Contains(tKey)) ((Component)tValue).gameObject.AddComponent<Cover>();
+            if (Scenes.Covers.Contains(tKey)) ((tValue as Component)?.gameObject ?? (GameObject)tValue).AddComponent<Cover>();
         }
 
         // Where a new child for the field goes: under the object of the field Scenes.Under names (the same element
@@ -329,8 +329,8 @@ public class ClipOnStart : MonoBehaviour
 }
 
 /// <summary>
-/// A locked cover (Scenes.Covers): an image drawn over the buttons of its row that come before it, which takes the
-/// finger while it is shown.
+/// A cover: a locked row's image (Scenes.Covers), or a layer over the screen (a popup, the prologue, the tutorial),
+/// drawn over the buttons that come before it, which takes the finger while it is shown.
 /// </summary>
 public class Cover : MonoBehaviour
 {

@@ -102,8 +102,9 @@ public static class Scenes
         "CWebToonPanel.mpFairBuffPopup", "CTutoMold.mTutoArray", "CPrologMold.mpContent", "CPrologMold.mpChar1",
     };
 
-    // Locked covers: drawn over the row's buttons before them (a Cover), they take the finger while shown. They start hidden.
-    public static readonly HashSet<string> Covers = new HashSet<string> { "CPublicBarData.mpHold", "CMeditationSkill.mpHold" };
+    // Covers: drawn over the buttons before them (a Cover), they take the finger while shown. They start hidden: the
+    // locked rows' covers, and the panel over the yoga list during a play.
+    public static readonly HashSet<string> Covers = new HashSet<string> { "CPublicBarData.mpHold", "CMeditationSkill.mpHold", "CYogaPanel.mpNoTouchPanel" };
 
     // Labels and parts that sit inside another field's object (a button's text, a lock's text, a tab's list), so
     // they hide with it; "Class.field" -> the field holding the parent (element by element when both are arrays, or
@@ -122,7 +123,7 @@ public static class Scenes
         ["CMainTopUIMold.mpNew"] = "mpQuest", ["CMainTopUIMold.mpChange_"] = "mpChange",
         ["CCharacter.mpBackHeartImg"] = "mpBackHeart", ["CCharacter.mpBackHeartBar"] = "mpBackHeart", ["CCharacter.mpSmile"] = "mpBackHeart",
         ["CSkill_3Fx.mpText"] = "mpSkill3_Fx", ["CSkill_3Fx.mpParticleSystem"] = "mpSkill3_Fx",
-        ["CYogaPanel.mpYogaBarData"] = "mpYoga", ["CYogaPanel.mpTokenTime"] = "mpYoga", ["CYogaPanel.mpTokenCount"] = "mpYoga",
+        ["CYogaPanel.mpYogaBarData"] = "mpYoga", ["CYogaPanel.mpTokenTime"] = "mpYoga", ["CYogaPanel.mpTokenCount"] = "mpYoga", ["CYogaPanel.mpNoTouchPanel"] = "mpYoga",
         ["CYogaPanel.mpYogaSkillData"] = "mpYogaSkill", ["mpYogaSkillData5.mpGetBtn"] = "mpHold", ["mpYogaSkillData6.mpGetBtn"] = "mpHold",
         ["CsettingPanel.BreathTitle"] = "mpBreathPanel", ["CsettingPanel.mpInputField"] = "mpBreathPanel",
         ["CsettingPanel.mpBreath_input_Ex"] = "mpBreathPanel", ["CsettingPanel.mpBreatOkhBtn"] = "mpBreathPanel",
@@ -166,7 +167,7 @@ public static class Scenes
         ["CMainTopUIMold.OnClickbtn_Setting"] = "mpSetting", ["CMainTopUIMold.OnClickbtn_Music"] = "mpMusic",
         ["CMainTopUIMold.OnClickbtn_YogaChange"] = "mpChange", ["CMainTopUIMold.OnClickbtn_Garden"] = "mpGardenInfoBtn",
         ["CMainTopUIMold.OnClickbtn_Quest"] = "mpQuest",
-        ["CMainBottomBtn.OnClickbtn_Buttom"] = "CMainBottomData[i]", ["CMainBottomBtn.OnClickbtn_Exit"] = "mpExitBtn",
+        ["CMainBottomBtn.ButtomBtnSound"] = "CMainBottomData[*]", ["CMainBottomBtn.OnClickbtn_Buttom"] = "CMainBottomData[i]", ["CMainBottomBtn.OnClickbtn_Exit"] = "mpExitBtn",
         // The cheats sit on TestMold, shown by the settings' test button in test mode.
         ["CMainBottomBtn.OnClickbtn_Test"] = "mpMainBottomUIMold.mpMainScene.mpTestMold/", ["CMainBottomBtn.OnClickbtn_Test_1"] = "mpMainBottomUIMold.mpMainScene.mpTestMold/",
         ["CMainBottomBtn.OnClickbtn_Test_2"] = "mpMainBottomUIMold.mpMainScene.mpTestMold/", ["CMainBottomBtn.OnClickbtn_Test_3"] = "mpMainBottomUIMold.mpMainScene.mpTestMold/",
@@ -393,12 +394,14 @@ public static class Scenes
             SceneBuilder.Node(SceneBuilder.Label(tType), tPanel.transform, true, tType);
         }
 
-        // The popups, closed.
+        // The popups, closed. The popup mold, each popup (over those before it), the tutorial and the prologue cover
+        // what is under them while shown.
         CPopUpMold tPopUp = SceneBuilder.Add<CPopUpMold>(tCanvas, null, false);
-        tPopUp.mpPopupArray = PopupSlots.Select(t => (CMold)SceneBuilder.Node(SceneBuilder.Label(t), tPopUp.transform, false, t).GetComponent(t)).ToArray();
+        tPopUp.mpPopupArray = PopupSlots.Select(t => (CMold)SceneBuilder.Node(SceneBuilder.Label(t), tPopUp.transform, false, t, typeof(Cover)).GetComponent(t)).ToArray();
+        tPopUp.gameObject.AddComponent<Cover>();
         SceneBuilder.Add<CMuSicMold>(tCanvas, null, false);
-        SceneBuilder.Add<CTutoMold>(tCanvas, null, false);
-        SceneBuilder.Add<CPrologMold>(tCanvas, null, false);
+        SceneBuilder.Node("TutoMold", tCanvas, false, typeof(CTutoMold), typeof(Cover));
+        SceneBuilder.Node("PrologMold", tCanvas, false, typeof(CPrologMold), typeof(Cover));
         tScene.mpTestMold = SceneBuilder.Node("TestMold", tCanvas, false);
 
         Finish(tRoot, tCanvas.gameObject);

@@ -256,6 +256,7 @@ public class FairyTests
         Play.Do("press CAlbumPanel.OnClickbtn_WebToonView 2");
         Assert.Contains("mpTitle: 햇살 요정과 외출", Host.Run("show CWebToonPanel"));
         Assert.Equal("WebToon/3-1", Host.Find<CWebToonPanel>().mpCutArray[0].sprite.name);
+        Play.Refused("press CAlbumPanel.OnClickbtn_WebToonView 2");      // the album lies under the webtoon
         // Read before: done closes it, no second buff.
         Play.Do("press CWebToonPanel.OnClickbtn_Complete");
         Assert.False(Host.Find<CPopUpMold>().gameObject.activeSelf);

@@ -49,6 +49,7 @@ public class MainScreenTests
         CMainScene tScene = Host.Find<CMainScene>();
         Assert.True(tProlog.gameObject.activeSelf);
         Assert.True(tScene.mpBgmBundle.mArray[4].isPlaying);
+        Play.Refused("press CMainTopUIMold.OnClickbtn_Setting");        // the prologue covers the screen
         Play.Do("wait 0.2");
         Assert.Equal("옛날 옛적에", tProlog.mpText.text);
         Play.Do("press CPrologMold.OnClickbtn_Next", "wait 0.2");
@@ -207,7 +208,23 @@ public class MainScreenTests
         Assert.Equal(1177, Play.Mgr.mHeal.mCount); // 1000 x 1.1 below 16, then x 1.07
     }
 
-    // Job 8: the five tabs open their panels; Exit folds the bar and, after its animation, unfolds it again.
+    // The finger lifts from the level-up button greyed by a short heal: the hold ends, and more heal buys nothing.
+    [Fact]
+    public void LevelUpHoldEndsWhenTheFingerLiftsFromAGreyedButton()
+    {
+        Play.NewGame();
+        Tiers[1].mCount = 3;
+        Play.Mgr.mCurrentIndex = 1;
+        Play.Do("wait 0.2", "press CMeditationPanel.OnClicibtn_LevelUpOn", "wait 1");
+        Assert.False(Host.Find<CMeditationPanel>().mpMeditationBar.mpBtn.interactable);
+        Assert.Equal(3, Play.Mgr.mHeal.mLevel);
+        Play.Do("press CMeditationPanel.OnClicibtn_LevelUpOff");
+        Tiers[1].mCount = 100;
+        Play.Do("wait 1");
+        Assert.Equal(3, Play.Mgr.mHeal.mLevel);
+    }
+
+    // Job 8: the five tabs open their panels with the tab sound; Exit folds the bar and, after its animation, unfolds it again.
     [Fact]
     public void BottomTabsOpenPanelsAndBarFolds()
     {
@@ -220,6 +237,7 @@ public class MainScreenTests
             Assert.All(tPanels, t => Assert.Equal(t == tPanels[i], tShow.Contains("open: " + t.Name + "\n")));
             Assert.Contains("Tab" + i + "/mpText: " + Play.Mgr.mMainBottomUI_language.language[0].Data[i], tShow);
         }
+        Assert.True(Host.Find<CMainScene>().mpEffectBundle.mArray[5].isPlaying);
         CMainBottomUIMold tBottom = Host.Find<CMainBottomUIMold>();
         Play.Do("press CMainBottomBtn.OnClickbtn_Exit");
         Play.Do("wait 0.5");

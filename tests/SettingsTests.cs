@@ -16,6 +16,18 @@ public class SettingsTests
         Play.Do("press CMainTopUIMold.OnClickbtn_Setting");
     }
 
+    // Only the top layer takes a press: under the open settings the shop's ad and the tabs are refused, nothing changes.
+    [Fact]
+    public void PressesUnderAnOpenPopupAreRefused()
+    {
+        Play.NewGame();
+        Play.Do("press CMainBottomBtn.OnClickbtn_Buttom 4");
+        OpenSetting();
+        Play.Refused("press CShopPanel.OnClickbtn_AD", "press CMainBottomBtn.OnClickbtn_Buttom 1");
+        Assert.Equal(100, Mgr.mCash);
+        Assert.Contains("open: CShopPanel\n", Host.Run("show"));
+    }
+
     // Job 1: the shop's ad adds 10 gems, saves them, counts Q_AD and holds the button for 300 s.
     [Fact]
     public void ShopAdGivesGemsAndStartsTheWait()
@@ -119,7 +131,7 @@ public class SettingsTests
         Host.Run("quit");
         Play.Restart();
         Assert.Equal(1, Mgr.mLanguageType);
-        Play.Do("press CMainBottomBtn.OnClickbtn_Buttom 2");
+        Play.Do("press CPopUpMold.Close", "press CMainBottomBtn.OnClickbtn_Buttom 2");
         Assert.Contains("mpYogaBarData0/mpBtn/mpBtnImg/mpAdd: Start", Host.Run("show CYogaPanel"));
     }
 
@@ -140,6 +152,7 @@ public class SettingsTests
         Play.Restart();
         Assert.True(CBgmMgr.GetInst().ChkSound());
         Assert.True(CEffectMgr.GetInst().ChkSound());
+        Play.Do("press CPopUpMold.Close");
         OpenSetting();
         Assert.True(Setting.mpEffectOff.activeSelf);
 
@@ -155,7 +168,7 @@ public class SettingsTests
         Play.NewGame();
         CSpeechbubble tAwake = Host.Find<CCharacter>().mpSpeechbubble;
         OpenSetting();
-        Play.Do("press CsettingPanel.OnClickbtn_Speechbubble", "wait 11");
+        Play.Do("press CsettingPanel.OnClickbtn_Speechbubble", "press CPopUpMold.Close", "wait 11");
         Assert.Equal(0, PlayerPrefs.GetInt("Speechbubble"));
         Assert.False(tAwake.mpBubble.activeSelf);
 
@@ -164,6 +177,7 @@ public class SettingsTests
         Assert.True(tRest.gameObject.activeInHierarchy);
         Assert.False(tRest.mpBubble.activeSelf);
 
+        OpenSetting();
         Play.Do("press CsettingPanel.OnClickbtn_Speechbubble", "wait 11");
         Assert.Equal(1, PlayerPrefs.GetInt("Speechbubble"));
         Assert.True(tRest.mpBubble.activeSelf);
@@ -294,7 +308,7 @@ public class SettingsTests
         Host.Run("quit");
         Play.Restart();
         Assert.True(CBgmMgr.GetInst().IsPlaying(6));
-        Play.Do("press CMainTopUIMold.OnClickbtn_Music");
+        Play.Do("press CPopUpMold.Close", "press CMainTopUIMold.OnClickbtn_Music");
         CMuSicMold tMusic = Host.Find<CMuSicMold>();
         Assert.True(tMusic.mMusicList[4].mOn.activeSelf);
         Play.Do("press CMuSicMold.OnClickbtn_MuSicStart 1");

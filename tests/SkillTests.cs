@@ -210,7 +210,7 @@ public class SkillTests
         Play.Mgr.mGarden.mEventCat[2] = 1;
         Play.Do("quit");
         Play.Restart();
-        Play.Do("press CEventCat.OnClickbtn_Event", "wait 2");
+        Play.Do("press CPopUpMold.Close", "press CEventCat.OnClickbtn_Event", "wait 2");
         int tCount = Play.Mgr.mJewelrySaveData.mEvent_JewelryCount;
         Assert.InRange(tCount, 15, 20);
         Assert.Equal(tCount, Play.Mgr.mJewelrySaveData.mEvent_JewelryData.mJewelry[10]);
@@ -248,7 +248,7 @@ public class SkillTests
         foreach (int tKind in new[] { 10, 11, 12 }) Play.Mgr.mJewelrySaveData.mEvent_JewelryData.mJewelry[tKind] = 1;
         Play.Do("quit");
         Play.Restart();
-        Play.Do("wait 1");
+        Play.Do("press CPopUpMold.Close", "wait 1");
         foreach ((int tKind, long tHeal, int tCash) in new[] { (4, 500L, 0), (10, 10L, 0), (11, 1000L, 0), (12, 0L, 1) })
         {
             long tBefore = Heal();
@@ -380,7 +380,7 @@ public class SkillTests
         Assert.Equal(4, Host.FindAll<CEventCat>().Count);
         Assert.True(Med.mpMeditationBar.mpGetBtn.gameObject.activeInHierarchy);
 
-        Play.Do("press CMeditationPanel.OnClickbtn_EventBox", "wait 3");
+        Play.Do("press CPopUpMold.Close", "press CMeditationPanel.OnClickbtn_EventBox", "wait 3");
         Assert.InRange(Play.Mgr.mJewelrySaveData.mEvent_JewelryCount, 15, 20);   // the tapped cat's jewels
         Assert.Equal(4, Host.FindAll<CEventCat>().Count);
         Assert.DoesNotContain(-1, Play.Mgr.mGarden.mEventCat);
@@ -395,7 +395,7 @@ public class SkillTests
         Play.Mgr.mGarden.mEventCat[0] = 2;
         Play.Do("quit");
         Play.Restart();
-        Play.Do("wait 3");
+        Play.Do("press CPopUpMold.Close", "wait 3");
         Assert.Equal(40, Play.Mgr.mJewelrySaveData.mEvent_JewelryCount);
 
         long tHeal = Heal();

@@ -67,6 +67,18 @@ public class YogaTests
         Assert.False(Host.Find<CTouchPanel>().gameObject.activeSelf);
     }
 
+    // During a play the list is covered: a second start is refused, the heal paid once.
+    [Fact]
+    public void SecondStartDuringAPlayIsRefused()
+    {
+        Play.NewGame();
+        Play.Mgr.mTotalHealList[1].mCount = 100;
+        Play.Mgr.mCurrentIndex = 1;
+        Play.Do("press CMainBottomBtn.OnClickbtn_Buttom 2", "press CYogaPanel.OnClickbtn_StartYoga 0");
+        Play.Refused("press CYogaPanel.OnClickbtn_StartYoga 0");
+        Assert.Equal(90, Play.Mgr.mTotalHealList[1].mCount);
+    }
+
     [Fact]
     public void StartPoseWithTokenOrAd()
     {
@@ -261,6 +273,7 @@ public class YogaTests
         Play.Mgr.mYogaSaveData[11].mIsOpen = true;                       // a saved game with pose 11 open
         Play.Do("quit");
         Play.Restart();
+        Play.Do("press CPopUpMold.Close");
         StartWithToken(11);                                              // Tab 210, trigger yoga12, Idle 1
         CYogaObj tModel = Host.Find<CYogaObj>();
         Assert.Equal(new[] { "yoga12_Idle" }, tModel.mpAnimator.triggers);
@@ -323,7 +336,7 @@ public class YogaTests
         Play.Do("quit");
         Play.Restart();                                                  // a saved game with skill 5 learned
         Play.Mgr.mCash = 120;
-        Play.Do("press CMainBottomBtn.OnClickbtn_Buttom 2", "press CYogaPanel.OnClickbtn_YogaSkill",
+        Play.Do("press CPopUpMold.Close", "press CMainBottomBtn.OnClickbtn_Buttom 2", "press CYogaPanel.OnClickbtn_YogaSkill",
             "press CYogaPanel.OnClickbtn_SkillLevelUp 5", "press CSkillLevelUpPanel.OnClickbtn_LevelUp");
         Assert.Equal(2, Play.Mgr.mYogaSkillSaveData[5].mLevel);
         Assert.Equal(20, Play.Mgr.mCash);
