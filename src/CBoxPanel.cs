@@ -82,7 +82,7 @@ public class CBoxPanel : CMold//사용한 상품수령 팝업창
                     // its win chance is per/totalPer; with per 5 and totalPer 100 that is 5%.
                     int ran = UnityEngine.Random.Range(0, CGamePlayerMgr.GetInst().mItemDataAns.totalPer);
                     //확률 처음 값이라서 처리
-                    if (j == 0)
+                    if (mRanItemList.Count == 0)
                     {
                         CRanItem tItem = new CRanItem();
                         tItem.mIndex = CGamePlayerMgr.GetInst().mItemDataAns.item[i].index;
@@ -151,6 +151,7 @@ public class CBoxPanel : CMold//사용한 상품수령 팝업창
         else
         {
             //sp 가 아니면 normal을 선택
+            mpCount[mBoxIndex].gameObject.SetActive(true);
             int select_Num = UnityEngine.Random.Range(0, CGamePlayerMgr.GetInst().mItemDataAns.normalPer);
 
             switch (select_Num)

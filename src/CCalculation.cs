@@ -244,6 +244,22 @@ public class CCalculation : CMold
     }
 
     /// <summary>
+    /// Tells whether a tier above tIndex, up to mCurrentIndex, still holds a unit to borrow.
+    /// mCurrentIndex can still point at a tier that a purchase has just emptied.
+    /// </summary>
+    bool HighChk(int tIndex)
+    {
+        for (int i = tIndex + 1; i <= CGamePlayerMgr.GetInst().mCurrentIndex; i++)
+        {
+            if (CGamePlayerMgr.GetInst().mTotalHealList[i].mCount > 0)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
     /// Tells whether Buy would succeed, using the same three conditions in the same order. Keep
     /// both methods in step.
     /// </summary>
@@ -263,7 +279,7 @@ public class CCalculation : CMold
             {
                 tIsBuy = true;
             }
-            else if (CGamePlayerMgr.GetInst().mCurrentIndex >= tUnit.mUpIndex + 1)
+            else if (HighChk(tUnit.mUpIndex))
             {
                 tIsBuy = true;
             }
@@ -278,7 +294,7 @@ public class CCalculation : CMold
             {
                 tIsBuy = true;
             }
-            else if (CGamePlayerMgr.GetInst().mCurrentIndex >= tUnit.mUpIndex + 1)
+            else if (HighChk(tUnit.mUpIndex))
             {
                 tIsBuy = true;
             }
@@ -314,7 +330,7 @@ public class CCalculation : CMold
 
                 tIsBuySuccess = true;
             }
-            else if (CGamePlayerMgr.GetInst().mCurrentIndex >= tUnit.mUpIndex + 1)
+            else if (HighChk(tUnit.mUpIndex))
             {
                 int tbreakPos = 0;
 
@@ -411,7 +427,7 @@ public class CCalculation : CMold
 
                 tIsBuySuccess = true;
             }
-            else if (CGamePlayerMgr.GetInst().mCurrentIndex >= tUnit.mUpIndex + 1)
+            else if (HighChk(tUnit.mUpIndex))
             {
                 Debug.Log("6");
                 int tbreakPos = tUnit.mUpIndex;

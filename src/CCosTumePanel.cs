@@ -146,8 +146,6 @@ public class CCosTumePanel : CMold
             case 0:     //Hair
                 if (CGamePlayerMgr.GetInst().mCharacter_CosSaveData.mCurrentHairIndex == 0)
                 {
-                    // This hair branch does not clear mpComplete on the equipped cash slot, unlike
-                    // the costume and mat branches.
                     mCharHairPanel.mCostumeData[0].mpEquipText.text = CGamePlayerMgr.GetInst().mPopup_Language.language[CGamePlayerMgr.GetInst().mLanguageType].Data[005];
                     mCharHairPanel.mCostumeData[0].mpEquip.gameObject.SetActive(true);
                     mCharHairPanel.mCostumeData[0].mpComplete.gameObject.SetActive(false);
@@ -166,6 +164,7 @@ public class CCosTumePanel : CMold
                         {
                             mCharHairPanel.mCash_CostumeData[i].mpEquipText.text = CGamePlayerMgr.GetInst().mPopup_Language.language[CGamePlayerMgr.GetInst().mLanguageType].Data[005];
                             mCharHairPanel.mCash_CostumeData[i].mpEquip.gameObject.SetActive(true);
+                            mCharHairPanel.mCash_CostumeData[i].mpComplete.gameObject.SetActive(false);
                         }
                         else
                         {

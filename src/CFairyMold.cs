@@ -35,9 +35,13 @@ public class CFairyMold : MonoBehaviour
     /// </summary>
     public void FairyUnActive(int tIndex)
     {
-        // Must run before mMapIndex is reset, since it reads the held point through that index.
-        mpMap.mMapDataArray[mFairyObjArray[tIndex].mMapIndex].mIsFairy = false;
-        mpMap.mMapDataArray[mFairyObjArray[tIndex].mMapIndex].mFairyIndex = 0;
+        // Must run before mMapIndex is reset, since it reads the held point through that index. A
+        // fairy holds a point only while it moves.
+        if (mFairyObjArray[tIndex].mIsMove)
+        {
+            mpMap.mMapDataArray[mFairyObjArray[tIndex].mMapIndex].mIsFairy = false;
+            mpMap.mMapDataArray[mFairyObjArray[tIndex].mMapIndex].mFairyIndex = 0;
+        }
         mFairyObjArray[tIndex].mMapIndex = 0;
         mFairyObjArray[tIndex].mCurrentTime = 0;
         mFairyObjArray[tIndex].mRanSec = 0;

@@ -105,7 +105,7 @@ public class CGardenPanel : CMold
     /// </summary>
     public void GardenLevelUp()
     {
-        if(CGamePlayerMgr.GetInst().mGarden.mExp >= CGamePlayerMgr.GetInst().mCGardenAns.garden[CGamePlayerMgr.GetInst().mGarden.mLevel - 1].Exp)
+        if(CGamePlayerMgr.GetInst().mGarden.mLevel <= CGamePlayerMgr.GetInst().mCGardenAns.garden.Length && CGamePlayerMgr.GetInst().mGarden.mExp >= CGamePlayerMgr.GetInst().mCGardenAns.garden[CGamePlayerMgr.GetInst().mGarden.mLevel - 1].Exp)
         {
             // Subtraction happens before the increment, so it uses the threshold of the level
             // being left.

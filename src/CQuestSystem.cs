@@ -32,8 +32,8 @@ public class CQuestSystem : MonoBehaviour
             //숙제퀘스트는 값이 동일 하여야 하므로 어제 풀인지도 체크해서 풀 은 아닐땐 초기화 시킵니다.
             int YesterDay = int.Parse(DateTime.Now.AddDays(-1).ToString("yyyyMMdd"));
             // Slot 1 counts consecutive days. It advances only if the last recorded day was
-            // yesterday, or if it has not started yet. A missed day leaves it unchanged instead of
-            // advancing it.
+            // yesterday, or if it has not started yet. After a missed day a run not yet complete
+            // starts again at 1, today.
             if (YesterDay == PlayerPrefs.GetInt("toDay") || CGamePlayerMgr.GetInst().mQuestSaveData[1].mCurrentValue == 0)
             {
                 if (CGamePlayerMgr.GetInst().mQuestSaveData[1].mValue > CGamePlayerMgr.GetInst().mQuestSaveData[1].mCurrentValue)
@@ -45,6 +45,10 @@ public class CQuestSystem : MonoBehaviour
                         CGamePlayerMgr.GetInst().mQuestSaveData[1].mIsGet = false;
                     }
                 }
+            }
+            else if (CGamePlayerMgr.GetInst().mQuestSaveData[1].mValue > CGamePlayerMgr.GetInst().mQuestSaveData[1].mCurrentValue)
+            {
+                CGamePlayerMgr.GetInst().mQuestSaveData[1].mCurrentValue = 1;
             }
 
             Debug.Log(CGamePlayerMgr.GetInst().mQuestSaveData[2].mValue);
@@ -71,13 +75,9 @@ public class CQuestSystem : MonoBehaviour
     {
         mpMainMold = tpMainMold;
     }
-    /// <summary>
-    /// Slot 3 has no mIsComPlete guard, so the badge is raised every time the target is reached or
-    /// exceeded.
-    /// </summary>
     public void Q_Meditation()
     {
-        if (CGamePlayerMgr.GetInst().mQuestSaveData[3].mValue <= CGamePlayerMgr.GetInst().mQuestSaveData[3].mCurrentValue)
+        if (!CGamePlayerMgr.GetInst().mQuestSaveData[3].mIsComPlete && CGamePlayerMgr.GetInst().mQuestSaveData[3].mValue <= CGamePlayerMgr.GetInst().mQuestSaveData[3].mCurrentValue)
         {
             CGamePlayerMgr.GetInst().mQuestSaveData[3].mIsGet = false;
             mpQuestPanel.mpPopUpMold.mpMainScene.mpMainTopUIMold.mpNew.SetActive(true);

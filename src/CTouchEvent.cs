@@ -36,9 +36,8 @@ public class CTouchEvent : CMold
         {
             for (int i = 0; i < Input.touchCount; ++i)
             {
-                // Every touch uses Input.mousePosition for its raycast, so all touches in one
-                // frame test the same point.
-                Vector2 tMousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                // Each touch casts its ray from its own position.
+                Vector2 tMousePos = Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position);
                 Ray2D tRay = new Ray2D(tMousePos, Vector2.zero);
                 RaycastHit2D tRayHit = Physics2D.Raycast(tRay.origin, tRay.direction);
                 
@@ -55,15 +54,14 @@ public class CTouchEvent : CMold
                         if (tRayHit.collider.tag == "touch_0" || tRayHit.collider.tag == "touch_1")
                         {
                             //if water click
-                            if (!EventSystem.current.IsPointerOverGameObject(i) && CGamePlayerMgr.GetInst().mHeal != null) //UI Click or mHeal none
+                            if (!EventSystem.current.IsPointerOverGameObject(touch.fingerId) && CGamePlayerMgr.GetInst().mHeal != null) //UI Click or mHeal none
                             {
                                 mpMainScene.mpMainMold.OnTouch_Add_0();
                             }
                         }
                         else if (tRayHit.collider.tag == "touch_yoga")
                         {
-                            // The yoga tap uses this touch's own position instead of the shared
-                            // mouse position.
+                            // The yoga tap uses this touch's own position.
                             Vector2 mClickPoint = (Vector2)Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position);
                             mpMainScene.mpMainMold.mpPlayYogaPanel.AddTap(mClickPoint);
                         }

@@ -409,7 +409,7 @@ public class CsettingPanel : CMold
             tBreath = CGamePlayerMgr.GetInst().mCGardenAns.garden[CGamePlayerMgr.GetInst().mGarden.mLevel - 2].Breath - 2;
         }
         //최소 2
-        if (float.Parse(mpInputField.text) <= tBreath && float.Parse(mpInputField.text) >= 2)
+        if (float.TryParse(mpInputField.text, out float tInput) && tInput <= tBreath && tInput >= 2)
         {
                 
             // Only the temp copy changes here; the field is then reused for the exhale, prefilled
@@ -452,7 +452,7 @@ public class CsettingPanel : CMold
             tBreath = CGamePlayerMgr.GetInst().mCGardenAns.garden[CGamePlayerMgr.GetInst().mGarden.mLevel - 2].Breath - mTemp_Inhalation;
         }
         //최소 2
-        if (float.Parse(mpInputField.text) <= tBreath && float.Parse(mpInputField.text) >= 2)
+        if (float.TryParse(mpInputField.text, out float tInput) && tInput <= tBreath && tInput >= 2)
         {
             mTemp_Exhalation = float.Parse(mpInputField.text);
             // Both values are committed together, and the character is rebuilt so it picks up the

@@ -263,8 +263,8 @@ public class GardenTests
 
         Play.Do("quit");
         PlayerPrefs.SetInt("toDay", Day(-3));
-        Play.Restart();                                          // after a gap: the run does not go on
-        Assert.Equal(2, Play.Mgr.mQuestSaveData[1].mCurrentValue);
+        Play.Restart();                                          // after a gap: the run starts again today
+        Assert.Equal(1, Play.Mgr.mQuestSaveData[1].mCurrentValue);
         Assert.Equal(3, Play.Mgr.mQuestSaveData[2].mCurrentValue);
         Assert.False(Play.Mgr.mQuestSaveData[0].mIsGet);
         Assert.Equal(Day(0), PlayerPrefs.GetInt("toDay"));
@@ -320,5 +320,13 @@ public class GardenTests
         Play.Do("press CQuestPanel.OnClickbtn_GetReward 3");
         Assert.Equal(300, tMeditation.mValue);
         Assert.False(tMeditation.mIsComPlete);
+
+        // Slot 3 with no step ends too, and its reward can't be taken again.
+        tMeditation.mValue2 = 0;
+        tMeditation.mCurrentValue = 300;
+        tMeditation.mIsGet = false;
+        Play.Do("press CPopUpMold.Close", "press CMainTopUIMold.OnClickbtn_Quest", "press CQuestPanel.OnClickbtn_GetReward 3");
+        Assert.True(tMeditation.mIsComPlete);
+        Play.Refused("press CQuestPanel.OnClickbtn_GetReward 3");
     }
 }

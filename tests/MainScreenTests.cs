@@ -471,12 +471,12 @@ public class MainScreenTests
         Assert.Equal(1003000 - 5100, Total());
         Assert.All(Tiers, t => Assert.True(t.mCount >= 0));
 
-        // Short with nothing above: refused, nothing taken.
+        // Short with nothing above, though mCurrentIndex still names tier 2 just spent: refused, nothing taken.
         tHeal.mPrice = new long[] { 0, 5 };
         tHeal.mUpIndex = 1;
         Array.ForEach(Tiers, t => t.mCount = 0);
         Tiers[1].mCount = 4;
-        Play.Mgr.mCurrentIndex = 1;
+        Play.Mgr.mCurrentIndex = 2;
         Assert.False(tCalc.BuyChk(tHeal));
         tCalc.Buy(tHeal, 0);
         Assert.Equal(4000, Total());
