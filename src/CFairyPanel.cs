@@ -125,7 +125,7 @@ public class CFairyPanel : CMold
                 {
                     mpMainBottomPanel.mpMainBottomUIMold.mpMainScene.mpCalculation.Auto_sCale();
                 }
-                mpFairyBarData[tIndex].mpDec.text = ((double)CGamePlayerMgr.GetInst().mFairySaveData[tIndex].mCount * 0.001).ToString("##0.00") +" "+ CGamePlayerMgr.GetInst().mTotalHealList[CGamePlayerMgr.GetInst().mFairySaveData[tIndex].mIndex +1].mType ;
+                mpFairyBarData[tIndex].mpDec.text = (CGamePlayerMgr.GetInst().mFairySaveData[tIndex].mCount * 0.001).ToString("##0.00") +" "+ CGamePlayerMgr.GetInst().mTotalHealList[CGamePlayerMgr.GetInst().mFairySaveData[tIndex].mIndex +1].mType ;
             }
             else
             {
@@ -263,7 +263,7 @@ public class CFairyPanel : CMold
                 {
                     mpMainBottomPanel.mpMainBottomUIMold.mpMainScene.mpCalculation.Auto_sCale();
                 }
-                mpFairyBarData[ti].mpDec.text = ((double)CGamePlayerMgr.GetInst().mFairyDataAns.Fairy[ti].Value * 0.001).ToString("##0.00") + " " + CGamePlayerMgr.GetInst().mTotalHealList[CGamePlayerMgr.GetInst().mFairyDataAns.Fairy[ti].Index + 1].mType; 
+                mpFairyBarData[ti].mpDec.text = (CGamePlayerMgr.GetInst().mFairyDataAns.Fairy[ti].Value * 0.001).ToString("##0.00") + " " + CGamePlayerMgr.GetInst().mTotalHealList[CGamePlayerMgr.GetInst().mFairyDataAns.Fairy[ti].Index + 1].mType; 
             }
             else
             {

@@ -418,7 +418,7 @@ public class CMainScene : MonoBehaviour
         tHeal.mCount = 10;
         tHeal.mBoxEventCount = 20;
         tHeal.mBuff = 1f;
-        SetPrice(tHeal, tHeal.mCount * (long)((tHeal.mLevel - 1) * 3 + 100));
+        SetPrice(tHeal, tHeal.mCount * ((tHeal.mLevel - 1) * 3 + 100));
         return tHeal;
     }
 

@@ -65,7 +65,7 @@ public class CMainTopUIMold : MonoBehaviour
             }
             else{
                 // mLevel 0 would index -1 and throw.
-                mpExpBar.fillAmount = (float)CGamePlayerMgr.GetInst().mGarden.mExp / (float)CGamePlayerMgr.GetInst().mCGardenAns.garden[CGamePlayerMgr.GetInst().mGarden.mLevel-1].Exp;
+                mpExpBar.fillAmount = (float)CGamePlayerMgr.GetInst().mGarden.mExp / CGamePlayerMgr.GetInst().mCGardenAns.garden[CGamePlayerMgr.GetInst().mGarden.mLevel-1].Exp;
             }
             
         }

@@ -208,7 +208,7 @@ public class CMeditationPanel : CMold
 
         // The timer fill here is the same 1 - mTime / Time ratio as the other skills.
         CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.UnityAds].mTime--;
-        mpMeditationSkillBtn[(int)Enum_Skill.UnityAds].mpTimeImg.fillAmount = 1 - (float)CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.UnityAds].mTime / (float)CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.UnityAds].skillData[CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.UnityAds].mLevel - 1].Time;
+        mpMeditationSkillBtn[(int)Enum_Skill.UnityAds].mpTimeImg.fillAmount = 1 - (float)CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.UnityAds].mTime / CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.UnityAds].skillData[CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.UnityAds].mLevel - 1].Time;
         mpMeditationSkillBtn[(int)Enum_Skill.UnityAds].mpTime.text = mpMainBottomPanel.mpMainBottomUIMold.mpMainScene.mpCalculation.TimeChange(CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.UnityAds].mTime);
 
     }
@@ -231,7 +231,7 @@ public class CMeditationPanel : CMold
             mpMeditationSkillBtn[(int)Enum_Skill.UnityAds].mpCoolImg.gameObject.SetActive(true);
 
             CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.UnityAds].mCoolTime--;
-            mpMeditationSkillBtn[(int)Enum_Skill.UnityAds].mpCoolImg.fillAmount = (float)CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.UnityAds].mCoolTime / (float)CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.UnityAds].skillData[CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.UnityAds].mLevel - 1].CoolTime;
+            mpMeditationSkillBtn[(int)Enum_Skill.UnityAds].mpCoolImg.fillAmount = (float)CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.UnityAds].mCoolTime / CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.UnityAds].skillData[CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.UnityAds].mLevel - 1].CoolTime;
 
             mpMeditationSkillBtn[(int)Enum_Skill.UnityAds].mpTime.text = mpMainBottomPanel.mpMainBottomUIMold.mpMainScene.mpCalculation.TimeChange(CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.UnityAds].mCoolTime);
         }
@@ -278,7 +278,7 @@ public class CMeditationPanel : CMold
             mpMeditationSkillBtn[(int)Enum_Skill.AutoClicker].mpCoolImg.gameObject.SetActive(true);
 
             CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.AutoClicker].mCoolTime--;
-            mpMeditationSkillBtn[(int)Enum_Skill.AutoClicker].mpCoolImg.fillAmount = (float)CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.AutoClicker].mCoolTime / (float)CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.AutoClicker].skillData[CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.AutoClicker].mLevel - 1].CoolTime;
+            mpMeditationSkillBtn[(int)Enum_Skill.AutoClicker].mpCoolImg.fillAmount = (float)CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.AutoClicker].mCoolTime / CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.AutoClicker].skillData[CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.AutoClicker].mLevel - 1].CoolTime;
 
             mpMeditationSkillBtn[(int)Enum_Skill.AutoClicker].mpTime.text = mpMainBottomPanel.mpMainBottomUIMold.mpMainScene.mpCalculation.TimeChange(CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.AutoClicker].mCoolTime);
         }
@@ -315,7 +315,7 @@ public class CMeditationPanel : CMold
 
         // Fill rises from 0 to 1 as mTime drops toward 0. Example: Time 30 with mTime 12 gives
         // 0.6.
-        mpMeditationSkillBtn[(int)Enum_Skill.LightningClicker].mpTimeImg.fillAmount = 1 - (float)CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.LightningClicker].mTime / (float)CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.LightningClicker].skillData[CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.LightningClicker].mLevel - 1].Time;
+        mpMeditationSkillBtn[(int)Enum_Skill.LightningClicker].mpTimeImg.fillAmount = 1 - (float)CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.LightningClicker].mTime / CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.LightningClicker].skillData[CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.LightningClicker].mLevel - 1].Time;
         mpMeditationSkillBtn[(int)Enum_Skill.LightningClicker].mpTime.text = mpMainBottomPanel.mpMainBottomUIMold.mpMainScene.mpCalculation.TimeChange(CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.LightningClicker].mTime);
 
         float tval = 0;
@@ -351,7 +351,7 @@ public class CMeditationPanel : CMold
 
             CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.LightningClicker].mCoolTime--;
             // Cooldown fill falls from 1 to 0. Example: CoolTime 60 with mCoolTime 45 gives 0.75.
-            mpMeditationSkillBtn[(int)Enum_Skill.LightningClicker].mpCoolImg.fillAmount = (float)CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.LightningClicker].mCoolTime / (float)CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.LightningClicker].skillData[CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.LightningClicker].mLevel - 1].CoolTime;
+            mpMeditationSkillBtn[(int)Enum_Skill.LightningClicker].mpCoolImg.fillAmount = (float)CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.LightningClicker].mCoolTime / CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.LightningClicker].skillData[CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.LightningClicker].mLevel - 1].CoolTime;
 
             mpMeditationSkillBtn[(int)Enum_Skill.LightningClicker].mpTime.text = mpMainBottomPanel.mpMainBottomUIMold.mpMainScene.mpCalculation.TimeChange(CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.LightningClicker].mCoolTime);
         }
@@ -384,7 +384,7 @@ public class CMeditationPanel : CMold
             mpMeditationSkillBtn[(int)Enum_Skill.Tap].mpCoolImg.gameObject.SetActive(true);
 
             CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.Tap].mCoolTime--;
-            mpMeditationSkillBtn[(int)Enum_Skill.Tap].mpCoolImg.fillAmount = (float)CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.Tap].mCoolTime / (float)CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.Tap].skillData[CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.Tap].mLevel - 1].CoolTime;
+            mpMeditationSkillBtn[(int)Enum_Skill.Tap].mpCoolImg.fillAmount = (float)CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.Tap].mCoolTime / CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.Tap].skillData[CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.Tap].mLevel - 1].CoolTime;
 
             mpMeditationSkillBtn[(int)Enum_Skill.Tap].mpTime.text = mpMainBottomPanel.mpMainBottomUIMold.mpMainScene.mpCalculation.TimeChange(CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.Tap].mCoolTime);
         }
@@ -447,7 +447,7 @@ public class CMeditationPanel : CMold
             }
 
             mpMeditationSkillBtn[(int)Enum_Skill.Tap].mpSkillTime.gameObject.SetActive(true);
-            mpMeditationSkillBtn[(int)Enum_Skill.Tap].mpTimeImg.fillAmount = 1 - (float)CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.Tap].mTime / (float)CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.Tap].skillData[CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.Tap].mLevel - 1].Time;
+            mpMeditationSkillBtn[(int)Enum_Skill.Tap].mpTimeImg.fillAmount = 1 - (float)CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.Tap].mTime / CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.Tap].skillData[CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.Tap].mLevel - 1].Time;
             mpMeditationSkillBtn[(int)Enum_Skill.Tap].mpTime.text = mpMainBottomPanel.mpMainBottomUIMold.mpMainScene.mpCalculation.TimeChange(CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.Tap].mTime);
         }
         else

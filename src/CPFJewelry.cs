@@ -52,7 +52,7 @@ public class CPFJewelry : MonoBehaviour
 
         // Each division by 1000 moves one unit step up, for the label only. For example, 2,500,000
         // becomes 2.50 with tIndex raised by two.
-        float tTempHeal = (float)tTemp;
+        float tTempHeal = tTemp;
         while (tTempHeal >= 1000.0f)
         {
             tTempHeal /= 1000.0f;

@@ -198,7 +198,7 @@ public class CPlayYogaPanel : CMold
             co_YogaTimeStart = null;
         }
 
-        float tRate = (float)CGamePlayerMgr.GetInst().mYogaSaveData[mIndex].mCurrentTap / (float)CGamePlayerMgr.GetInst().mYogaDataAns.Yoga[mIndex].Tab;
+        float tRate = (float)CGamePlayerMgr.GetInst().mYogaSaveData[mIndex].mCurrentTap / CGamePlayerMgr.GetInst().mYogaDataAns.Yoga[mIndex].Tab;
         int tBarIndex = (int)(tRate * 10);
 
         if (tBarIndex > 3)
@@ -258,7 +258,7 @@ public class CPlayYogaPanel : CMold
 
     void SetBar()
     {
-        float tRate = (float)CGamePlayerMgr.GetInst().mYogaSaveData[mIndex].mCurrentTap / (float)CGamePlayerMgr.GetInst().mYogaDataAns.Yoga[mIndex].Tab;
+        float tRate = (float)CGamePlayerMgr.GetInst().mYogaSaveData[mIndex].mCurrentTap / CGamePlayerMgr.GetInst().mYogaDataAns.Yoga[mIndex].Tab;
         if (tRate > 1)
         {
             tRate = 1;

@@ -35,7 +35,7 @@ public class CSkill_3Fx : CMold
         int tIndex = CGamePlayerMgr.GetInst().mHeal.mIndex;
         tTempHeal = tTempHeal * CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[2].skillData[CGamePlayerMgr.GetInst().mSkillSaveData[2].mLevel - 1].Value0;
 
-        float tTempHeal2 = (float)tTempHeal;
+        float tTempHeal2 = tTempHeal;
         // The value is scaled by 1000 per unit step for display. For example, 45,000 becomes 45.00
         // one unit higher.
         while (tTempHeal2 >= 1000.0f)

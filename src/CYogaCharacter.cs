@@ -209,16 +209,16 @@ public class CYogaCharacter : MonoBehaviour
     {
         
         // Ratio of taps done to taps required; barIndex is tenths, e.g. 45 of 100 taps gives 4.
-        float tSum41 = (float)CGamePlayerMgr.GetInst().mYogaSaveData[mIndex].mCurrentTap / (float)CGamePlayerMgr.GetInst().mYogaDataAns.Yoga[mIndex].Tab;
+        float tSum41 = (float)CGamePlayerMgr.GetInst().mYogaSaveData[mIndex].mCurrentTap / CGamePlayerMgr.GetInst().mYogaDataAns.Yoga[mIndex].Tab;
         int barIndex = (int)(tSum41*10);
         // Animation phase repeats every 200 taps: 0-9 idle, 10-89 first motion, 90-199 second
         // motion. E.g. 305 taps gives remainder 105, the second motion.
         int tRe = CGamePlayerMgr.GetInst().mYogaSaveData[mIndex].mCurrentTap%200;
         
         // BarAni fires once each time another 200 taps is crossed; mTapIndex is never reset here.
-        if(((int)CGamePlayerMgr.GetInst().mYogaSaveData[mIndex].mCurrentTap/200) > mTapIndex)
+        if((CGamePlayerMgr.GetInst().mYogaSaveData[mIndex].mCurrentTap/200) > mTapIndex)
         {
-            mTapIndex = ((int)CGamePlayerMgr.GetInst().mYogaSaveData[mIndex].mCurrentTap/200);
+            mTapIndex = (CGamePlayerMgr.GetInst().mYogaSaveData[mIndex].mCurrentTap/200);
             mpPlayYogaPanel.BarAni();
         }
         if(tRe < 10)

@@ -108,7 +108,7 @@ public class CYogaPanel : CMold
             mpYogaBarData[tIndex].mpBtn.gameObject.SetActive(true);
             // The float casts avoid integer division, which would stay 0 until the bar is full.
             // For example, 3 taps of 10 gives 0.3, shown as "30.00 %".
-            mpYogaBarData[tIndex].mpProgressBar.fillAmount = ((float)CGamePlayerMgr.GetInst().mYogaSaveData[tIndex].mCurrentTap / (float)CGamePlayerMgr.GetInst().mYogaDataAns.Yoga[tIndex].Tab);
+            mpYogaBarData[tIndex].mpProgressBar.fillAmount = ((float)CGamePlayerMgr.GetInst().mYogaSaveData[tIndex].mCurrentTap / CGamePlayerMgr.GetInst().mYogaDataAns.Yoga[tIndex].Tab);
             mpYogaBarData[tIndex].mpPer.text = (mpYogaBarData[tIndex].mpProgressBar.fillAmount * 100).ToString("#0.00") + " %";
             mpYogaBarData[tIndex].mpAdd.text = CGamePlayerMgr.GetInst().mMainBottomUI_language.language[CGamePlayerMgr.GetInst().mLanguageType].Data[14];
         }
@@ -121,7 +121,7 @@ public class CYogaPanel : CMold
                 CGamePlayerMgr.GetInst().mYogaSaveData[tIndex].mIsOpen = true;
                 mpYogaBarData[tIndex].mpBtn.gameObject.SetActive(true);
                 mpYogaBarData[tIndex].mpHold.gameObject.SetActive(false);
-                mpYogaBarData[tIndex].mpProgressBar.fillAmount = ((float)CGamePlayerMgr.GetInst().mYogaSaveData[tIndex].mCurrentTap / (float)CGamePlayerMgr.GetInst().mYogaDataAns.Yoga[tIndex].Tab);
+                mpYogaBarData[tIndex].mpProgressBar.fillAmount = ((float)CGamePlayerMgr.GetInst().mYogaSaveData[tIndex].mCurrentTap / CGamePlayerMgr.GetInst().mYogaDataAns.Yoga[tIndex].Tab);
                 mpYogaBarData[tIndex].mpPer.text = (mpYogaBarData[tIndex].mpProgressBar.fillAmount * 100).ToString("#0.00") + " %";
 
                 long lzOpenAccount0 = 0; //열리는 가격 
