@@ -209,8 +209,8 @@ public class CYogaCharacter : MonoBehaviour
     {
         
         // Ratio of taps done to taps required; barIndex is tenths, e.g. 45 of 100 taps gives 4.
-        float tSum41 = (float)CGamePlayerMgr.GetInst().mYogaSaveData[mIndex].mCurrentTap / CGamePlayerMgr.GetInst().mYogaDataAns.Yoga[mIndex].Tab;
-        int barIndex = (int)(tSum41*10);
+        float tRate = (float)CGamePlayerMgr.GetInst().mYogaSaveData[mIndex].mCurrentTap / CGamePlayerMgr.GetInst().mYogaDataAns.Yoga[mIndex].Tab;
+        int barIndex = (int)(tRate*10);
         // Animation phase repeats every 200 taps: 0-9 idle, 10-89 first motion, 90-199 second
         // motion. E.g. 305 taps gives remainder 105, the second motion.
         int tRe = CGamePlayerMgr.GetInst().mYogaSaveData[mIndex].mCurrentTap%200;
