@@ -58,48 +58,48 @@ public class CCalculation : CMold
 
                     switch (tIndex)
                     {
-                        case 0:
+                        case (int)Enum_Skill.Tap:
                             // While the skill is running, its remaining time resets to the new
                             // level's full duration. Otherwise the cooldown keeps the time already
                             // served.
-                            if (CGamePlayerMgr.GetInst().mSkillSaveData[0].mTime > 0)
+                            if (CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.Tap].mTime > 0)
                             {
-                                CGamePlayerMgr.GetInst().mSkillSaveData[0].mTime = CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[0].skillData[tpSkillSaveData.mLevel - 1].Time;
+                                CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.Tap].mTime = CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.Tap].skillData[tpSkillSaveData.mLevel - 1].Time;
                             }
                             else
                             {
                                 // Elapsed cooldown is carried over: the old total is 60 and
                                 // remaining is 45, so 15 has passed; a new total of 50 gives 50 -
                                 // 15 = 35 remaining.
-                                CGamePlayerMgr.GetInst().mSkillSaveData[0].mCoolTime = CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[0].skillData[tpSkillSaveData.mLevel - 1].CoolTime - (CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[0].skillData[tpSkillSaveData.mLevel - 2].CoolTime - CGamePlayerMgr.GetInst().mSkillSaveData[0].mCoolTime);
+                                CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.Tap].mCoolTime = CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.Tap].skillData[tpSkillSaveData.mLevel - 1].CoolTime - (CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.Tap].skillData[tpSkillSaveData.mLevel - 2].CoolTime - CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.Tap].mCoolTime);
                             }
                             break;
-                        case 1:
-                            if (CGamePlayerMgr.GetInst().mSkillSaveData[1].mTime > 0)
+                        case (int)Enum_Skill.LightningClicker:
+                            if (CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.LightningClicker].mTime > 0)
                             {
-                                CGamePlayerMgr.GetInst().mSkillSaveData[1].mTime = CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[1].skillData[tpSkillSaveData.mLevel - 1].Time;
+                                CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.LightningClicker].mTime = CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.LightningClicker].skillData[tpSkillSaveData.mLevel - 1].Time;
                             }
                             else
                             {
-                                CGamePlayerMgr.GetInst().mSkillSaveData[1].mCoolTime = CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[1].skillData[tpSkillSaveData.mLevel - 1].CoolTime - (CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[1].skillData[tpSkillSaveData.mLevel - 2].CoolTime - CGamePlayerMgr.GetInst().mSkillSaveData[1].mCoolTime);
+                                CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.LightningClicker].mCoolTime = CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.LightningClicker].skillData[tpSkillSaveData.mLevel - 1].CoolTime - (CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.LightningClicker].skillData[tpSkillSaveData.mLevel - 2].CoolTime - CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.LightningClicker].mCoolTime);
                             }
                             break;
-                        case 2:
+                        case (int)Enum_Skill.AutoClicker:
                             // Skill 2 only rebases a cooldown that is still running. A finished
                             // cooldown of zero is left as is.
-                            if (CGamePlayerMgr.GetInst().mSkillSaveData[2].mCoolTime > 0)
+                            if (CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.AutoClicker].mCoolTime > 0)
                             {
-                                CGamePlayerMgr.GetInst().mSkillSaveData[2].mCoolTime = CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[2].skillData[tpSkillSaveData.mLevel - 1].CoolTime - (CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[2].skillData[tpSkillSaveData.mLevel - 2].CoolTime - CGamePlayerMgr.GetInst().mSkillSaveData[2].mCoolTime);
+                                CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.AutoClicker].mCoolTime = CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.AutoClicker].skillData[tpSkillSaveData.mLevel - 1].CoolTime - (CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.AutoClicker].skillData[tpSkillSaveData.mLevel - 2].CoolTime - CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.AutoClicker].mCoolTime);
                             }
                             break;
-                        case 3:
-                            if (CGamePlayerMgr.GetInst().mSkillSaveData[3].mTime > 0)
+                        case (int)Enum_Skill.UnityAds:
+                            if (CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.UnityAds].mTime > 0)
                             {
-                                CGamePlayerMgr.GetInst().mSkillSaveData[3].mTime = CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[3].skillData[tpSkillSaveData.mLevel - 1].Time;
+                                CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.UnityAds].mTime = CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.UnityAds].skillData[tpSkillSaveData.mLevel - 1].Time;
                             }
                             else
                             {
-                                CGamePlayerMgr.GetInst().mSkillSaveData[3].mCoolTime = CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[3].skillData[tpSkillSaveData.mLevel - 1].CoolTime - (CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[3].skillData[tpSkillSaveData.mLevel - 2].CoolTime - CGamePlayerMgr.GetInst().mSkillSaveData[3].mCoolTime);
+                                CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.UnityAds].mCoolTime = CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.UnityAds].skillData[tpSkillSaveData.mLevel - 1].CoolTime - (CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.UnityAds].skillData[tpSkillSaveData.mLevel - 2].CoolTime - CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.UnityAds].mCoolTime);
                             }
                             break;
                     }
@@ -187,10 +187,10 @@ public class CCalculation : CMold
     {
         // The charge can only be bought while the skill is inactive, so one activation is never
         // paid for twice.
-        if (!CGamePlayerMgr.GetInst().mSkillSaveData[3].mIsActive && CGamePlayerMgr.GetInst().mCash >= CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[3].skillData[0].Account)
+        if (!CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.UnityAds].mIsActive && CGamePlayerMgr.GetInst().mCash >= CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.UnityAds].skillData[0].Account)
         {
-            CGamePlayerMgr.GetInst().mCash -= CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[3].skillData[0].Account;
-            CGamePlayerMgr.GetInst().mSkillSaveData[3].mIsActive = true;
+            CGamePlayerMgr.GetInst().mCash -= CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.UnityAds].skillData[0].Account;
+            CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.UnityAds].mIsActive = true;
 
             if (!CGamePlayerMgr.GetInst().mIsTestMode)
             {

@@ -66,7 +66,7 @@ public class CFairyMold : MonoBehaviour
             {
                 CPFJewelry mpPFJewelry = CJewelryPactory.CreateJewelry(ti, 1, new Vector3(Random.Range(-0.3f, 0.3f), 5, 0), transform);
                 mpPFJewelry.mpFairyObj = mFairyObjArray[ti];
-                mpPFJewelry.mDropType = 0;
+                mpPFJewelry.mDropType = (int)EDropType._Nor_;
 
                 CEffectMgr.GetInst().Play(33);
 

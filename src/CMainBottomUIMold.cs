@@ -132,7 +132,7 @@ public class CMainBottomUIMold : CMold
                 mpMainBottomPanel.mpMeditationPanel.SkillCool_1();
             }
 
-            if (CGamePlayerMgr.GetInst().mSkillSaveData[1].mTime > 0)           
+            if (CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.LightningClicker].mTime > 0)           
             {
                 // Starts a new coroutine every second while the skill's time is above zero.
                 StartCoroutine(mpMainBottomPanel.mpMeditationPanel.Skill_2());
@@ -142,7 +142,7 @@ public class CMainBottomUIMold : CMold
                 mpMainBottomPanel.mpMeditationPanel.SkillCool_2();
             }
             
-            if(CGamePlayerMgr.GetInst().mSkillSaveData[3].mTime > 0)
+            if(CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.UnityAds].mTime > 0)
             {
                 mpMainBottomPanel.mpMeditationPanel.Skill_4();
             }

@@ -94,7 +94,7 @@ public class CMainMold : CMold
             }
         }
         // The heart sprites follow skill 1 alone, whichever skill sets the background.
-        if (CGamePlayerMgr.GetInst().mSkillSaveData[0].mTime > 0)
+        if (CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.Tap].mTime > 0)
         {
             mpMainPanel.mpCharacter.mIsSkill_1 = true;
             mpMainPanel.mpCharacter.mpBackHeartImg.sprite = mBackHeart_BackArray[1];
@@ -153,7 +153,7 @@ public class CMainMold : CMold
             CEffectMgr.GetInst().Play(0);
         }
 
-        mpMainScene.mpMainBottomUIMold.mpMainBottomPanel.mpMeditationPanel.Skill_1Tap(1);
+        mpMainScene.mpMainBottomUIMold.mpMainBottomPanel.mpMeditationPanel.Skill_1Tap((int)TapType.End);
         mpMainScene.mpMainMold.mpQuestSystem.Q_Tap();
         // The gain is the base heal times the buff, cast to long, so 3 × 1.5 gives 4.
         CGamePlayerMgr.GetInst().mTotalHealList[CGamePlayerMgr.GetInst().mHeal.mIndex].mCount += (long)(CGamePlayerMgr.GetInst().mHeal.mCount * CGamePlayerMgr.GetInst().mHeal.mBuff);
@@ -168,7 +168,7 @@ public class CMainMold : CMold
             if (CGamePlayerMgr.GetInst().mYogaMode == 0)
             {
                 CPF_Heart_Particle tpObj;
-                if (CGamePlayerMgr.GetInst().mSkillSaveData[0].mTime > 0)
+                if (CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.Tap].mTime > 0)
                 {
                     tpObj = Instantiate(CPFMgr.GetInst().mpPF_Smile_Particle, new Vector3(0, 0, 0), Quaternion.identity);
                 }
@@ -192,7 +192,7 @@ public class CMainMold : CMold
 
     public void OnTouch_Add_1()
     {
-        mpMainScene.mpMainBottomUIMold.mpMainBottomPanel.mpMeditationPanel.Skill_1Tap(1);
+        mpMainScene.mpMainBottomUIMold.mpMainBottomPanel.mpMeditationPanel.Skill_1Tap((int)TapType.End);
         mpMainScene.mpMainMold.mpQuestSystem.Q_Tap();
         CGamePlayerMgr.GetInst().mTotalHealList[CGamePlayerMgr.GetInst().mHeal.mIndex].mCount += (long)(CGamePlayerMgr.GetInst().mHeal.mCount * CGamePlayerMgr.GetInst().mHeal.mBuff);
         if (CGamePlayerMgr.GetInst().mTotalHealList[CGamePlayerMgr.GetInst().mHeal.mIndex].mCount >= 1000)
@@ -204,7 +204,7 @@ public class CMainMold : CMold
             if (CGamePlayerMgr.GetInst().mYogaMode == 0)
             {
                 CPF_Heart_Particle tpObj;
-                if (CGamePlayerMgr.GetInst().mSkillSaveData[0].mTime > 0)
+                if (CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.Tap].mTime > 0)
                 {
                     tpObj = Instantiate(CPFMgr.GetInst().mpPF_Smile_Particle, new Vector3(0, 0, 0), Quaternion.identity);
                 }

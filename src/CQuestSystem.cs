@@ -77,9 +77,9 @@ public class CQuestSystem : MonoBehaviour
     }
     public void Q_Meditation()
     {
-        if (!CGamePlayerMgr.GetInst().mQuestSaveData[3].mIsComPlete && CGamePlayerMgr.GetInst().mQuestSaveData[3].mValue <= CGamePlayerMgr.GetInst().mQuestSaveData[3].mCurrentValue)
+        if (!CGamePlayerMgr.GetInst().mQuestSaveData[(int)QuestType.Meditation].mIsComPlete && CGamePlayerMgr.GetInst().mQuestSaveData[(int)QuestType.Meditation].mValue <= CGamePlayerMgr.GetInst().mQuestSaveData[(int)QuestType.Meditation].mCurrentValue)
         {
-            CGamePlayerMgr.GetInst().mQuestSaveData[3].mIsGet = false;
+            CGamePlayerMgr.GetInst().mQuestSaveData[(int)QuestType.Meditation].mIsGet = false;
             mpQuestPanel.mpPopUpMold.mpMainScene.mpMainTopUIMold.mpNew.SetActive(true);
         }
     }

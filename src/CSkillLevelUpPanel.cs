@@ -70,9 +70,9 @@ public class CSkillLevelUpPanel : CMold
                 mpSkillBuy.SetActive(false);
                 mpCharge.SetActive(true);
                 // Charging always uses meditation skill 3 and its first data entry.
-                mpTitle.text = CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[3].title[CGamePlayerMgr.GetInst().mLanguageType];
-                mpChargeContent.text= CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[3].skillData[0].Dec[CGamePlayerMgr.GetInst().mLanguageType];
-                mpNextCash.text = CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[3].skillData[0].Account.ToString();
+                mpTitle.text = CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.UnityAds].title[CGamePlayerMgr.GetInst().mLanguageType];
+                mpChargeContent.text= CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.UnityAds].skillData[0].Dec[CGamePlayerMgr.GetInst().mLanguageType];
+                mpNextCash.text = CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.UnityAds].skillData[0].Account.ToString();
                 break;
             case 3:
                 mpSkillLevelUp.SetActive(false);
@@ -128,7 +128,7 @@ public class CSkillLevelUpPanel : CMold
                 }
                 break;
             case 2:
-                if (CGamePlayerMgr.GetInst().mCash >= CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[3].skillData[0].Account)
+                if (CGamePlayerMgr.GetInst().mCash >= CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.UnityAds].skillData[0].Account)
                 {
                     mpNextBtn.interactable = true;
                 }

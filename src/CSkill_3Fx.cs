@@ -33,7 +33,7 @@ public class CSkill_3Fx : CMold
     {
         tTempHeal = CGamePlayerMgr.GetInst().mHeal.mCount;
         int tIndex = CGamePlayerMgr.GetInst().mHeal.mIndex;
-        tTempHeal = tTempHeal * CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[2].skillData[CGamePlayerMgr.GetInst().mSkillSaveData[2].mLevel - 1].Value0;
+        tTempHeal = tTempHeal * CGamePlayerMgr.GetInst().mMeditationSkillAns.skill[(int)Enum_Skill.AutoClicker].skillData[CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.AutoClicker].mLevel - 1].Value0;
 
         float tTempHeal2 = tTempHeal;
         // The value is scaled by 1000 per unit step for display. For example, 45,000 becomes 45.00

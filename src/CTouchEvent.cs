@@ -74,7 +74,7 @@ public class CTouchEvent : CMold
                     {
                         // The hold counts only while a heal is pending and skill slot 3 has time
                         // left.
-                        if (CGamePlayerMgr.GetInst().mHeal != null && CGamePlayerMgr.GetInst().mSkillSaveData[3].mTime > 0)
+                        if (CGamePlayerMgr.GetInst().mHeal != null && CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.UnityAds].mTime > 0)
                         {
                             mTime += Time.deltaTime * 1.0f;
 
@@ -95,7 +95,7 @@ public class CTouchEvent : CMold
                 {
                     if (tRayHit.collider != null && (tRayHit.collider.tag == "touch_0" || tRayHit.collider.tag == "touch_1"))
                     {
-                        if (CGamePlayerMgr.GetInst().mHeal != null && CGamePlayerMgr.GetInst().mSkillSaveData[3].mTime > 0)
+                        if (CGamePlayerMgr.GetInst().mHeal != null && CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.UnityAds].mTime > 0)
                         {
                             mTime += Time.deltaTime * 1.0f;
 
@@ -165,7 +165,7 @@ public class CTouchEvent : CMold
             {
                 if (tRayHit.collider.tag == "touch_0" || tRayHit.collider.tag == "touch_1")
                 {
-                    if (CGamePlayerMgr.GetInst().mHeal != null && CGamePlayerMgr.GetInst().mSkillSaveData[3].mTime > 0)
+                    if (CGamePlayerMgr.GetInst().mHeal != null && CGamePlayerMgr.GetInst().mSkillSaveData[(int)Enum_Skill.UnityAds].mTime > 0)
                     {
                         mTime += Time.deltaTime * 1.0f;
 

@@ -77,9 +77,9 @@ public class CYogaPanel : CMold
     public void OnClickbtn_YogaSkillGet(int tIndex)
     {
         mpMainBottomPanel.mpMainBottomUIMold.mpMainScene.mpPopUpMold.Open();
-        mpMainBottomPanel.mpMainBottomUIMold.mpMainScene.mpPopUpMold.mpPopupArray[11].Open();
+        mpMainBottomPanel.mpMainBottomUIMold.mpMainScene.mpPopUpMold.mpPopupArray[(int)PopType.CatSkillLevelUp].Open();
         // This is the same popup as the skill level-up, created with mode 3 instead of 1.
-        mpMainBottomPanel.mpMainBottomUIMold.mpMainScene.mpPopUpMold.mpPopupArray[11].Create(3, tIndex);
+        mpMainBottomPanel.mpMainBottomUIMold.mpMainScene.mpPopUpMold.mpPopupArray[(int)PopType.CatSkillLevelUp].Create(3, tIndex);
     }
     public void YogaSkillGet(int tIndex)
     {
@@ -211,8 +211,8 @@ public class CYogaPanel : CMold
     {
         CEffectMgr.GetInst().Play(14);
         mpMainBottomPanel.mpMainBottomUIMold.mpMainScene.mpPopUpMold.Open();
-        mpMainBottomPanel.mpMainBottomUIMold.mpMainScene.mpPopUpMold.mpPopupArray[11].Open();
-        mpMainBottomPanel.mpMainBottomUIMold.mpMainScene.mpPopUpMold.mpPopupArray[11].Create(1, tIndex);
+        mpMainBottomPanel.mpMainBottomUIMold.mpMainScene.mpPopUpMold.mpPopupArray[(int)PopType.CatSkillLevelUp].Open();
+        mpMainBottomPanel.mpMainBottomUIMold.mpMainScene.mpPopUpMold.mpPopupArray[(int)PopType.CatSkillLevelUp].Create(1, tIndex);
     }
     /// <summary>
     /// The price is copied from save data into a new CUnit for the purchase check.
