@@ -1,5 +1,3 @@
-using Lean;
-using Stats;
 using UnityEngine;
 using UnityEngine.UI;
 
