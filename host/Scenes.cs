@@ -268,29 +268,29 @@ public static class Scenes
     }
 
     // A count from the data, or the shipped game's when the data can't be read.
-    static int N(Func<int> tCount, int tDefault)
+    static int CountOr(Func<int> tCount, int tDefault)
     {
         try { return tCount(); }
         catch (Exception) { return tDefault; }
     }
 
-    static int Fairies() => N(() => Data<CFairyDataAns>("Fairy").Fairy.Length, 10);
-    static int Yogas() => N(() => Data<CYogaDataAns>("Yoga").Yoga.Length, 24);
-    static int YogaSkills() => N(() => Data<CYogaSkillDataAns>("YogaSkill").yogaSkill.Length, 7);
-    static int Skills() => N(() => Data<MeditationSkillAns>("MeditationSkill").skill.Length, 4);
-    static int Outings() => N(() => Data<COutingDataAns>("Outing").outing.Length, 10);
-    static int Quests() => N(() => Data<CQuestDataAns>("Quest").quest.Length, 12);
-    static int Shops() => N(() => Data<CShopDataAns>("Shop").shop.Length, 4);
-    static int GardenRows() => N(() => Data<CCGardenAns>("Garden").garden.Length, 25);
-    static int Tracks() => N(() => Data<languageAns>("music_language").language[0].Data.Length, 6);
-    static int Costumes(int tKind) => N(() => Data<CCharacter_CosDataAns>("Character_Costume").costume[tKind].costumeData.Length, new[] { 5, 12, 5 }[tKind]);
+    static int Fairies() => CountOr(() => Data<CFairyDataAns>("Fairy").Fairy.Length, 10);
+    static int Yogas() => CountOr(() => Data<CYogaDataAns>("Yoga").Yoga.Length, 24);
+    static int YogaSkills() => CountOr(() => Data<CYogaSkillDataAns>("YogaSkill").yogaSkill.Length, 7);
+    static int Skills() => CountOr(() => Data<MeditationSkillAns>("MeditationSkill").skill.Length, 4);
+    static int Outings() => CountOr(() => Data<COutingDataAns>("Outing").outing.Length, 10);
+    static int Quests() => CountOr(() => Data<CQuestDataAns>("Quest").quest.Length, 12);
+    static int Shops() => CountOr(() => Data<CShopDataAns>("Shop").shop.Length, 4);
+    static int GardenRows() => CountOr(() => Data<CCGardenAns>("Garden").garden.Length, 25);
+    static int Tracks() => CountOr(() => Data<languageAns>("music_language").language[0].Data.Length, 6);
+    static int Costumes(int tKind) => CountOr(() => Data<CCharacter_CosDataAns>("Character_Costume").costume[tKind].costumeData.Length, new[] { 5, 12, 5 }[tKind]);
     static int Hairs() => Costumes(0);
-    static int FairyCostumes(int tKind) => N(() => Data<CFairyCosTumeDataAns>("FairyCostume").costume[tKind].costumeData.Length, 4);
+    static int FairyCostumes(int tKind) => CountOr(() => Data<CFairyCosTumeDataAns>("FairyCostume").costume[tKind].costumeData.Length, 4);
     // Garden type 0 is the character's growth (step s shows character s - 1), types 1-7 the trees' stages.
-    static int Characters() => N(() => Data<CCGardenAns>("Garden").garden.Where(g => g.Type == 0).Max(g => g.Step), 5);
-    static int Stages() => N(() => Data<CCGardenAns>("Garden").garden.Where(g => g.Type != 0).Max(g => g.Step), 3);
+    static int Characters() => CountOr(() => Data<CCGardenAns>("Garden").garden.Where(g => g.Type == 0).Max(g => g.Step), 5);
+    static int Stages() => CountOr(() => Data<CCGardenAns>("Garden").garden.Where(g => g.Type != 0).Max(g => g.Step), 3);
     // CBoxPanel.mitem holds the normal rewards (0 to normalPer - 1) and each special item at its index.
-    static int Items() => N(() => { CItemDataAns tItem = Data<CItemDataAns>("Item"); return Math.Max(tItem.normalPer, tItem.item.Max(i => i.index) + 1); }, 4);
+    static int Items() => CountOr(() => { CItemDataAns tItem = Data<CItemDataAns>("Item"); return Math.Max(tItem.normalPer, tItem.item.Max(i => i.index) + 1); }, 4);
 
     // The music list's slots play tracks 0-3 and 6 on: 4 is the prologue's track and 5 the webtoon's (CMuSicMold).
     static int MusicIndex(int tSlot) => tSlot < 4 ? tSlot : tSlot + 2;
@@ -482,7 +482,7 @@ public static class Scenes
         SceneBuilder.Wire(new[] { tGo }, false);
         Engine.MakePrefab(tGo);
 
-        UnityEngine.Object tPrefab = tType == typeof(GameObject) ? tGo : (UnityEngine.Object)tGo.GetComponent(tType);
+        UnityEngine.Object tPrefab = tType == typeof(GameObject) ? tGo : tGo.GetComponent(tType);
         sPrefabs[tKey] = tPrefab;
         return tPrefab;
     }

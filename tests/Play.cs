@@ -1,6 +1,5 @@
 // Test helper: starts the game through the start program, with the game's singletons and PlayerPrefs fresh.
 using System;
-using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
