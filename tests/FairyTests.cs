@@ -1,4 +1,4 @@
-// Issue 6: the fairies, their costumes, the outings, the webtoon and the album, played through the start program.
+// The fairies, their costumes, the outings, the webtoon and the album, played through the start program.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Issue 8: the garden, the character's costumes and the quests, played through the start program.
+// The garden, the character's costumes and the quests, played through the start program.
 using System;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Issue 4: the way into the game, tapping to heal, meditation level-up, the main screen.
+// The way into the game, tapping to heal, meditation level-up, the main screen.
 using System;
 using System.Globalization;
 using System.Linq;

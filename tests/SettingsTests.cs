@@ -1,4 +1,4 @@
-// Issue 9, shop and settings: one test a job, then the rules those jobs rest on.
+// Shop and settings: one test a job, then the rules those jobs rest on.
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.Monetization;

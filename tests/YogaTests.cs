@@ -1,4 +1,4 @@
-// Issue 7, yoga: the poses (unlock, start, play, clear, reward box), tokens, the yoga skills and the tabs.
+// Yoga: the poses (unlock, start, play, clear, reward box), tokens, the yoga skills and the tabs.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Monetization;
@@ -166,7 +166,7 @@ public class YogaTests
         Assert.Contains("mpPer: 45.00 %", Host.Run("show mpYogaBarData0"));
     }
 
-    // Issue 14: the yoga skills the garden opens act in the play at their level's Value0.
+    // The yoga skills the garden opens act in the play at their level's Value0.
     [Fact]
     public void LearnedYogaSkillsChangeThePlay()
     {
